@@ -1,0 +1,60 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class GUIOverlayPowerupSelect : MonoBehaviour
+{
+	public GameObject okButton;
+
+	public GameObject useButton;
+
+	public DOTweenAnimation turnRoot;
+
+	public PowerUpCard card;
+
+	/// <summary>
+	/// Resets the overlay to its first step: only the use button shows, and the turn animation is
+	/// rewound so it can play again.
+	/// </summary>
+	private void TranslatePanel()
+	{
+		GuiOverlayWindowManager.Instance.HidePanelOnly();
+		okButton.SetActive(value: false);
+		useButton.SetActive(value: true);
+		turnRoot.DORewind();
+	}
+
+	public void PressOkButton()
+	{
+		PowerupActivateAnimation.Instance.InitPowerupCard();
+		GuiOverlayWindowManager.Instance.HidePanels();
+		AnalyticsManager.Instance.PowerupUse(PowerupManager.CURRENTPOWERUP);
+	}
+
+	/// <summary>
+	/// Meant as the end callback of the turn animation; OK appears only after the card has turned.
+	/// </summary>
+	public void TurnDone()
+	{
+		okButton.SetActive(value: true);
+	}
+
+	public void PressDiscardButton()
+	{
+		GuiOverlayWindowManager.Instance.HidePanels();
+		PowerupManager.Instance.DiscardPowerup();
+		AnalyticsManager.Instance.PowerupDiscard(PowerupManager.CURRENTPOWERUP);
+	}
+
+	/// <summary>
+	/// A random power-up is chosen before the card draws itself, so SetCard shows the new pick.
+	/// Close is hidden so the reveal cannot be skipped.
+	/// </summary>
+	public void PressUseButton()
+	{
+		PowerupManager.Instance.SelectRandomPowerUp();
+		card.SetCard();
+		useButton.SetActive(value: false);
+		turnRoot.DOPlay();
+		GuiOverlayWindowManager.Instance.closeButton.SetActive(value: false);
+	}
+}

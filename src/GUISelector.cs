@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps a list of GUI objects that start hidden and are switched together.
+/// </summary>
+public class GUISelector : MonoBehaviour
+{
+	public GameObject[] guiList;
+
+	public GUISelector()
+	{
+	}
+
+	void Awake ()
+	{
+		foreach(GameObject go in guiList)
+		{
+			go.SetActive(false);
+		}
+	}
+
+	public void AllGUIOn(bool md)
+	{
+		foreach(GameObject go in guiList)
+		{
+			go.SetActive(md);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GUI_ModeButtonManager : MonoBehaviour
+{
+	public GameObject modeToggle;
+}

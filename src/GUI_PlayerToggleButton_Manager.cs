@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GUI_PlayerToggleButton_Manager : MonoBehaviour
+{
+	public GameObject playerToggle;
+}

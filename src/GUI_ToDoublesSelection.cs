@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Mystery;
+
+public class GUI_ToDoublesSelection : MonoBehaviour, IPointerClickHandler
+{
+	/// <summary>
+	/// Sends the player to doubles selection.
+	/// </summary>
+	public void OnPointerClick( PointerEventData eventData )
+	{
+		ScenesManager.Instance.ToDoublesSelection();
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Mystery;
+
+public class GUI_ToFullSetReveal : MonoBehaviour, IPointerClickHandler
+{
+	/// <summary>
+	/// Sends the player to the full set reveal.
+	/// </summary>
+	public void OnPointerClick( PointerEventData eventData )
+	{
+		ScenesManager.Instance.ToFullSetReveal();
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Mystery;
+
+public class GUI_ToGame : MonoBehaviour, IPointerClickHandler
+{
+	/// <summary>
+	/// Sends the player to the game scene.
+	/// </summary>
+	public void OnPointerClick( PointerEventData eventData )
+	{
+		ScenesManager.Instance.ToGame();		
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Mystery;
+
+public class GUI_ToNoDoublesReveal : MonoBehaviour, IPointerClickHandler
+{
+	/// <summary>
+	/// Sends the player to the no-doubles reveal.
+	/// </summary>
+	public void OnPointerClick( PointerEventData eventData )
+	{
+		ScenesManager.Instance.ToNoDoublesReveal();
+	}
+}

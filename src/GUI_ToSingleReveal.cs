@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Mystery;
+
+public class GUI_ToSingleReveal : MonoBehaviour, IPointerClickHandler
+{
+	/// <summary>
+	/// Sends the player to the single card reveal.
+	/// </summary>
+	public void OnPointerClick( PointerEventData eventData )
+	{
+		ScenesManager.Instance.ToSingleReveal();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the sprite renderers of one lane.
+/// </summary>
+public class GlitchFieldSpriteLane : MonoBehaviour {
+
+	public SpriteRenderer[] laneSprites;
+}

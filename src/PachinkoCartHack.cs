@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; the component only marks its object.
+/// </summary>
+public class PachinkoCartHack : MonoBehaviour {
+	
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+public class TestInitCall : MonoBehaviour {
+
+	void Start () 
+	{
+	
+	}
+}

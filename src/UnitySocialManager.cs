@@ -1,0 +1,15 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+
+/// <summary>
+/// Holds no behaviour.
+/// </summary>
+public class UnitySocialManager : MonoBehaviour
+{
+
+	void Awake(){
+		
+	}
+	
+}
