@@ -29,7 +29,7 @@ public class ButtonManagerActivateCherry : MonoBehaviour
 
         // Uses the same conditions as the tutorial branch in Update, clearing INSTANTRESTART
         // before that tutorial can show.
-        if (Persistence.Instance.scoreMode == Persistence.ScoreModes.normal && CoinBank.POWERUPS > 0 && !OverlayOptionsManager.powerupCherryExplain)
+        if (Persistence.Instance.scoreMode == Persistence.ScoreType.highscoreRun && CoinBank.POWERUPS > 0 && !OverlayOptionsManager.powerupCherryExplain)
         {
             Persistence.INSTANTRESTART = false;
         }
@@ -44,14 +44,14 @@ public class ButtonManagerActivateCherry : MonoBehaviour
             case Control.State.startscreen:
                 {
 
-                    if (Persistence.Instance.scoreMode == Persistence.ScoreModes.normal && CoinBank.POWERUPS > 0)
+                    if (Persistence.Instance.scoreMode == Persistence.ScoreType.highscoreRun && CoinBank.POWERUPS > 0)
                     {
                         // Once a power-up is active, the button hides unless the debug flag is
                         // set.
                         if (myButton.activeSelf) // if the button is visible
                         {
                             // check for power-ups
-                            if (!PowerupManager.Instance.debug && PowerupManager.CURRENTPOWERUP != PowerupManager.PowerUp.none)
+                            if (!PowerupManager.Instance.debug && PowerupManager.CURRENTPOWERUP != PowerupManager.PowerUpType.none)
                             {
                                 myButton.SetActive(false);
                             }

@@ -4,7 +4,6 @@ using PathologicalGames;
 using System;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using System.Runtime.Remoting.Messaging;
 using TMPro;
 
 /// <summary>

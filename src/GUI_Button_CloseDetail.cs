@@ -5,6 +5,6 @@ public class GUI_Button_CloseDetail : MonoBehaviour, IPointerClickHandler, IEven
 {
 	public virtual void OnPointerClick(PointerEventData eventData)
 	{
-		GuiCardCollection.Instance.SetDetailPanel(onOff: false);
+		GuiCardCollection.Instance.SetDetailPanel(false);
 	}
 }

@@ -4,8 +4,6 @@ using TMPro;
 using UnityEngine.UI;
 using DG.Tweening;
 using DG.Tweening.Plugins.Options;
-using UnityStandardAssets.ImageEffects;
-using Mystery;
 
 public class GUI_CardCollectionOnBoarding : MonoBehaviour 
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Mystery;
 
 public class GUI_ToCardCollection : MonoBehaviour, IPointerClickHandler
 {

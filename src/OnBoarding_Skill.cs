@@ -423,11 +423,11 @@ public class OnBoarding_Skill : UnlockModule_Base
         {
             return;
         }
-        if (PowerupManager.CURRENTPOWERUP != PowerupManager.Powerup.none)
+        if (PowerupManager.CURRENTPOWERUP != PowerupManager.PowerUpType.none)
         {
             return;
         }
-        if (Persistence.Instance.scoreMode != Persistence.ScoreMode.Casual)
+        if (Persistence.Instance.scoreMode != Persistence.ScoreType.highscoreRun)
         {
             return;
         }

@@ -14,7 +14,8 @@ public class PlayerIdentifier : MonoBehaviour
 	{
 		none,
 		ready,
-		swapped
+		swapped,
+		base3
 	}
 
 	public int myPlayerNum;

@@ -214,7 +214,7 @@ public class RandomAvatarViz : MonoBehaviour
                 CharacterClassData.Instance.Init();
             }
 
-            if (AvatarGroupMode == MaterialProvider.AVATARGROUPS.RANDOM)
+            if (AvatarGroupMode == MaterialProvider.AVATARGROUPS.RANDOMWEIGHTED)
             {
                 // Index 0 of AvailableRandoms can never be picked, since the range starts at 1.
                 int selex = GRND.SeedRange(1, CharacterClassData.Instance.AvailableRandoms.Count);

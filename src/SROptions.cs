@@ -1,6 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using SA.Common.Pattern;
-using ServerConstants;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

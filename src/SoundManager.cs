@@ -514,7 +514,7 @@ public class SoundManager : MonoBehaviour
 
     #region beat based
 
-    public void BeatPlay(string e, float offset)
+    public void BeatPlay(string e, float offset = 0f)
     {
 
         PlayClip(GetClip(e),offset);

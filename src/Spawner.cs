@@ -8,7 +8,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public class Spawner : MonoBehaviour {
 
-	public enum SpawnMode {regular,slow,slowMix,coinWave}
+	public enum SpawnMode {regular,slow,slowMix,coinWave,single}
 	public GameObject[] obstacles;
 
 

@@ -2,7 +2,6 @@ using System;
 using DG.Tweening;
 using PathologicalGames;
 using UnityEngine;
-using Lean;
 
 /// <summary>
 /// Revenge mode: a dead player periodically gets a shell, bomb or ball to fire back into play.

@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// The typed commands of the host, one a line (see README). Output goes to standard output.
+/// </summary>
+public class HostCommands
+{
+	Vector3 pointer;
+
+	/// <summary>Registers the scenes, loads "Progress" and runs its first frame.</summary>
+	public static HostCommands Boot()
+	{
+		EngineHost.Reset();
+		Scenes.Register();
+		EngineHost.LoadScene("Progress");
+		EngineHost.Step();
+		return new HostCommands();
+	}
+
+	/// <summary>Runs one command line; false when the program should end.</summary>
+	public bool Run(string line)
+	{
+		string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0 || a[0].StartsWith("#"))
+			return true;
+		try
+		{
+			switch (a[0])
+			{
+				case "quit": return false;
+				case "frames": Frames(int.Parse(a[1])); break;
+				case "key": EngineHost.SetKey(Key(a[1]), true); break;
+				case "keyup": EngineHost.SetKey(Key(a[1]), false); break;
+				case "axis": EngineHost.SetAxis(a[1], Num(a[2])); break;
+				case "click": Click(string.Join(" ", a.Skip(1))); break;
+				case "tap": Press(a, true); break;
+				case "hold": Press(a, false); break;
+				case "release": EngineHost.SetMouse(pointer, false); Frames(1); break;
+				case "swipe": Swipe(Num(a[1]), Num(a[2]), Num(a[3]), Num(a[4])); break;
+				case "screen": Screen(); break;
+				case "prefs": Prefs(); break;
+				default: Console.WriteLine("unknown command: " + a[0]); break;
+			}
+		}
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+		{
+			Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
+		}
+		return true;
+	}
+
+	public static void Frames(int n)
+	{
+		for (int i = 0; i < n && !EngineHost.QuitRequested; i++)
+			EngineHost.Step();
+	}
+
+	static KeyCode Key(string name) => (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+
+	static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+	/// <summary>The pointer clicks the active object with that name or path, as the event system does.</summary>
+	void Click(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null)
+			Console.WriteLine("click: no active object " + name);
+		else if (!EventSystemHost.Click(go, go.transform.position))
+			Console.WriteLine("click: nothing on " + name + " takes a click");
+		Frames(1);
+	}
+
+	/// <summary>A press at screen coordinates: a tap releases on the next frame, a hold keeps pressing.</summary>
+	void Press(string[] a, bool release)
+	{
+		pointer = new Vector3(Num(a[1]), Num(a[2]), 0f);
+		EngineHost.SetMouse(pointer, true);
+		Frames(1);
+		if (release)
+		{
+			EngineHost.SetMouse(pointer, false);
+			Frames(1);
+		}
+	}
+
+	void Swipe(float x, float y, float dx, float dy)
+	{
+		const int steps = 6;
+		for (int i = 0; i <= steps; i++)
+		{
+			pointer = new Vector3(x + dx * i / steps, y + dy * i / steps, 0f);
+			EngineHost.SetMouse(pointer, true);
+			Frames(1);
+		}
+		EngineHost.SetMouse(pointer, false);
+		Frames(1);
+	}
+
+	/// <summary>The renderer's stand-in: the texts of active objects, with their paths.</summary>
+	public static void Screen()
+	{
+		foreach (string s in VisibleTexts())
+			Console.WriteLine(s);
+	}
+
+	public static IEnumerable<string> VisibleTexts()
+	{
+		foreach (TMP_Text t in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
+			if (t.enabled && !string.IsNullOrEmpty(t.text))
+				yield return Path(t.transform) + ": " + t.text;
+		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())
+			if (!string.IsNullOrEmpty(t.text))
+				yield return Path(t.transform) + ": " + t.text;
+	}
+
+	public static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+
+	public static void Prefs()
+	{
+		foreach (var kv in EngineHost.AllPrefs().OrderBy(k => k.Key, StringComparer.Ordinal))
+			Console.WriteLine(kv.Key + " = " + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
+	}
+}

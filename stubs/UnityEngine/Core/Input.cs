@@ -1,0 +1,127 @@
+// Stand-in for the Unity engine (UnityEngine): Input, fed by the host (EngineHost.SetKey/SetAxis/SetMouse/SetTouches/TypeText).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 rawPosition { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public static class Input
+	{
+		// Keys, named buttons and mouse buttons share one edge-latching scheme: presses and releases set by the
+		// host between frames become the next frame's Down/Up edges, even if a press was released before that frame.
+		sealed class Edges<T>
+		{
+			readonly HashSet<T> held = new HashSet<T>(), pressed = new HashSet<T>(), released = new HashSet<T>();
+			HashSet<T> down = new HashSet<T>(), up = new HashSet<T>();
+
+			internal void Set(T key, bool isDown)
+			{
+				if (isDown && held.Add(key)) pressed.Add(key);
+				else if (!isDown && held.Remove(key)) released.Add(key);
+			}
+			internal void BeginFrame()
+			{
+				down.Clear(); up.Clear();
+				down.UnionWith(pressed); up.UnionWith(released);
+				pressed.Clear(); released.Clear();
+			}
+			internal bool Get(T key) => held.Contains(key) || down.Contains(key);
+			internal bool GetDown(T key) => down.Contains(key);
+			internal bool GetUp(T key) => up.Contains(key);
+			internal void Clear() { held.Clear(); pressed.Clear(); released.Clear(); down.Clear(); up.Clear(); }
+		}
+
+		static readonly Edges<KeyCode> s_Keys = new Edges<KeyCode>();
+		static readonly Edges<string> s_Buttons = new Edges<string>();
+		static readonly Edges<int> s_Mouse = new Edges<int>();
+		static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
+		static Vector3 s_MousePosition;
+		static Touch[] s_Touches = new Touch[0];
+		static string s_TypedPending = "", s_Typed = "";
+
+		public static bool GetKey(KeyCode key) => s_Keys.Get(key);
+		public static bool GetKeyDown(KeyCode key) => s_Keys.GetDown(key);
+		public static bool GetKeyUp(KeyCode key) => s_Keys.GetUp(key);
+		public static bool GetButton(string buttonName) => s_Buttons.Get(buttonName);
+		public static bool GetButtonDown(string buttonName) => s_Buttons.GetDown(buttonName);
+		public static bool GetButtonUp(string buttonName) => s_Buttons.GetUp(buttonName);
+		public static float GetAxis(string axisName) => s_Axes.TryGetValue(axisName, out float v) ? v : 0f;
+		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
+		public static bool GetMouseButton(int button) => s_Mouse.Get(button);
+		public static bool GetMouseButtonDown(int button) => s_Mouse.GetDown(button);
+		public static bool GetMouseButtonUp(int button) => s_Mouse.GetUp(button);
+		public static Vector3 mousePosition => s_MousePosition;
+		public static int touchCount => s_Touches.Length;
+		public static Touch[] touches => (Touch[])s_Touches.Clone();
+		public static Touch GetTouch(int index) => s_Touches[index];
+		public static string inputString => s_Typed;
+
+		internal static void SetKey(KeyCode key, bool down) => s_Keys.Set(key, down);
+		internal static void SetAxis(string name, float value)
+		{
+			s_Axes[name] = value;
+			s_Buttons.Set(name, value != 0f);
+		}
+		internal static void SetMouse(Vector3 position, bool buttonDown)
+		{
+			s_MousePosition = position;
+			s_Mouse.Set(0, buttonDown);
+		}
+		internal static void SetTouches(Touch[] touches) => s_Touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
+		internal static void TypeText(string s) => s_TypedPending += s;
+
+		internal static void BeginFrame()
+		{
+			s_Keys.BeginFrame(); s_Buttons.BeginFrame(); s_Mouse.BeginFrame();
+			s_Typed = s_TypedPending;
+			s_TypedPending = "";
+		}
+
+		internal static void Reset()
+		{
+			s_Keys.Clear(); s_Buttons.Clear(); s_Mouse.Clear(); s_Axes.Clear();
+			s_MousePosition = Vector3.zero;
+			s_Touches = new Touch[0];
+			s_TypedPending = s_Typed = "";
+		}
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+		Exclaim = 33, DoubleQuote = 34, Hash = 35, Dollar = 36, Ampersand = 38, Quote = 39, LeftParen = 40, RightParen = 41,
+		Asterisk = 42, Plus = 43, Comma = 44, Minus = 45, Period = 46, Slash = 47,
+		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+		Colon = 58, Semicolon = 59, Less = 60, Equals = 61, Greater = 62, Question = 63, At = 64,
+		LeftBracket = 91, Backslash = 92, RightBracket = 93, Caret = 94, Underscore = 95, BackQuote = 96,
+		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
+		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+		Delete = 127,
+		Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262, Keypad7 = 263,
+		Keypad8 = 264, Keypad9 = 265, KeypadPeriod = 266, KeypadDivide = 267, KeypadMultiply = 268, KeypadMinus = 269,
+		KeypadPlus = 270, KeypadEnter = 271, KeypadEquals = 272,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
+		F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
+		F13 = 294, F14 = 295, F15 = 296,
+		Numlock = 300, CapsLock = 301, ScrollLock = 302, RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306,
+		RightAlt = 307, LeftAlt = 308, RightCommand = 309, RightApple = 309, LeftCommand = 310, LeftApple = 310,
+		LeftWindows = 311, RightWindows = 312, AltGr = 313, Help = 315, Print = 316, SysReq = 317, Break = 318, Menu = 319,
+		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Mouse3 = 326, Mouse4 = 327, Mouse5 = 328, Mouse6 = 329,
+		JoystickButton0 = 330, JoystickButton1 = 331, JoystickButton2 = 332, JoystickButton3 = 333, JoystickButton4 = 334,
+		JoystickButton5 = 335, JoystickButton6 = 336, JoystickButton7 = 337, JoystickButton8 = 338, JoystickButton9 = 339,
+		JoystickButton10 = 340, JoystickButton11 = 341, JoystickButton12 = 342, JoystickButton13 = 343, JoystickButton14 = 344,
+		JoystickButton15 = 345, JoystickButton16 = 346, JoystickButton17 = 347, JoystickButton18 = 348, JoystickButton19 = 349,
+	}
+}
