@@ -37,29 +37,6 @@ namespace UnityEngine
 		}
 		public Vector3 ClosestPoint(Vector3 p) => Vector3.Min(Vector3.Max(p, min), max);
 
-		// Slab test; distance is 0 when the ray starts inside.
-		public bool IntersectRay(Ray ray, out float distance)
-		{
-			distance = 0f;
-			float tMin = 0f, tMax = float.PositiveInfinity;
-			Vector3 lo = min, hi = max, o = ray.origin, d = ray.direction;
-			for (int i = 0; i < 3; i++)
-			{
-				if (Math.Abs(d[i]) < 1e-12f)
-				{
-					if (o[i] < lo[i] || o[i] > hi[i]) return false;
-					continue;
-				}
-				float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
-				if (t1 > t2) (t1, t2) = (t2, t1);
-				tMin = Math.Max(tMin, t1);
-				tMax = Math.Min(tMax, t2);
-				if (tMin > tMax) return false;
-			}
-			distance = tMin;
-			return true;
-		}
-		public bool IntersectRay(Ray ray) => IntersectRay(ray, out _);
 
 		public static bool operator ==(Bounds a, Bounds b) => a.m_Center == b.m_Center && a.m_Extents == b.m_Extents;
 		public static bool operator !=(Bounds a, Bounds b) => !(a == b);

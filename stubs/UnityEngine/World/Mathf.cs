@@ -21,10 +21,6 @@ namespace UnityEngine
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-		public static float Exp(float p) => (float)Math.Exp(p);
-		public static float Log(float f) => (float)Math.Log(f);
-		public static float Log(float f, float p) => (float)Math.Log(f, p);
-		public static float Log10(float f) => (float)Math.Log10(f);
 
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int v) => Math.Abs(v);
@@ -75,26 +71,6 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
 		public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
-		public static float MoveTowards(float current, float target, float maxDelta) =>
-			Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
-		public static float PingPong(float t, float length)
-		{
-			t = Repeat(t, length * 2f);
-			return length - Math.Abs(t - length);
-		}
-		public static float DeltaAngle(float current, float target)
-		{
-			float d = Repeat(target - current, 360f);
-			return d > 180f ? d - 360f : d;
-		}
-		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
-		public static float SmoothStep(float from, float to, float t)
-		{
-			t = Clamp01(t);
-			t = -2f * t * t * t + 3f * t * t;
-			return to * t + from * (1f - t);
-		}
 		public static bool Approximately(float a, float b) =>
 			Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
 	}

@@ -86,7 +86,5 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
 	}
 }

@@ -52,26 +52,6 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
 		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) =>
 			new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f) return target;
-			return current + d / m * maxDistanceDelta;
-		}
-		public static Vector3 ClampMagnitude(Vector3 v, float maxLength) =>
-			v.sqrMagnitude > maxLength * maxLength ? v.normalized * maxLength : v;
-		public static Vector3 Project(Vector3 v, Vector3 onNormal)
-		{
-			float d = Dot(onNormal, onNormal);
-			return d < Mathf.Epsilon ? zero : onNormal * (Dot(v, onNormal) / d);
-		}
-		public static float Angle(Vector3 from, Vector3 to)
-		{
-			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1e-15f) return 0f;
-			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
-		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
