@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -45,6 +46,7 @@ public class HostCommands
 				case "swipe": Swipe(Num(a[1]), Num(a[2]), Num(a[3]), Num(a[4])); break;
 				case "screen": Screen(); break;
 				case "prefs": Prefs(); break;
+				case "option": Option(a); break;
 				default: Console.WriteLine("unknown command: " + a[0]); break;
 			}
 		}
@@ -111,6 +113,9 @@ public class HostCommands
 
 	public static IEnumerable<string> VisibleTexts()
 	{
+		ScenesManager scenes = ScenesManager.Instance;
+		if (scenes != null)
+			yield return "GUI: " + string.Join(", ", scenes.GUIScenes.Select((root, i) => root != null && root.activeInHierarchy ? ((ScenesManager.GScenes)i).ToString() : null).Where(n => n != null));
 		foreach (TMP_Text t in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
 			if (t.enabled && !string.IsNullOrEmpty(t.text))
 				yield return Path(t.transform) + ": " + t.text;
@@ -120,6 +125,38 @@ public class HostCommands
 	}
 
 	public static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+
+	/// <summary>Sets or calls an SROptions member by name while the debug panel is shown; without a name, lists them.</summary>
+	static void Option(string[] a)
+	{
+		if (!SRDebug.Instance.IsDebugPanelVisible)
+		{
+			Console.WriteLine("option: the debug panel is hidden");
+			return;
+		}
+		SROptions options = SROptions.Current;
+		if (a.Length == 1)
+		{
+			foreach (PropertyInfo p in typeof(SROptions).GetProperties())
+				Console.WriteLine("option " + p.Name + " = " + p.GetValue(options));
+			foreach (MethodInfo m in typeof(SROptions).GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(m => !m.IsSpecialName && m.GetParameters().Length == 0))
+				Console.WriteLine("option " + m.Name + " ()");
+			return;
+		}
+		PropertyInfo property = typeof(SROptions).GetProperty(a[1]);
+		MethodInfo method = typeof(SROptions).GetMethod(a[1], Type.EmptyTypes);
+		if (property != null && a.Length > 2)
+			property.SetValue(options, Convert.ChangeType(a[2], property.PropertyType, CultureInfo.InvariantCulture));
+		else if (method != null)
+			method.Invoke(options, null);
+		else if (property == null)
+		{
+			Console.WriteLine("option: no member " + a[1]);
+			return;
+		}
+		if (property != null)
+			Console.WriteLine("option " + property.Name + " = " + property.GetValue(options));
+	}
 
 	public static void Prefs()
 	{
