@@ -1,11 +1,48 @@
 using UnityEngine;
 
 /// <summary>
-/// The game scene (named by NavigationFunctions.gameFile): the Control root, spawner, players, environment.
+/// The game scene (named by NavigationFunctions.gameFile): one root carrying Control, with everything
+/// else under it, so the reload that destroys the root takes the whole scene. Waves come from the
+/// Spawner at x -60 and drive along +x over the road past the players, who stand in a row along z at
+/// the origin; Control's x + 30 is where waves end. Creation order is Awake order: TutorialManager sits
+/// on the root before Control, whose Awake already calls its GameReady.
 /// </summary>
 public static class GameScene
 {
 	public static void Build()
 	{
+		GameObject root = Make.Obj("GAME", null, typeof(TutorialManager), typeof(Control), typeof(UpdateTimer));
+		Transform t = root.transform;
+
+		Road(t);
+
+		GameObject spawner = Make.Obj("Spawner", t);
+		spawner.transform.position = new Vector3(-60f, 0f, 0f);
+		spawner.Add<Spawner>().obstacles = PrefabWaves.Obstacles();
+		spawner.Add<SlowCoinsSpawner>();
+		Make.Obj("WaveUnlocks", t, typeof(WaveUnlocks));
+
+		Make.Obj("Players", t).Add<CreatePlayers>().playerSource = PrefabPlayer.Get();
+
+		GameEnvironment.Build(t);
+
+		Camera gameCamera = ScenesManager.Instance != null && ScenesManager.Instance.GameCamera != null
+			? ScenesManager.Instance.GameCamera.GetComponent<Camera>() : null;
+		Make.Obj("TouchRaycastManager", t).Add<TouchRaycastManager>().checkCamera = gameCamera;
+
+		// The camera itself lives in "Progress"; these follow its offsets and shakes here.
+		GameObject rig = Make.Obj("GameCameraRig", t, typeof(GameCamera));
+		Make.Obj("MainCamera", rig.transform, typeof(_c_Shake));
+
+		PrefabPool.Fill(Make.Obj("PoolHelper", t).Add<PoolHelper>());
+	}
+
+	/// <summary>The road the players stand on and the waves drive over (tag "ground"), far enough both
+	/// ways for every spawn offset and the despawn line.</summary>
+	static void Road(Transform parent)
+	{
+		GameObject road = Make.Obj("Road", parent);
+		road.tag = "ground";
+		PrefabWaves.Box(road, new Vector3(-50f, -0.5f, 0f), new Vector3(300f, 1f, 14f));
 	}
 }

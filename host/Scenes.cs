@@ -8,6 +8,21 @@ public static class Scenes
 {
 	public static void Register()
 	{
+		Layers();
 		EngineHost.RegisterScene("Progress", ProgressScene.Build);
+	}
+
+	/// <summary>The project's layer table: the named layers and the numbered ones the code sets (tags need no setup).</summary>
+	static void Layers()
+	{
+		EngineHost.SetLayerName(8, "player");
+		EngineHost.SetLayerName(9, "ground");
+		EngineHost.SetLayerName(10, "waves");
+		EngineHost.SetLayerName(16, "waveKids");
+		EngineHost.SetLayerName(19, "ghost");
+		EngineHost.SetLayerName(20, "props");
+		EngineHost.SetLayerName(21, "debris");
+		EngineHost.SetLayerName(27, "touchArea");
+		EngineHost.SetLayerName(31, "nothing");
 	}
 }
