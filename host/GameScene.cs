@@ -35,6 +35,12 @@ public static class GameScene
 		Make.Obj("MainCamera", rig.transform, typeof(_c_Shake));
 
 		PrefabPool.Fill(Make.Obj("PoolHelper", t).Add<PoolHelper>());
+
+		// The roadside snail sign that warns of slow waves (and of mixed slow and fast ones).
+		SnailSignManager snail = Make.Obj("SnailSign", t).Add<SnailSignManager>();
+		snail.snailSign = Make.Obj("Snail", snail.transform);
+		snail.slowSpeedSign = Make.Obj("SlowAndFast", snail.transform);
+		snail.transform.position = new Vector3(-8f, 0f, 6f);
 	}
 
 	/// <summary>The road the players stand on and the waves drive over (tag "ground"), far enough both
@@ -44,5 +50,10 @@ public static class GameScene
 		GameObject road = Make.Obj("Road", parent);
 		road.tag = "ground";
 		PrefabWaves.Box(road, new Vector3(-50f, -0.5f, 0f), new Vector3(300f, 1f, 14f));
+
+		// The kerb behind the players (layer 9): SuperTrolling finds each player's launch point on it.
+		GameObject kerb = Make.Obj("Kerb", parent);
+		kerb.layer = 9;
+		PrefabWaves.Box(kerb, new Vector3(2f, 1f, 0f), new Vector3(1f, 3f, 14f)).isTrigger = true;
 	}
 }

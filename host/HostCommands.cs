@@ -38,6 +38,7 @@ public class HostCommands
 				case "frames": Frames(int.Parse(a[1])); break;
 				case "key": EngineHost.SetKey(Key(a[1]), true); break;
 				case "keyup": EngineHost.SetKey(Key(a[1]), false); break;
+				case "type": EngineHost.TypeText(string.Join(" ", a.Skip(1))); break;
 				case "axis": EngineHost.SetAxis(a[1], Num(a[2])); break;
 				case "click": Click(string.Join(" ", a.Skip(1))); break;
 				case "tap": Press(a, true); break;
@@ -47,6 +48,7 @@ public class HostCommands
 				case "screen": Screen(); break;
 				case "prefs": Prefs(); break;
 				case "option": Option(a); break;
+				case "savegame": if (a.Length > 1 && a[1] == "load") CloudSaveManager.LoadSave(); else CloudSaveManager.WriteSave(); break;
 				default: Console.WriteLine("unknown command: " + a[0]); break;
 			}
 		}

@@ -7,6 +7,8 @@ using UnityEngine;
 /// reach: "Number" (key label), "dudeInner" (the avatar, rendered from MaterialProvider's lists), the
 /// icon root with the skill and cooldown icons, the attach points, the lane touch area whose "newZone"
 /// (layer 27) the touch raycasts read, the revenge indicators and the autopilot sensor.
+/// The player faces the coming waves (-x): its local x runs along world z, across the lanes, which
+/// is the axis PlayerController widens the touch zone on (2.5 for four players, the lane spacing).
 /// </summary>
 public static class PrefabPlayer
 {
@@ -25,9 +27,10 @@ public static class PrefabPlayer
 		p.tag = "Player";
 		p.layer = 8;
 		Transform t = p.transform;
+		t.eulerAngles = new Vector3(0f, -90f, 0f);
 
 		TextMesh number = Make.Obj("Number", t).Add<TextMesh>();
-		number.transform.localPosition = new Vector3(0f, -0.6f, -1f);
+		number.transform.localPosition = new Vector3(0f, -0.6f, 0f);
 
 		GameObject dude = Make.Obj("dudeInner", t);
 		dude.Add<RandomPlayerAvatar>();
@@ -48,18 +51,19 @@ public static class PrefabPlayer
 		GameObject selectType = Make.Obj("selectType", t);
 		Make.Obj("sportsTurnRoot", t);
 
-		// The lane's touch area: PlayerController scales and shifts it by the player count and tags
-		// newZone with the player number, which TouchRaycastManager parses.
+		// The lane's touch area, a strip of road along the lane: PlayerController scales and shifts it
+		// across the lanes by the player count and tags newZone with the player number, which
+		// TouchRaycastManager parses. SuperTrolling leaves it on the road when the player jumps.
 		Transform touchArea = Make.Obj("touchArea", t).transform;
 		GameObject zone = Make.Obj("newZone", touchArea);
 		zone.layer = 27;
-		PrefabWaves.Box(zone, Vector3.zero, new Vector3(4f, 0.2f, 1.2f)).isTrigger = true;
+		PrefabWaves.Box(zone, Vector3.zero, new Vector3(1f, 0.2f, 30f)).isTrigger = true;
 		PlayerTouchRaycastArea newZone = zone.Add<PlayerTouchRaycastArea>();
 
 		// Autopilot: a trigger ahead of the player (towards the coming waves) under a root it stretches.
 		GameObject sensorRoot = Make.Obj("sensorRoot", t);
 		GameObject sensor = Make.Obj("AutoPilotSensor", sensorRoot.transform);
-		PrefabWaves.Box(sensor, new Vector3(-3f, 1f, 0f), new Vector3(2f, 1f, 0.5f)).isTrigger = true;
+		PrefabWaves.Box(sensor, new Vector3(0f, 0.5f, 3f), new Vector3(0.5f, 1f, 2f)).isTrigger = true;
 		sensor.Add<AutoPilotSensor>();
 
 		// Revenge mode (dead players): the shot's launch direction and the ready indicators.

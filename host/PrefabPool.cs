@@ -5,6 +5,8 @@ using UnityEngine;
 /// The prefabs PoolHelper hands to the pools: blank placeholders for effects, with the components their
 /// spawners read (a tinted renderer for blood, the particle child of the resurrect effect, the label of
 /// the skill text, bodies for the revenge projectiles and dropped coins). Built once, kept across loads.
+/// The card of the collection's detail panel comes from CollectionScreens; the boss fight's prefabs are
+/// not made yet.
 /// </summary>
 public static class PrefabPool
 {
@@ -19,6 +21,7 @@ public static class PrefabPool
 		ph.morePropsDebris = Keep(ref debris, () => Make.Prefab("PropsDebris", typeof(ParticleSystem)));
 		ph.bombExplosion = Keep(ref bombExplosion, () => Make.Prefab("BombExplosion", typeof(ParticleSystem)));
 		ph.coinFall = Keep(ref coinFall, FallingCoin);
+		ph.detailCard = CollectionScreens.DetailCard();
 		ph.coinWave = PrefabWaves.CoinWave();
 		ph.ghostWave = PrefabWaves.GhostWave();
 		ph.largeCoin = Keep(ref largeCoin, LargeCoin);
@@ -32,6 +35,7 @@ public static class PrefabPool
 		ph.superTrollProjectile = Keep(ref shell, () => Projectile("TrollShell", "ramp", typeof(TrollShell)));
 		ph.superBombProjectile = Keep(ref bomb, () => Projectile("TrollBomb", "bomb", typeof(TrollBomb)));
 		ph.superBallProjectile = Keep(ref ball, () => Projectile("TrollBall", "ball", typeof(TrollShell)));
+		ph.detailCard = CollectionScreens.DetailCard();
 	}
 
 	static GameObject Keep(ref GameObject cache, System.Func<GameObject> make)

@@ -22,7 +22,8 @@ public static class PrefabWaves
 		return obstacles;
 	}
 
-	/// <summary>A row of coins above the road (PoolHelper.coinWave); coin waves run at twice the base speed.</summary>
+	/// <summary>Coins above the road (PoolHelper.coinWave), an arc of three over each lane of four;
+	/// coin waves from the slow-coin spawner run at twice the base speed.</summary>
 	public static GameObject CoinWave()
 	{
 		if (coinWave != null)
@@ -32,19 +33,24 @@ public static class PrefabWaves
 		// The coins' lane has no collider to stand on: it floats, and it never counts for the wave's end.
 		lane.doNotRegister = true;
 		lane.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;
-		float[] heights = { 1.5f, 3f, 4f, 3f, 1.5f };
-		for (int i = 0; i < heights.Length; i++)
-		{
-			GameObject coin = Make.Obj("Coin", lane.transform);
-			coin.transform.localPosition = new Vector3(-2f * i, heights[i], 0f);
-			coin.Add<Rigidbody>();
-			Box(coin, Vector3.zero, new Vector3(1f, 1f, LaneWidth)).isTrigger = true;
-			Coins c = coin.Add<Coins>();
-			c.myPropType = PoolHelper.Prop.coin;
-			c.objectChanceOfAppearance = 1f;
-		}
+		float[] heights = { 1.5f, 3f, 1.5f };
+		for (int row = 0; row < 4; row++)
+			for (int i = 0; i < heights.Length; i++)
+			{
+				GameObject coin = Make.Obj("Coin", lane.transform);
+				coin.transform.localPosition = new Vector3(-2f * i, heights[i], LaneZ(row));
+				coin.Add<Rigidbody>();
+				Box(coin, Vector3.zero, new Vector3(1f, 1f, 1.25f)).isTrigger = true;
+				Coins c = coin.Add<Coins>();
+				c.myPropType = PoolHelper.Prop.coin;
+				c.objectChanceOfAppearance = 1f;
+			}
 		return coinWave;
 	}
+
+	/// <summary>The z of lane row 0..3 when four play; with two or eight players every player still
+	/// touches a row (rows are 1.25 deep).</summary>
+	static float LaneZ(int row) => -3.75f + 2.5f * row;
 
 	/// <summary>PoolHelper.ghostWave: a fast ghost that sweeps past once (WaveGhost), held at its height.</summary>
 	public static GameObject GhostWave()
@@ -66,7 +72,7 @@ public static class PrefabWaves
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject person = Make.Obj("Passenger", lane.transform);
-			person.transform.localPosition = new Vector3(0f, 1.5f, -3.75f + 2.5f * i);
+			person.transform.localPosition = new Vector3(0f, 1.5f, LaneZ(i));
 			Make.Obj("dudeInner", person.transform).Add<RandomAvatarViz>().AvatarGroupMode = MaterialProvider.AVATARGROUPS.TOWNFOLKS;
 			person.Add<Rigidbody>();
 			Box(person, new Vector3(0f, 0.8f, 0f), new Vector3(1f, 1.6f, 1.25f)).isTrigger = true;

@@ -30,24 +30,26 @@ public static class ProgressGui
 		Transform c = canvas.transform;
 
 		var roots = new GameObject[Enum.GetValues(typeof(ScenesManager.GScenes)).Length - 1];
-		roots[(int)ScenesManager.GScenes.cardCollection] = Make.Ui("CARDCOLLECTION", c);
-		roots[(int)ScenesManager.GScenes.singleReveal] = Make.Ui("SINGLEREVEAL", c);
-		roots[(int)ScenesManager.GScenes.doublesSelection] = Make.Ui("DOUBLESSELECTION", c);
-		roots[(int)ScenesManager.GScenes.noDoublesReveal] = Make.Ui("NODOUBLESREVEAL", c);
-		roots[(int)ScenesManager.GScenes.fullSetReveal] = Make.Ui("FULLSETREVEAL", c);
+		roots[(int)ScenesManager.GScenes.cardCollection] = CollectionScreens.Collection(c);
+		roots[(int)ScenesManager.GScenes.singleReveal] = CollectionScreens.SingleReveal(c);
+		roots[(int)ScenesManager.GScenes.doublesSelection] = CollectionScreens.DoublesSelection(c);
+		roots[(int)ScenesManager.GScenes.noDoublesReveal] = CollectionScreens.NoDoublesReveal(c);
+		roots[(int)ScenesManager.GScenes.fullSetReveal] = CollectionScreens.FullSetReveal(c);
 		roots[(int)ScenesManager.GScenes.gameGui] = GameGui(c, missions);
 		roots[(int)ScenesManager.GScenes.gameCamera] = camRoot;
 		roots[(int)ScenesManager.GScenes.spawnAttach] = spawnAttach;
-		roots[(int)ScenesManager.GScenes.pachinko] = Make.Obj("PACHINKO", p);
-		roots[(int)ScenesManager.GScenes.pachinkoGui] = Make.Ui("PACHINKO_GUI", c);
-		roots[(int)ScenesManager.GScenes.options] = Make.Obj("OPTIONS", p);
-		roots[(int)ScenesManager.GScenes.optionsGui] = Make.Ui("OPTIONS_GUI", c);
+		roots[(int)ScenesManager.GScenes.pachinko] = PachinkoScreen.Build(p);
+		roots[(int)ScenesManager.GScenes.pachinkoGui] = PachinkoScreen.BuildGui(c);
+		roots[(int)ScenesManager.GScenes.options] = OptionsScreen.Build(p);
+		roots[(int)ScenesManager.GScenes.optionsGui] = OptionsScreen.BuildGui(c, roots[(int)ScenesManager.GScenes.options]);
 		sm.GUIScenes = roots;
+		OptionsScreen.StartButton(sm);
 		sm.ccWaitPanel = Make.Ui("WaitPanel", roots[(int)ScenesManager.GScenes.cardCollection].transform);
 		wait.attach = sm.ccWaitPanel;
 
 		Bubbles(c);
 		sm.overlayWindow = Overlay(c);
+		ServicesHost.OverlayButtons(sm.overlayWindow);
 		GameObject transition = Make.Ui("TRANSITION", c);
 		TransitionManager tm = transition.Add<TransitionManager>();
 		tm.fader = Make.Ui("Fader", transition.transform).Add<Image>();
@@ -93,6 +95,8 @@ public static class ProgressGui
 		select.selectModeButton.onClick.AddListener(select.ClickButton);
 		start.Add<GUIGameStartControls>();
 		Make.Ui("StartButton", start.transform, typeof(Image), typeof(Button), typeof(GUIButtonStartGame));
+		CollectionScreens.StartButtons(start.transform);
+		PachinkoScreen.StartButtons(start.transform);
 
 		GameObject play = Ui("PLAY_GROUP", r, false);
 		Make.Text("Waves", play.transform).gameObject.Add<GUIWavesUpdater>();

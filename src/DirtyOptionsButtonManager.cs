@@ -38,6 +38,26 @@ public class DirtyOptionsButtonManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// On entering the options screen, once its buttons are all shown, every button checks the
+	/// option it depends on, so dependent buttons are greyed out from the start.
+	/// </summary>
+	public void TransitionCallback(string action)
+	{
+		if (action == TransitionManager.MIDIN)
+		{
+			RefreshButtons();
+		}
+	}
+
+	/// <summary>
+	/// Sends UpdateButtons to the shown buttons, e.g. after sub-options were folded out.
+	/// </summary>
+	public void RefreshButtons()
+	{
+		gameObject.BroadcastMessage("UpdateButtons", SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
 	/// The current value; none is never on.
 	/// </summary>
 	public static bool GetBool(Options option)

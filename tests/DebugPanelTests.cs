@@ -1,0 +1,98 @@
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job: the debug panel and the key cheats (issue 13, job 9).</summary>
+public class DebugPanelTests
+{
+	/// <summary>Boots with the JUMPPADS pref saved as the debug panel's JumpPads option leaves it (or without it).</summary>
+	static HostCommands Boot(bool debugging)
+	{
+		string prefs = TestGame.NewPrefsFile();
+		TestGame.Boot(prefs);
+		PlayerPrefsX.SetBool("JUMPPADS", debugging);
+		PlayerPrefs.Save();
+		HostCommands host = TestGame.Boot(prefs);
+		// The statics of a fresh launch that no Awake or Start resets.
+		CHEATER.GODMODE = false;
+		TestGame.Frames(100);
+		return host;
+	}
+
+	static string Message() => GameObject.Find("Messenger").GetComponent<TMP_Text>().text;
+
+	[Fact]
+	public void TheDebugPanelGivesCoinsAndGodModeAndTheDKeyHidesItAgain()
+	{
+		HostCommands host = Boot(true);
+
+		TestGame.Type(host, "key D", "frames 1", "keyup D", "option Add200Coins", "option Add200Coins", "option GodMode true", "frames 2");
+		Assert.True(SRDebug.Instance.IsDebugPanelVisible);
+		Assert.Equal(400, (int)CoinBank.COINS);
+		Assert.Equal(400, PlayerPrefsX.GetLong("bank.coins"));
+		Assert.True(CHEATER.GODMODE);
+		Assert.Equal("YOU ARE A GOD", Message());
+
+		TestGame.Type(host, "key D", "frames 1", "keyup D", "option ClearCoins");
+		Assert.False(SRDebug.Instance.IsDebugPanelVisible);
+		Assert.Equal(400, (int)CoinBank.COINS);
+	}
+
+	[Theory]
+	[InlineData(false, false)]
+	[InlineData(true, true)]
+	public void TheDKeyOpensThePanelOnlyWithDebuggingOn(bool debugging, bool shown)
+	{
+		HostCommands host = Boot(debugging);
+		TestGame.Type(host, "key D", "frames 1", "keyup D");
+		Assert.Equal(shown, SRDebug.Instance.IsDebugPanelVisible);
+	}
+
+	[Fact]
+	public void TypingG0dTurnsTheKeyCheatsOnAndOff()
+	{
+		HostCommands host = Boot(true);
+
+		TestGame.Type(host, "type god", "frames 1", "key LeftShift", "frames 1", "keyup LeftShift");
+		Assert.False(CHEATER.GODMODE);
+
+		TestGame.Type(host, "type g0d", "frames 1");
+		Assert.Equal("CHEATS ARE ON", Message());
+		TestGame.Type(host, "key LeftShift", "key A", "frames 1", "keyup LeftShift", "keyup A");
+		Assert.True(CHEATER.GODMODE);
+		Assert.True(Persistence.AUTOPILOT);
+
+		TestGame.Type(host, "type g0d", "frames 1", "key A", "frames 1", "keyup A");
+		Assert.Equal("CHEATS ARE OFF", Message());
+		Assert.True(Persistence.AUTOPILOT);
+	}
+
+	[Theory]
+	[InlineData("Bots")]
+	[InlineData("SlowMo")]
+	[InlineData("UseContinue")]
+	public void AnOptionSetToTrueFlipsWhateverItWas(string option)
+	{
+		HostCommands host = Boot(true);
+		TestGame.Type(host, "key D", "frames 1", "keyup D");
+		var property = typeof(SROptions).GetProperty(option);
+		bool before = (bool)property.GetValue(SROptions.Current);
+
+		TestGame.Type(host, "option " + option + " true");
+		Assert.Equal(!before, (bool)property.GetValue(SROptions.Current));
+		TestGame.Type(host, "option " + option + " true");
+		Assert.Equal(before, (bool)property.GetValue(SROptions.Current));
+	}
+
+	[Fact]
+	public void CoinchinkoDropsAreUsedOnlyWhileThereAreAny()
+	{
+		HostCommands host = Boot(true);
+		TestGame.Type(host, "key D", "frames 1", "keyup D", "option UseCoinchinkoDrops");
+		Assert.Equal(0, (int)CoinBank.COINCHINKODROPS);
+
+		TestGame.Type(host, "option AddCoinchinkoDrops", "option UseCoinchinkoDrops");
+		Assert.Equal(2 * (int)GameSettings.COINSBANK_COINCHINKOPACK - 1, (int)CoinBank.COINCHINKODROPS);
+		Assert.Equal((int)CoinBank.COINCHINKODROPS, PlayerPrefsX.GetLong("bank.coinchinkoDrops"));
+	}
+}
