@@ -1,7 +1,6 @@
 using System;
 using DG.Tweening;
 using DG.Tweening.Core;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,8 +21,6 @@ public static class CollectionScreens
 		Transform r = root.transform;
 		GuiCardCollection gui = root.Add<GuiCardCollection>();
 		gui.aniRewindList = new DOTweenAnimation[0];
-		gui.backGround = Make.Ui("Background", r, typeof(Image));
-		gui.hider = Make.Ui("Hider", r).transform;
 
 		GameObject view = Make.Ui("ScrollView", r);
 		ScrollRect scroll = view.Add<ScrollRect>();
@@ -56,7 +53,7 @@ public static class CollectionScreens
 		return root;
 	}
 
-	/// <summary>The detail panel: CardDetailMain with the card attach, the class info, the swipe sensor, close and play.</summary>
+	/// <summary>The detail panel: CardDetailMain with the card attach, the class info, the swipe sensor and the close button.</summary>
 	static GameObject DetailPanel(Transform r)
 	{
 		GameObject panel = Make.Ui("DetailPanel", r);
@@ -68,7 +65,6 @@ public static class CollectionScreens
 		main.localXOffset = 300f;
 		main.tweenEase = Ease.OutQuad;
 		main.tweenEaseOut = Ease.InQuad;
-		main.button = Make.Ui("DetailButtons", t).transform;
 
 		GameObject info = Make.Ui("InfoPanel", t);
 		main.infoPanel = info.transform;
@@ -227,7 +223,7 @@ public static class CollectionScreens
 		claim.Add<GUIClaimRewardButtonReveal>();
 		GameObject trade = Button("RevealTradeIn", r);
 		trade.Add<GUIButtonSingleCardRevealToDoublesSelection>();
-		scene.guiElements = new[] { ResultToCollection("RevealToCollection", r), ResultPlay("RevealPlay", r), claim, trade };
+		scene.guiElements = new[] { ResultToCollection("RevealToCollection", r, () => ScenesManager.Instance.SingleCardRevealToCollection()), ResultPlay("RevealPlay", r), claim, trade };
 		return root;
 	}
 
@@ -275,7 +271,7 @@ public static class CollectionScreens
 		GameObject claim = Button("NoDoublesClaimReward", r);
 		claim.GetComponent<Button>().onClick.AddListener(scene.ClaimRewardPress);
 		claim.Add<GUIClaimRewardButtonReveal>();
-		scene.guiElements = new[] { ResultToCollection("NoDoublesToCollection", r), ResultPlay("NoDoublesPlay", r), claim };
+		scene.guiElements = new[] { ResultToCollection("NoDoublesToCollection", r, () => ScenesManager.Instance.NoDoublesRevealToCollection()), ResultPlay("NoDoublesPlay", r), claim };
 		return root;
 	}
 
@@ -299,7 +295,7 @@ public static class CollectionScreens
 		GameObject claim = Button("FullSetClaimReward", r);
 		claim.GetComponent<Button>().onClick.AddListener(scene.ClaimRewardPress);
 		claim.Add<GUIClaimRewardButtonReveal>();
-		scene.guiElements = new[] { ResultToCollection("FullSetToCollection", r), ResultPlay("FullSetPlay", r), claim };
+		scene.guiElements = new[] { ResultToCollection("FullSetToCollection", r, () => ScenesManager.Instance.RevealFullSetToCardSet()), ResultPlay("FullSetPlay", r), claim };
 		return root;
 	}
 
@@ -312,10 +308,11 @@ public static class CollectionScreens
 		Make.Text("Price", buy.transform).gameObject.Add<GUI_CardCoinCost>();
 	}
 
-	static GameObject ResultToCollection(string name, Transform r)
+	/// <summary>A result button's way to the collection: the ScenesManager step wired as the inspector's onClick.</summary>
+	static GameObject ResultToCollection(string name, Transform r, UnityEngine.Events.UnityAction toCollection)
 	{
 		GameObject go = Button(name, r);
-		go.Add<GUI_ToCardCollection>();
+		go.GetComponent<Button>().onClick.AddListener(toCollection);
 		return go;
 	}
 

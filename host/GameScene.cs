@@ -34,8 +34,6 @@ public static class GameScene
 		GameObject rig = Make.Obj("GameCameraRig", t, typeof(GameCamera));
 		Make.Obj("MainCamera", rig.transform, typeof(_c_Shake));
 
-		PrefabPool.Fill(Make.Obj("PoolHelper", t).Add<PoolHelper>());
-
 		// The roadside snail sign that warns of slow waves (and of mixed slow and fast ones).
 		SnailSignManager snail = Make.Obj("SnailSign", t).Add<SnailSignManager>();
 		snail.snailSign = Make.Obj("Snail", snail.transform);

@@ -7,9 +7,10 @@ using UnityEngine.UI;
 /// <summary>
 /// The pachinko ("coinchinko") screen: the machine GUIScenes[9] (boards of pins, the coin dropper, carts,
 /// ground, walls, cameras) and its GUI GUIScenes[10] (intro, drop button, in-drop counters, results, buy panel).
-/// The board is laid out for the plain box physics: pins 0.4 wide in staggered rows 2.4 apart, a coin 0.6 wide
-/// that keeps its sideways speed (no friction) and walls that return it, so a coin stopped sideways beside a pin
-/// falls clear of the rows below and every drop reaches a cart or the ground.
+/// The board is laid out for the plain box physics: the coin leaves the sweeping dropper with sideways speed and
+/// keeps it (no friction, walls return it), so it never rests on a pin top; pins are 0.4 wide, 2.4 apart in rows
+/// offset by half, so a coin stopped sideways beside a pin (or a wall) falls clear of the rows below, and every
+/// drop reaches a cart or the ground.
 /// </summary>
 public static class PachinkoScreen
 {
@@ -30,14 +31,14 @@ public static class PachinkoScreen
 
 		Rigidbody coin = Dropper(r, root);
 		GameObject track = Make.Obj("TrackCoin", r);
-		track.transform.position = new Vector3(0f, TopRow, 0f);
+		track.transform.localPosition = new Vector3(0f, TopRow, 0f);
 		TrackCoin tracker = track.Add<TrackCoin>();
 		tracker.trackingObject = coin.transform;
 		tracker.pachinkoMachine = r;
 		Cameras(r, track.transform);
 
 		controller.pachinkoElements = Board(r);
-		Bounds(r);
+		Enclosure(r);
 		Make.Obj("CartParticles", r, typeof(ParticleSystem), typeof(CartParticles));
 		machine = root;
 		return root;
@@ -100,10 +101,10 @@ public static class PachinkoScreen
 			{
 				int n = s * RowsPerStory + row;
 				float offset = n % 2 == 0 ? 0f : PinSpacing / 2f;
-				for (float x = -2 * PinSpacing + offset; x < HalfWidth - 0.5f; x += PinSpacing)
+				for (int i = 0; -2 * PinSpacing + offset + i * PinSpacing < HalfWidth - 0.5f; i++)
 				{
-					GameObject spawner = Make.Obj("Pin" + n + "_" + x.ToString("0.0"), story.transform);
-					spawner.transform.localPosition = new Vector3(x, TopRow - n * RowSpacing, 0f);
+					GameObject spawner = Make.Obj("Pin" + n + "_" + i, story.transform);
+					spawner.transform.localPosition = new Vector3(-2 * PinSpacing + offset + i * PinSpacing, TopRow - n * RowSpacing, 0f);
 					spawner.Add<PinSpawner>().pinRoot = pin;
 				}
 			}
@@ -153,7 +154,7 @@ public static class PachinkoScreen
 	}
 
 	/// <summary>Walls, the carts at the bottom (their "cartCollider" triggers), the "groundCollider" trigger and the floor.</summary>
-	static void Bounds(Transform r)
+	static void Enclosure(Transform r)
 	{
 		float bottom = TopRow - (Stories * RowsPerStory - 1) * RowSpacing;
 		var wall = new PhysicMaterial { bounciness = 1f };
@@ -164,10 +165,11 @@ public static class PachinkoScreen
 			w.size = new Vector3(1f, TopRow + 12f, 1f);
 			w.sharedMaterial = wall;
 		}
-		foreach (float x in new[] { -4.8f, 1.2f })
+		float[] carts = { -2 * PinSpacing, PinSpacing / 2f };
+		for (int i = 0; i < carts.Length; i++)
 		{
-			GameObject cart = Make.Obj("Cart_" + x.ToString("0.0"), r, typeof(Animation));
-			cart.transform.localPosition = new Vector3(x, bottom - 2f, 0f);
+			GameObject cart = Make.Obj("Cart" + i, r, typeof(Animation));
+			cart.transform.localPosition = new Vector3(carts[i], bottom - 2f, 0f);
 			PachinkoCartAnimationHandler handler = cart.Add<PachinkoCartAnimationHandler>();
 			handler.checkCamera = machineCamera;
 			GameObject catcher = Make.Obj("cartCollider", cart.transform);

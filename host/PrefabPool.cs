@@ -21,7 +21,6 @@ public static class PrefabPool
 		ph.morePropsDebris = Keep(ref debris, () => Make.Prefab("PropsDebris", typeof(ParticleSystem)));
 		ph.bombExplosion = Keep(ref bombExplosion, () => Make.Prefab("BombExplosion", typeof(ParticleSystem)));
 		ph.coinFall = Keep(ref coinFall, FallingCoin);
-		ph.detailCard = CollectionScreens.DetailCard();
 		ph.coinWave = PrefabWaves.CoinWave();
 		ph.ghostWave = PrefabWaves.GhostWave();
 		ph.largeCoin = Keep(ref largeCoin, LargeCoin);

@@ -142,6 +142,7 @@ public static class PrefabWaves
 	/// <summary>A vehicle body: a solid box standing on y 0, across all lanes.</summary>
 	static void Vehicle(GameObject go, float length, float height)
 	{
+		go.layer = 10;
 		Box(go, new Vector3(0f, height * 0.5f, 0f), new Vector3(length, height, LaneWidth));
 	}
 

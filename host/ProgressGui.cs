@@ -18,7 +18,7 @@ public static class ProgressGui
 		Camera guiCam = ProgressScene.Camera(newGui);
 		ScenesManager sm = newGui.Add<ScenesManager>();
 
-		GameObject camRoot = Make.Obj("GAMECAMERA", p);
+		GameObject camRoot = Make.Obj("GAMECAMERA", p); camRoot.transform.position = new Vector3(0f, 14f, -24f); camRoot.transform.eulerAngles = new Vector3(30f, 0f, 0f);
 		GameObject gameCam = Make.Obj("GameCamera", camRoot.transform);
 		ProgressScene.Camera(gameCam);
 		gameCam.Add<CameraGlitchHandler>().glitchEffect = gameCam.Add<CameraFilterPack_TV_VHS_Rewind>();
@@ -108,6 +108,7 @@ public static class ProgressGui
 		gui.startGroup = new[] { start };
 		gui.playGroup = new[] { play };
 		gui.gameOverGroup = new[] { over };
+		GameOverGui.Build(r, over);
 
 		gui.continuePanel = Continue(r);
 		GameObject explain = Ui("PhotoShareExplain", r, false);

@@ -47,6 +47,8 @@ public static class ProgressScene
 		Sound(p);
 		Make.Obj("POOL_Game", p).Add<SpawnPool>().poolName = "Game";
 		Make.Obj("POOL_Assets", p).Add<SpawnPool>().poolName = "Assets";
+		// the card screens spawn from it while the game scene is hidden, so it lives here
+		PrefabPool.Fill(Make.Obj("PoolHelper", p).Add<PoolHelper>());
 		persistence.spwnAttach = Make.Obj("SPAWNATTACH", p).transform;
 		persistence.deathKeep = Make.Obj("DEATHKEEP", p).transform;
 

@@ -12,7 +12,8 @@ public static class Scenes
 		EngineHost.RegisterScene("Progress", ProgressScene.Build);
 	}
 
-	/// <summary>The project's layer table: the named layers and the numbered ones the code sets (tags need no setup).</summary>
+	/// <summary>The project's layer table: the named layers and the numbered ones the code sets (tags need no setup),
+	/// and which layers don't collide.</summary>
 	static void Layers()
 	{
 		EngineHost.SetLayerName(8, "player");
@@ -24,5 +25,7 @@ public static class Scenes
 		EngineHost.SetLayerName(21, "debris");
 		EngineHost.SetLayerName(27, "touchArea");
 		EngineHost.SetLayerName(31, "nothing");
+		// the collision matrix: a ghost (a player being revived) passes through the vehicles
+		Physics.IgnoreLayerCollision(19, 10);
 	}
 }

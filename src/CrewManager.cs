@@ -26,6 +26,14 @@ public class CrewManager : MonoBehaviour
 	private static int[] selectedAvt;
 	private static int selectedSlot = -1;
 
+	/// <summary>
+	/// The manager lives in "Progress", loaded once a start, so nothing chosen in an earlier start waits.
+	/// </summary>
+	void Awake()
+	{
+		selectedSlot = -1;
+	}
+
 	public void SelectedCharacter(int[] avt)
 	{
 		selectedAvt = new int[] { avt[0], avt[1] };

@@ -3,8 +3,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Job: the debug panel and the key cheats (issue 13, job 9).</summary>
-public class DebugPanelTests
+public class DebugPanelTests : System.IDisposable
 {
+	/// <summary>God mode is a static no launch resets; other tests' players must die again.</summary>
+	public void Dispose() => CHEATER.GODMODE = false;
+
 	/// <summary>Boots with the JUMPPADS pref saved as the debug panel's JumpPads option leaves it (or without it).</summary>
 	static HostCommands Boot(bool debugging)
 	{
@@ -13,8 +16,6 @@ public class DebugPanelTests
 		PlayerPrefsX.SetBool("JUMPPADS", debugging);
 		PlayerPrefs.Save();
 		HostCommands host = TestGame.Boot(prefs);
-		// The statics of a fresh launch that no Awake or Start resets.
-		CHEATER.GODMODE = false;
 		TestGame.Frames(100);
 		return host;
 	}
@@ -82,6 +83,23 @@ public class DebugPanelTests
 		Assert.Equal(!before, (bool)property.GetValue(SROptions.Current));
 		TestGame.Type(host, "option " + option + " true");
 		Assert.Equal(before, (bool)property.GetValue(SROptions.Current));
+	}
+
+	[Fact]
+	public void DuringARunTheDebugPanelSkipsFiveWavesAndSummonsTheBoss()
+	{
+		HostCommands host = Boot(true);
+		TestGame.Type(host, "key D", "frames 1", "keyup D", "option GodMode true", "click StartButton", "frames 200");
+		Assert.Equal(Control.State.gameplay, Control.Instance.mode);
+		int wave = Control.obscuredWave;
+
+		TestGame.Type(host, "option Skip5Waves");
+		Assert.Equal(wave + 5, (int)Control.obscuredWave);
+		Assert.Equal("SKIP TO WAVE " + (wave + 5), Message());
+
+		TestGame.Type(host, "option SummonBoss", "frames 5");
+		Assert.Equal(EnvironmentManager.Type.bossfight, EnvironmentManager.Instance.currentEnvironment);
+		Assert.Equal("BOSS FIGHT!", GameObject.Find("IncidentPanel/Panel/Title").GetComponent<TMP_Text>().text);
 	}
 
 	[Fact]

@@ -6,8 +6,11 @@ using Xunit;
 using Panel = GuiOverlayWindowManager.Panel;
 
 /// <summary>Job: the one-time overlays and the messenger (issue 13, job 8).</summary>
-public class OverlayTests
+public class OverlayTests : System.IDisposable
 {
+	/// <summary>Persistence.TOUCHDEVICE is set only by the launch (Persistence.Awake): a test that plays a phone sets it back.</summary>
+	public void Dispose() => Persistence.TOUCHDEVICE = false;
+
 	/// <summary>Boots past the tutorial and the first card, with coins and, if asked, every card the coins can buy owned once.</summary>
 	static HostCommands Boot(int coins, bool ownEveryCoinCard)
 	{
@@ -69,7 +72,6 @@ public class OverlayTests
 
 		TestGame.Type(host, "click OverlayCloseButton");
 		Assert.False(PanelObject(Panel.morePlayers).activeInHierarchy);
-		Persistence.TOUCHDEVICE = false;
 	}
 
 	[Fact]

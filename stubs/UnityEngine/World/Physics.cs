@@ -17,6 +17,17 @@ namespace UnityEngine
 		public static Vector3 gravity = DefaultGravity;
 		public static bool queriesHitTriggers = true;
 
+		// the project's layer collision matrix (a project setting like the layer names: kept across resets)
+		static readonly uint[] ignoredLayers = new uint[32];
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			if (ignore) { ignoredLayers[layer1] |= 1u << layer2; ignoredLayers[layer2] |= 1u << layer1; }
+			else { ignoredLayers[layer1] &= ~(1u << layer2); ignoredLayers[layer2] &= ~(1u << layer1); }
+		}
+
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2) => (ignoredLayers[layer1] & (1u << layer2)) != 0;
+
 		struct Pair { public Collider a, b; public bool trigger; }
 		static Dictionary<long, Pair> contacts = new Dictionary<long, Pair>();
 
@@ -116,6 +127,7 @@ namespace UnityEngine
 				{
 					if (j == i || (owner[j] != null && j < i) || owner[j] == owner[i]) continue;
 					Collider a = colliders[i], b = colliders[j];
+					if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (!trigger && !Dynamic(owner[i]) && !Dynamic(owner[j])) continue;
 					if (!Overlaps(box[i], box[j], trigger ? 0f : ContactOffset)) continue;
