@@ -24,7 +24,7 @@ public static class GameScene
 
 		Make.Obj("Players", t).Add<CreatePlayers>().playerSource = PrefabPlayer.Get();
 
-		GameEnvironment.Build(t);
+		EventsSetup.Game(t, GameEnvironment.Build(t));
 
 		Camera gameCamera = ScenesManager.Instance != null && ScenesManager.Instance.GameCamera != null
 			? ScenesManager.Instance.GameCamera.GetComponent<Camera>() : null;
@@ -39,6 +39,7 @@ public static class GameScene
 		snail.snailSign = Make.Obj("Snail", snail.transform);
 		snail.slowSpeedSign = Make.Obj("SlowAndFast", snail.transform);
 		snail.transform.position = new Vector3(-8f, 0f, 6f);
+		ModesGui.Hoop(t);
 	}
 
 	/// <summary>The road the players stand on and the waves drive over (tag "ground"), far enough both

@@ -56,6 +56,11 @@ public class HostCommands
 		{
 			Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
 		}
+		catch (Exception e)
+		{
+			// game code called by a command fails as an engine callback would: printed, and the program goes on
+			Debug.LogException(e);
+		}
 		return true;
 	}
 

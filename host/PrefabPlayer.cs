@@ -68,6 +68,7 @@ public static class PrefabPlayer
 
 		// Revenge mode (dead players): the shot's launch direction and the ready indicators.
 		Transform direction = Make.Obj("direction", Make.Obj("directionRoot", t).transform).transform;
+		direction.localRotation = Quaternion.LookRotation(Vector3.down, Vector3.left); // right: up the lane towards the waves; forward: down, so bombs are lobbed
 		GameObject shell = Make.Obj("shell", iconRoot.transform);
 		GameObject bomb = Make.Obj("bomb", iconRoot.transform);
 		GameObject ball = Make.Obj("ball", iconRoot.transform);

@@ -5,8 +5,8 @@ using UnityEngine;
 /// The prefabs PoolHelper hands to the pools: blank placeholders for effects, with the components their
 /// spawners read (a tinted renderer for blood, the particle child of the resurrect effect, the label of
 /// the skill text, bodies for the revenge projectiles and dropped coins). Built once, kept across loads.
-/// The card of the collection's detail panel comes from CollectionScreens; the boss fight's prefabs are
-/// not made yet.
+/// The card of the collection's detail panel comes from CollectionScreens; the boss fight's prefabs from
+/// PrefabBoss.
 /// </summary>
 public static class PrefabPool
 {
@@ -35,6 +35,7 @@ public static class PrefabPool
 		ph.superBombProjectile = Keep(ref bomb, () => Projectile("TrollBomb", "bomb", typeof(TrollBomb)));
 		ph.superBallProjectile = Keep(ref ball, () => Projectile("TrollBall", "ball", typeof(TrollShell)));
 		ph.detailCard = CollectionScreens.DetailCard();
+		PrefabBoss.Fill(ph);
 	}
 
 	static GameObject Keep(ref GameObject cache, System.Func<GameObject> make)

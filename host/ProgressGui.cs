@@ -50,6 +50,8 @@ public static class ProgressGui
 		Bubbles(c);
 		sm.overlayWindow = Overlay(c);
 		ServicesHost.OverlayButtons(sm.overlayWindow);
+		PowerupGui.Build(roots[(int)ScenesManager.GScenes.gameGui], sm.overlayWindow);
+		SharingGui.Build(p, roots, sm.overlayWindow);
 		GameObject transition = Make.Ui("TRANSITION", c);
 		TransitionManager tm = transition.Add<TransitionManager>();
 		tm.fader = Make.Ui("Fader", transition.transform).Add<Image>();
@@ -97,6 +99,7 @@ public static class ProgressGui
 		Make.Ui("StartButton", start.transform, typeof(Image), typeof(Button), typeof(GUIButtonStartGame));
 		CollectionScreens.StartButtons(start.transform);
 		PachinkoScreen.StartButtons(start.transform);
+		CharacterSetup.StartButtons(start.transform);
 
 		GameObject play = Ui("PLAY_GROUP", r, false);
 		Make.Text("Waves", play.transform).gameObject.Add<GUIWavesUpdater>();
@@ -120,11 +123,13 @@ public static class ProgressGui
 		ScoreDisplay(r);
 		EndMessages(r);
 		ModeMenu(r, start);
+		ModesGui.Build(r, start);
 		LevelUp(r);
 		Incident(r);
 		MissionList(r, missions);
 		GameObject pause = Make.Ui("Pause", r);
 		pause.Add<GUIGamePause>().pauseMenu = Ui("PauseMenu", pause.transform, false);
+		ProgressionGui.Build(r, start);
 		GameObject powerup = Make.Ui("PowerupActivate", r);
 		PowerupActivateAnimation activate = powerup.Add<PowerupActivateAnimation>();
 		activate.cardRoot = Make.Ui("Card", powerup.transform);
@@ -243,7 +248,7 @@ public static class ProgressGui
 		seq.bottomNavBar = Make.Ui("BottomNavBar", t);
 		seq.levelUpPanel = Make.Ui("LevelUpPanel", t);
 		seq.xpUpPanel = Make.Ui("XPUpPanel", t);
-		Transform panel = seq.xpUpPanel.transform;
+		Transform panel = seq.levelUpPanel.transform;
 		seq.typeAni = Make.Ui("TypeAni", panel);
 		Tween(seq.typeAni);
 		seq.missionAttachAni = Make.Ui("MissionAttachAni", panel);
@@ -265,6 +270,7 @@ public static class ProgressGui
 		Tween(incident.incidentPanel);
 		incident.title = Make.Text("Title", incident.incidentPanel.transform);
 		incident.subline = Make.Text("Subline", incident.incidentPanel.transform);
+		incident.incidentPanel.SetActive(false);
 	}
 
 	/// <summary>The mission list and the anchors GUIMissionPanelPositionHelper moves it between.</summary>
@@ -343,7 +349,7 @@ public static class ProgressGui
 		overlay.panels = new GameObject[panelTypes.Length];
 		for (int i = 0; i < panelTypes.Length; i++)
 		{
-			GameObject panel = Make.Ui(((GuiOverlayWindowManager.Panel)i).ToString(), overlay.panelOnly.transform);
+			GameObject panel = Make.Ui(((GuiOverlayWindowManager.Panel)i).ToString(), overlay.panelContainer.transform);
 			Component window = panel.AddComponent(panelTypes[i]);
 			foreach (string text in new[] { "title", "msg", "warning", "pricing" })
 				if (window.GetType().GetField(text) != null)

@@ -78,8 +78,8 @@ public static class ProgressScene
 		m.cardMatPaletteGreyscale = Mat("cardPaletteGreyscale");
 		m.cardMatAtlasBlack = Mat("cardAtlasBlack");
 		m.cardMatPaletteBlack = Mat("cardPaletteBlack");
-		m.robotBoss = Make.Prefab("RobotBoss");
-		m.tutorialCoins = Make.Prefab("TutorialCoins");
+		m.robotBoss = PrefabBoss.Robot();
+		m.tutorialCoins = EventsSetup.TutorialCoins();
 		m.newRibbonPrefab = Make.Prefab("NewRibbon");
 		m.newRibbonDetailPrefab = Make.Prefab("NewRibbonDetail");
 		m.blood = Make.Prefab("Blood");

@@ -56,7 +56,7 @@ public class ButtonManagerActivateCherry : MonoBehaviour
                                 myButton.SetActive(false);
                             }
                         }
-                        else
+                        else if (PowerupManager.Instance.debug || PowerupManager.CURRENTPOWERUP == PowerupManager.PowerUpType.none)
                         {
                             // The explain flag is set only when ShowPanel returns true, so a
                             // refused panel is tried again next frame.

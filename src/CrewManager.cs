@@ -38,6 +38,8 @@ public class CrewManager : MonoBehaviour
 	{
 		selectedAvt = new int[] { avt[0], avt[1] };
 		selectedSlot = GameCharacterSelectionManager.SELECTINGCHARACTER;
+		// Back on the start screen, Control.BackToGame respawns the players only after a reshuffle.
+		Persistence.Instance.ReshuffleNeeded();
 	}
 
 	/// <summary>

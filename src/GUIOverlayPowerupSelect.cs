@@ -41,8 +41,8 @@ public class GUIOverlayPowerupSelect : MonoBehaviour
 	public void PressDiscardButton()
 	{
 		GuiOverlayWindowManager.Instance.HidePanels();
-		PowerupManager.Instance.DiscardPowerup();
 		AnalyticsManager.Instance.PowerupDiscard(PowerupManager.CURRENTPOWERUP);
+		PowerupManager.Instance.DiscardPowerup();
 	}
 
 	/// <summary>

@@ -49,11 +49,12 @@ public class GameMode_wavesCupTeamFaith : GameMode {
         // Position offsets must be set before any SpawnPlayer call places a player.
         CreatePlayers.Instance.PlayerPositionOffsets();
 
-        int[] entryData = new int[2];
         int num = Control.PLAYERS;
        
         for (int i = 0; i < num; i++)
         {
+            // Each player keeps its own array: the spawned player holds on to it.
+            int[] entryData = new int[2];
             // Every spawn uses entry value 10; the second value depends on which half of the
             // players the index is in.
             entryData[0] = 10;

@@ -1,3 +1,4 @@
+using System.IO;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -8,13 +9,11 @@ public class DebugPanelTests : System.IDisposable
 	/// <summary>God mode is a static no launch resets; other tests' players must die again.</summary>
 	public void Dispose() => CHEATER.GODMODE = false;
 
-	/// <summary>Boots with the JUMPPADS pref saved as the debug panel's JumpPads option leaves it (or without it).</summary>
+	/// <summary>Boots with debugging on (the JUMPPADS pref, as the panel's JumpPads option saves it) or off.</summary>
 	static HostCommands Boot(bool debugging)
 	{
 		string prefs = TestGame.NewPrefsFile();
-		TestGame.Boot(prefs);
-		PlayerPrefsX.SetBool("JUMPPADS", debugging);
-		PlayerPrefs.Save();
+		File.WriteAllText(prefs, "i\tJumping\t1\ni\tJUMPPADS\t" + (debugging ? 1 : 0) + "\n");
 		HostCommands host = TestGame.Boot(prefs);
 		TestGame.Frames(100);
 		return host;

@@ -74,6 +74,27 @@ public class OverlayTests : System.IDisposable
 		Assert.False(PanelObject(Panel.morePlayers).activeInHierarchy);
 	}
 
+	[Theory]
+	[InlineData(0, false)]
+	[InlineData(2, true)]
+	public void ThePowerUpTipShowsOnceWhenThereAreCherries(int cherries, bool shown)
+	{
+		string prefs = TestGame.NewPrefsFile();
+		File.WriteAllText(prefs, "i\tJumping\t1\ns\tbank.powerUps\t" + cherries + "\n");
+		HostCommands host = TestGame.Boot(prefs);
+		TestGame.Frames(300);
+		Assert.Equal(shown, PanelObject(Panel.cherryTutorial).activeInHierarchy);
+		Assert.Equal(shown, OverlayOptionsManager.powerupCherryExplain);
+
+		TestGame.Type(host, "click OverlayCloseButton");
+		Assert.False(GuiOverlayWindowManager.Instance.panelActive);
+		// The engine saves the prefs when the game quits; the next start reads them.
+		PlayerPrefs.Save();
+		TestGame.Boot(prefs);
+		TestGame.Frames(300);
+		Assert.False(GuiOverlayWindowManager.Instance.panelActive);
+	}
+
 	[Fact]
 	public void AMessageShowsForItsTimeAndGoes()
 	{

@@ -450,8 +450,10 @@ namespace UnityEngine
 		{
 			if (go.m_Destroyed || !go.activeInHierarchy || !Engine.IsLive(go)) return false;
 			bool any = false;
-			foreach (Component c in go.components.ToArray())
+			// By index over the live list, as the engine does: a component added by a receiver gets the message too.
+			for (int i = 0; i < go.components.Count; i++)
 			{
+				Component c = go.components[i];
 				if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
 				MethodInfo[] ms = Find(c.GetType(), name);
 				if (ms.Length == 0) continue;

@@ -1,0 +1,89 @@
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rest of jobs 3 and 4 of the high-score run (issue 8): speed and music pitch rise with the waves,
+/// new obstacles unlock at the record thresholds (WaveUnlocks), passengers the players touch are counted.
+/// </summary>
+public class WaveRulesTests
+{
+	// The first wave (the bus) reaches the players about 140 frames after the start; a press this many
+	// frames after the start clears it (as in RunTests).
+	const int JumpTheFirstWave = 134;
+
+	/// <summary>Boots past the first-play tutorial with the given record to the start screen.</summary>
+	static HostCommands BootWithRecord(int record) => ScreensTests.BootToStartScreen(
+		$"i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\t{StatisticsManager.highestWaveScoreKey}\t{record}\n");
+
+	static void StartAndJumpTheFirstWave(HostCommands host)
+	{
+		TestGame.Type(host, "key Space", "frames 1", "keyup Space", $"frames {JumpTheFirstWave}");
+		TestGame.Type(host, "axis p1_action 1", "axis p2_action 1", "frames 2", "axis p1_action 0", "axis p2_action 0");
+	}
+
+	static float MusicPitch() => SoundManager.Instance.GetComponents<AudioSource>().First(s => s.loop && s.isPlaying).pitch;
+
+	[Fact]
+	public void AWaveBeatenAtARecordThresholdUnlocksTheNextObstacleAndSpeedsUpWavesAndMusic()
+	{
+		HostCommands host = BootWithRecord(2);
+		StartAndJumpTheFirstWave(host);
+		Assert.Equal(0, WaveUnlocks.WAVEUNLOCKINDEX);
+		float pitch = MusicPitch();
+		// The players are in the air: the wave under them counts as the third, the threshold of 3.
+		Control.Instance.SetWave(3);
+		float speed = Control.WAVESPEED.x;
+		TestGame.Frames(120);
+
+		Assert.Equal(3, Control.Instance.wavesBeaten);
+		Assert.Equal(1, WaveUnlocks.WAVEUNLOCKINDEX);
+		Assert.Equal(Spawner.Instance.obstacles[1].name, Spawner.killWave);
+		Assert.True(Control.WAVESPEED.x > speed, $"speed {Control.WAVESPEED.x} after {speed}");
+		Assert.True(MusicPitch() > pitch, $"pitch {MusicPitch()} after {pitch}");
+	}
+
+	[Theory]
+	[InlineData(0, 0, 4)]
+	[InlineData(4, 1, 6)]
+	[InlineData(9, 2, 11)]
+	[InlineData(12, 3, 0)]
+	public void TheSavedRecordDecidesWhichObstaclesAreUnlockedAndTheNextThreshold(int record, int index, int next)
+	{
+		BootWithRecord(record);
+
+		Assert.Equal(index, WaveUnlocks.WAVEUNLOCKINDEX);
+		// The host's spawner has four obstacles: with the fourth unlocked there is nothing left.
+		Assert.Equal(next == 0 ? TranslationManager.GetUITranslation("game_wave_unlock_complete")
+			: TranslationManager.GetUITranslation("game_wave_unlock_next") + " " + next, Control.Instance.unlockStatusText);
+	}
+
+	[Fact]
+	public void PassengersTheJumpingPlayersTouchAreCounted()
+	{
+		HostCommands host = BootWithRecord(0);
+		// Every passenger of the bus prefab rides this time (an inspector value; about two in three otherwise).
+		People[] riders = Spawner.Instance.obstacles[0].GetComponentsInChildren<People>(true);
+		float chance = riders[0].chanceOfAppearance;
+		try
+		{
+			foreach (People p in riders)
+				p.chanceOfAppearance = 1f;
+			StartAndJumpTheFirstWave(host);
+			TestGame.Frames(120);
+		}
+		finally
+		{
+			foreach (People p in riders)
+				p.chanceOfAppearance = chance;
+		}
+
+		// Each of the two players touched the passenger over its lane.
+		Assert.Equal(1, Control.Instance.wavesBeaten);
+		Assert.Equal(2, (int)StatisticsManager.perRunPeopleHit);
+		Assert.Equal(2, StatisticsManager.statsObject.totalPeopleHit);
+		Assert.Equal(2, StatisticsManager.statsObject.peopleHit.Sum());
+		Assert.Equal("2", GameObject.Find("Passengers").GetComponent<TextMeshProUGUI>().text);
+	}
+}
