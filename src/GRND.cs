@@ -6,7 +6,8 @@ using UnityEngine;
 /// </summary>
 public static class GRND {
 
-	static private System.Random generator = new System.Random();
+	// a fixed seed, so a run with the same input repeats
+	static private System.Random generator = new System.Random(1);
 
 	/// <summary>
 	/// min inclusive, max exclusive; returns min when max is not above min.

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,8 @@ public static class TestGame
 	public static HostCommands Boot(string prefsFile = null)
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile ?? NewPrefsFile());
+		// each test starts the cosmetic random stream afresh, as a new start of the program does
+		typeof(GRND).GetField("generator", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(1));
 		return HostCommands.Boot();
 	}
 
