@@ -18,7 +18,7 @@ public static class PrefabWaves
 	public static GameObject[] Obstacles()
 	{
 		if (obstacles == null || obstacles[0] == null)
-			obstacles = new[] { Bus(), Cars(), Trucks(), Convoy() };
+			obstacles = new[] { Bus(), Cars(), Trucks(), Convoy(), AlienUfo() };
 		return obstacles;
 	}
 
@@ -120,6 +120,31 @@ public static class PrefabWaves
 		w.GetComponent<WaveMovement>().speedMixPossible = true;
 		for (int i = 0; i < 3; i++)
 			Vehicle(Lane(w, -22f * i).gameObject, 4f, 1.5f);
+		return w;
+	}
+
+	/// <summary>A low flying saucer with aliens standing on it, one over each lane of four; each alien
+	/// carries a cage (CageController, its model hidden until the army's skill encages it). The name is
+	/// the one UnlockModule_Aliens looks for in the spawner's unlock list.</summary>
+	static GameObject AlienUfo()
+	{
+		GameObject w = Root("WAVE_SINGLE_alienUfo");
+		WaveMovement lane = Lane(w, 0f);
+		Vehicle(Make.Obj("Saucer", lane.transform), 6f, 1f);
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject alien = Make.Obj("Alien", lane.transform);
+			alien.transform.localPosition = new Vector3(0f, 1f, LaneZ(i));
+			Make.Obj("dudeInner", alien.transform).Add<RandomAvatarViz>().AvatarGroupMode = MaterialProvider.AVATARGROUPS.ALIENS;
+			GameObject cage = Make.Obj("Cage", alien.transform);
+			cage.Add<CageController>().cage = Make.Obj("CageModel", cage.transform);
+			alien.Add<Rigidbody>();
+			Box(alien, new Vector3(0f, 0.8f, 0f), new Vector3(1f, 1.6f, 1.25f)).isTrigger = true;
+			People people = alien.Add<People>();
+			people.myPropType = PoolHelper.Prop.people;
+			people.objectChanceOfAppearance = people.chanceOfAppearance = 0.66f;
+			people.bloodColor = new Color(0f, 0.6f, 0f);
+		}
 		return w;
 	}
 

@@ -15,7 +15,6 @@ public class BossTests : System.IDisposable
 	static HostCommands Boot(string saved)
 	{
 		// two players: a player count chosen in an earlier boot is forgotten
-		Persistence.LASTELECTEDPLAYERNUMBER = 0;
 		string prefs = TestGame.NewPrefsFile();
 		File.WriteAllText(prefs, "i\tJumping\t1\ni\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n" + saved);
 		HostCommands host = TestGame.Boot(prefs);

@@ -14,7 +14,6 @@ public class CharacterTests
 	public static HostCommands Boot(string cats, string moreLines = "")
 	{
 		// A new start has chosen no player count yet: the default follows the characters owned.
-		Persistence.LASTELECTEDPLAYERNUMBER = 0;
 		return ScreensTests.BootToStartScreen("i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n"
 			+ (cats == null ? "" : "s\tcurrentAvailabilityCATS\t" + cats + "\n") + moreLines);
 	}

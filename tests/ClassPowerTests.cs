@@ -14,7 +14,6 @@ public class ClassPowerTests
 
 	static HostCommands BootWith(string group, string cards = "1,1,0,0")
 	{
-		Persistence.LASTELECTEDPLAYERNUMBER = 0;
 		return ScreensTests.BootToStartScreen("i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\tonboarding.skillTutorial\t1\n"
 			+ (group == "TOWNFOLKS" ? "" : "s\tcurrentAvailabilityTOWNFOLKS\t0,0,0,0\n")
 			+ "s\tcurrentAvailability" + group + "\t" + cards + "\n");
@@ -191,5 +190,82 @@ public class ClassPowerTests
 
 		Assert.Equal(wave + 2, Control.wave);
 		Assert.Equal(1, StatisticsManager.statsObject.classActions[Group("GAMEDEV")]);
+	}
+
+	/// <summary>
+	/// Both players clear the first wave; the wave under them counts as the fifteenth, so the next is the host's
+	/// flying saucer (its visitors ride with a chance) once the incident banner it brings is gone.
+	/// </summary>
+	static People Visitor(HostCommands host)
+	{
+		TestGame.Type(host, "axis p1_action 1", "axis p2_action 1", "frames 2", "axis p1_action 0", "axis p2_action 0");
+		Control.Instance.SetWave(15);
+		for (int i = 0; i < 1500 && !Passengers().Any(p => p.myType == MaterialProvider.AVATARGROUPS.ALIENS); i++)
+			TestGame.Frames(1);
+		return Passengers().First(p => p.myType == MaterialProvider.AVATARGROUPS.ALIENS);
+	}
+
+	[Fact]
+	public void TheArmyCagesAVisitorButNoTownsfolk()
+	{
+		// A record of 10: clearing the fifteenth wave unlocks the fifth obstacle, which comes next.
+		HostCommands host = ScreensTests.BootToStartScreen("i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\tonboarding.skillTutorial\t1\n"
+			+ $"i\t{StatisticsManager.highestWaveScoreKey}\t10\ns\tcurrentAvailabilityTOWNFOLKS\t0,0,0,0\ns\tcurrentAvailabilityARMY\t1,1,0,0\n");
+		TestGame.Type(host, "key Space", "frames 1", "keyup Space", "frames 60");
+		Player(0).Smashed(Passengers()[0]);
+		TestGame.Frames(JumpTheFirstWave - 60);
+		Assert.Equal(0, StatisticsManager.statsObject.classActions[Group("ARMY")]);
+
+		People visitor = Visitor(host);
+		CageController cage = visitor.GetComponentInChildren<CageController>();
+		Assert.False(cage.cage.activeSelf);
+		Player(0).Smashed(visitor);
+		TestGame.Frames(2);
+
+		Assert.True(cage.encaged);
+		Assert.True(cage.cage.activeSelf);
+		Assert.Equal(1, StatisticsManager.statsObject.classActions[Group("ARMY")]);
+	}
+
+	[Theory]
+	[InlineData("ARMY", EnvironmentManager.Type.alien)]
+	[InlineData("COINDOUBLER", EnvironmentManager.Type.city)]
+	public void TheArmyAndTheBankersBringTheirWeatherToTheRun(string group, EnvironmentManager.Type weather)
+	{
+		StartRun(group);
+		TestGame.Frames(10);
+
+		Assert.Equal(Control.State.gameplay, Control.Instance.mode);
+		Assert.Equal(weather, EnvironmentManager.Instance.currentEnvironment);
+	}
+
+	[Theory]
+	[InlineData("TOWNFOLKS", "1,1,0,0")]
+	[InlineData("COINCHINKO", "1,1,0,0")]
+	[InlineData("COINCHINKO", "0,0,1,1")]
+	public void EveryCoinchinkoJumpsLikeATownFolk(string group, string cards)
+	{
+		HostCommands host = StartRun(group, cards);
+		(int air, float top) = Jumps(host, 2, 0, 12);
+
+		// The third sub-character (cards 0,0,1,1 give player 1 sub-character 2) also asks for its look swap
+		// (ChangeSubCharacter); the jump is the base one: a tap rises to about 3.16, a press in the air is not a jump.
+		Assert.InRange(top, 3.1f, 3.25f);
+		Assert.InRange(air, 30, 40);
+	}
+
+	[Theory]
+	[InlineData("TOWNFOLKS", 20)]
+	[InlineData("COINDOUBLER", 40)]
+	public void OwningABankerMakesEveryCoinCountTwice(string group, int coins)
+	{
+		HostCommands host = BootWith(group);
+		// An environment that forces slow waves: each brings its coin waves ahead of it.
+		EnvironmentManager.Instance.currentEnviroSpawner.forceSlowSpawn = true;
+		TestGame.Type(host, "key Space", "frames 1", "keyup Space", "frames 160");
+
+		Assert.Equal(Control.State.gameplay, Control.Instance.mode);
+		Assert.Equal(coins, (int)StatisticsManager.perRunCoinsCollected);
+		Assert.Equal(coins, (int)CoinBank.COINS);
 	}
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,7 +24,6 @@ public class IncidentTests : System.IDisposable
 	static HostCommands StartRun(string saved)
 	{
 		// two players: a player count chosen in an earlier boot is forgotten
-		Persistence.LASTELECTEDPLAYERNUMBER = 0;
 		string prefs = TestGame.NewPrefsFile();
 		File.WriteAllText(prefs, "i\tJumping\t1\ni\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n" + saved);
 		HostCommands host = TestGame.Boot(prefs);
@@ -91,5 +91,41 @@ public class IncidentTests : System.IDisposable
 		TestGame.Frames(120);
 		Assert.False(Control.Instance.incidentHappened);
 		Assert.Equal(2, Control.wave);
+	}
+
+	/// <summary>The host's fifth obstacle is the flying saucer, unlocked at wave 15: a wave ending at or past it
+	/// brings the visitors; the run's end unlocks their class, Broforce and the first visitor.</summary>
+	[Theory]
+	[InlineData(15, true)]
+	[InlineData(14, false)]
+	public void ReachingTheAlienWaveBringsTheVisitorsAndTheRunsEndUnlocksThem(int wave, bool incident)
+	{
+		StartRun("");
+		Assert.Equal("WAVE_SINGLE_alienUfo", Spawner.Instance.obstacleUnlockWavesList[15]);
+		TestGame.Frames(60);
+		Control.Instance.SetWave(wave);
+		for (int i = 0; i < 300 && Control.Instance.wavesBeaten != wave; i++)
+			TestGame.Frames(1);
+		TestGame.Frames(1);
+
+		Assert.Equal(incident, Panel.incidentPanel.activeInHierarchy);
+		Assert.Equal(incident, EnvironmentManager.Instance.currentEnvironment == EnvironmentManager.Type.alien);
+		if (incident)
+		{
+			Assert.Equal(TranslationManager.GetUITranslation("Incident_alien_title"), Panel.title.text);
+			TestGame.Frames(480);
+			Assert.False(Panel.incidentPanel.activeInHierarchy);
+			Assert.Equal(Control.State.gameplay, Control.Instance.mode);
+			Assert.Equal(wave + 1, Control.wave);
+			Assert.Equal(EnvironmentManager.Type.alien, EnvironmentManager.Instance.currentEnvironment);
+		}
+
+		Persistence.AUTOPILOT = false;
+		Progression.UntilGameOver();
+		TestGame.Frames(120);
+		Assert.Equal(!incident, PlayerPrefsX.GetBool("classCurrentlyLockedALIENS", true));
+		Assert.Equal(!incident, PlayerPrefsX.GetBool("classCurrentlyLockedBROFORCE", true));
+		Assert.Equal(incident ? 1 : 0, PlayerPrefsX.GetIntArray("currentAvailabilityALIENS").FirstOrDefault());
+		Assert.Equal(incident, GuiOverlayWindowManager.Instance.panels[(int)GuiOverlayWindowManager.Panel.characterUnlocked].activeInHierarchy);
 	}
 }

@@ -245,3 +245,74 @@ public class ModeTests
 		Assert.Equal("TEAM " + name + " WINS!", Text("EndMessages/Panel/Description"));
 	}
 }
+
+/// <summary>Job 2 of issue 9, continued: the passenger cup and the faith cup played to their ends.</summary>
+public class ModeCupEndTests
+{
+	static string Text(string path) => GameObject.Find(path).GetComponent<TextMeshProUGUI>().text;
+
+	/// <summary>Every passenger of the bus prefab rides (an inspector value; about two in three otherwise) while the round is played.</summary>
+	static void PlayRoundWithAllRiding(HostCommands host, params int[] jumpers)
+	{
+		People[] riders = Spawner.Instance.obstacles[0].GetComponentsInChildren<People>(true);
+		float chance = riders[0].chanceOfAppearance;
+		try
+		{
+			foreach (People p in riders)
+				p.chanceOfAppearance = 1f;
+			TestGame.Type(host, "key Space", "frames 1", "keyup Space");
+			ModeTests.PlayRound(host, jumpers);
+		}
+		finally
+		{
+			foreach (People p in riders)
+				p.chanceOfAppearance = chance;
+		}
+	}
+
+	[Fact]
+	public void APassengerRoundScoresEachTeamsPassengersAndEndsWhenAllAreDead()
+	{
+		HostCommands host = ModeTests.BootToStart();
+		ModeTests.ChooseMode(host, Persistence.ScoreType.peopleSnatchTeam);
+		PlayRoundWithAllRiding(host, 1);
+
+		Assert.Equal(new[] { 0, 1 }, Persistence.TEAMSCORE);
+		for (int i = 0; i < 100 && Control.Instance.mode == Control.State.gameplay; i++)
+			TestGame.Frames(10);
+		Assert.Equal(Persistence.StatusType.roundOver, Persistence.roundEndStatus);
+		Assert.Equal("ROUND OVER", Text("EndMessages/Panel/Title"));
+		Assert.Equal("1", Text("GUI_TeamScores/Scores/Right"));
+	}
+
+	[Fact]
+	public void ThePassengerCupEndsWhenATeamHasFivePassengers()
+	{
+		HostCommands host = ModeTests.BootToStart();
+		ModeTests.ChooseMode(host, Persistence.ScoreType.peopleSnatchTeam);
+		Assert.Equal(5, Control.Instance.gameMode.scoreTarget);
+		Persistence.TEAMSCORE = new[] { 4, 4 };
+		PlayRoundWithAllRiding(host, 0);
+
+		Assert.Equal(new[] { 5, 4 }, Persistence.TEAMSCORE);
+		Assert.Equal(0, Control.Instance.gameWinner);
+		Assert.Equal(Persistence.StatusType.gameOver, Persistence.roundEndStatus);
+		Assert.Equal("GAME OVER", Text("EndMessages/Panel/Title"));
+		Assert.Equal("TEAM LEFT WINS!", Text("EndMessages/Panel/Description"));
+	}
+
+	[Fact]
+	public void TheFaithCupEndsWhenATeamReachesItsWaveTarget()
+	{
+		HostCommands host = ModeTests.BootToStart();
+		ModeTests.ChooseMode(host, Persistence.ScoreType.wavesCupTeamFaith);
+		TestGame.Type(host, "key Space", "frames 1", "keyup Space");
+		Persistence.TEAMSCORE = new[] { 29, 29 };
+		ModeTests.PlayRound(host, 1);
+
+		Assert.Equal(new[] { 29, 30 }, Persistence.TEAMSCORE);
+		Assert.Equal(1, Control.Instance.gameWinner);
+		Assert.Equal(Persistence.StatusType.gameOver, Persistence.roundEndStatus);
+		Assert.Equal("TEAM RIGHT WINS!", Text("EndMessages/Panel/Description"));
+	}
+}

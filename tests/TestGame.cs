@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -15,10 +18,36 @@ public static class TestGame
 	public static HostCommands Boot(string prefsFile = null)
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile ?? NewPrefsFile());
-		// each test starts the cosmetic random stream afresh, as a new start of the program does
-		typeof(GRND).GetField("generator", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(1));
+		RestoreStatics();
 		return HostCommands.Boot();
 	}
+
+	static List<(FieldInfo field, object value)> initialStatics;
+
+	/// <summary>The game's static fields as a new start of the program has them, so no test sees another's.</summary>
+	static void RestoreStatics()
+	{
+		if (initialStatics == null)
+		{
+			initialStatics = new List<(FieldInfo, object)>();
+			foreach (Type t in typeof(Control).Assembly.GetTypes())
+				if (!t.ContainsGenericParameters && !t.IsDefined(typeof(CompilerGeneratedAttribute)))
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral && !f.IsInitOnly)
+							initialStatics.Add((f, Copy(f.GetValue(null))));
+		}
+		foreach (var (field, value) in initialStatics)
+			field.SetValue(null, Copy(value));
+		// the cosmetic random stream starts afresh too
+		typeof(GRND).GetField("generator", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(1));
+	}
+
+	static object Copy(object value) => value switch
+	{
+		Array a => a.Clone(),
+		IList or IDictionary when value.GetType().IsGenericType => Activator.CreateInstance(value.GetType(), value),
+		_ => value,
+	};
 
 	public static string NewPrefsFile() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 

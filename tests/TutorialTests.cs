@@ -7,8 +7,10 @@ using Xunit;
 /// centre players to jump, two coins appear over them that only a sharp swipe (a tap) reaches, and two
 /// hit coins end it (Jumping saved). The vehicles and jump-higher tips come in later games.
 /// </summary>
-public class TutorialTests
+public class TutorialTests : System.IDisposable
 {
+	public void Dispose() => CHEATER.FORCETOUCH = Control.TOUCHDEVICE = false;
+
 	static string Bubble() => InGameBubbleManager.Instance.bubble.activeSelf ? InGameBubbleManager.Instance.bubbleText.text : "";
 
 	static string Text(string key) => TranslationManager.GetUITranslation(key);
@@ -22,7 +24,6 @@ public class TutorialTests
 	/// <summary>Boots with the given saved lines and two players (a mode chosen in an earlier boot is forgotten).</summary>
 	static HostCommands Boot(string saved)
 	{
-		Persistence.LASTELECTEDPLAYERNUMBER = 0;
 		string prefs = TestGame.NewPrefsFile();
 		File.WriteAllText(prefs, saved);
 		HostCommands host = TestGame.Boot(prefs);
@@ -33,7 +34,6 @@ public class TutorialTests
 	[Fact]
 	public void TheFirstStartTeachesJumpingWithTwoCoinsAndSavesIt()
 	{
-		Persistence.LASTELECTEDPLAYERNUMBER = 0;
 		HostCommands host = TestGame.Boot();
 		TestGame.Frames(500);
 		Assert.Equal(Text("tutorial_onBoarding_startC"), Bubble());
@@ -92,6 +92,53 @@ public class TutorialTests
 		Boot("i\tJumping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n" + owned);
 
 		Assert.Equal(shown, Bubble() == Text("tutorial_swipe_comment_0") || Bubble() == Text("tutorial_swipe_comment_1") || Bubble() == Text("tutorial_swipe_comment_2"));
+	}
+
+	static bool SwipeTip() => Bubble() == Text("tutorial_swipe_comment_0") || Bubble() == Text("tutorial_swipe_comment_1") || Bubble() == Text("tutorial_swipe_comment_2");
+
+	/// <summary>On a touch device a swipe over a player's lane (TouchRaycastManager) ends the swipe tip for the
+	/// session and counts it; at the desktop the action input only changes that player's avatar (DoJump), the
+	/// tip stays.</summary>
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void ASwipeOnATouchDeviceEndsTheSwipeTipAndCountsIt(bool touch)
+	{
+		HostCommands host = Boot("i\tJumping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ns\tcurrentAvailabilityCATS\t1,1,1,0\n");
+		Assert.True(SwipeTip());
+		PlayerIdentifier player = CreatePlayers.Instance.playersList[0].GetComponent<PlayerIdentifier>();
+		int[] avatar = (int[])player.avt.Clone();
+
+		if (touch)
+		{
+			// the debug panel's force-touch: the game reloads and its players take swipes
+			CHEATER.Instance.ToggleForceTouch();
+			TestGame.Frames(120);
+			player = CreatePlayers.Instance.playersList[0].GetComponent<PlayerIdentifier>();
+			Assert.True(SwipeTip());
+			Camera cam = ScenesManager.Instance.GameCamera.GetComponent<Camera>();
+			Vector3 lane = cam.WorldToScreenPoint(player.transform.position + new Vector3(-3f, 0f, 0f));
+			TestGame.Type(host, $"swipe {lane.x:0} {lane.y:0} 0 120", "frames 10");
+		}
+		else
+			TestGame.Type(host, "axis p1_action 1", "frames 2", "axis p1_action 0", "frames 10");
+
+		Assert.NotEqual(avatar, player.avt);
+		Assert.Equal(!touch, SwipeTip());
+		Assert.Equal(touch ? 1 : 0, OptionsManager.swipeTutorialShown);
+		Assert.False(PlayerPrefsX.GetBool("Swiping", false));
+	}
+
+	/// <summary>The third counted swipe was the last: the tip no longer comes and is saved as done.</summary>
+	[Fact]
+	public void AfterThreeCountedSwipesTheTipIsDoneForGood()
+	{
+		Boot($"i\tJumping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\t{OptionsManager.swipeTutorialShownPrefsKey}\t3\ns\tcurrentAvailabilityCATS\t1,1,1,0\n");
+		TestGame.Frames(300);
+
+		Assert.False(SwipeTip());
+		Assert.Empty(Persistence.commentsQueue);
+		Assert.True(PlayerPrefsX.GetBool("Swiping", false));
 	}
 
 	/// <summary>An Undead player (a cooldown skill) in a casual run gets the power training: tutorial weather,

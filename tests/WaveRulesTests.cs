@@ -48,13 +48,14 @@ public class WaveRulesTests
 	[InlineData(0, 0, 4)]
 	[InlineData(4, 1, 6)]
 	[InlineData(9, 2, 11)]
-	[InlineData(12, 3, 0)]
+	[InlineData(12, 3, 16)]
+	[InlineData(15, 4, 0)]
 	public void TheSavedRecordDecidesWhichObstaclesAreUnlockedAndTheNextThreshold(int record, int index, int next)
 	{
 		BootWithRecord(record);
 
 		Assert.Equal(index, WaveUnlocks.WAVEUNLOCKINDEX);
-		// The host's spawner has four obstacles: with the fourth unlocked there is nothing left.
+		// The host's spawner has five obstacles (the fifth the flying saucer): with the fifth unlocked there is nothing left.
 		Assert.Equal(next == 0 ? TranslationManager.GetUITranslation("game_wave_unlock_complete")
 			: TranslationManager.GetUITranslation("game_wave_unlock_next") + " " + next, Control.Instance.unlockStatusText);
 	}

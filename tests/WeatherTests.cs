@@ -9,11 +9,9 @@ using W = EnvironmentManager.Type;
 /// </summary>
 public class WeatherTests
 {
-	/// <summary>A new start past the tutorials owning the given cards (group, availability), with a last start weather.</summary>
-	static HostCommands Boot(string cards, W lastStart = W.sunny)
+	/// <summary>A new start past the tutorials owning the given cards (group, availability).</summary>
+	static HostCommands Boot(string cards)
 	{
-		Persistence.LASTELECTEDPLAYERNUMBER = 0;
-		Persistence.lastStartWeather = lastStart;
 		string lines = "i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\tonboarding.skillTutorial\t1\n";
 		foreach (string card in (cards ?? "").Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
 			lines += "s\tcurrentAvailability" + card.Replace("=", "\t") + "\n";
@@ -52,8 +50,11 @@ public class WeatherTests
 	[InlineData(W.sunny, W.sunny)]
 	public void OfSplitVotesTheLastStartWeatherIsKept(W lastStart, W weather)
 	{
-		// Two town folks vote sunny, two undead eerie.
-		Boot("UNDEAD=1,1,0,0", lastStart);
+		// Two town folks vote sunny, two undead eerie; Home brings the start screen again after the last start.
+		HostCommands host = Boot("UNDEAD=1,1,0,0");
+		Persistence.lastStartWeather = lastStart;
+		NavigationFunctions.Instance.ReloadGame();
+		TestGame.Frames(300);
 
 		Assert.Equal(4, Control.PLAYERS);
 		Assert.Equal(weather, Env.currentEnvironment);
