@@ -30,8 +30,10 @@ public static class PrefabWaves
 			return coinWave;
 		coinWave = Root("CoinWave");
 		WaveMovement lane = Lane(coinWave, 0f);
-		// The coins' lane has no collider to stand on: it floats, and it never counts for the wave's end.
+		// The coins' lane has no collider to stand on: it floats, it never counts for the wave's end, and it
+		// despawns itself once past (a coin wave, whichever spawner sends it).
 		lane.doNotRegister = true;
+		coinWave.GetComponent<WaveMovement>().IAMCOIN = lane.IAMCOIN = true;
 		lane.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;
 		float[] heights = { 1.5f, 3f, 1.5f };
 		for (int row = 0; row < 4; row++)
