@@ -109,13 +109,13 @@ public static class CollectionScreens
 			card.Add<CardOffsets>();
 		}
 		set.rewardButton = Button("RewardButton", t);
-		InspectorCall.Wire(set.rewardButton.GetComponent<Button>(), set, "ClaimRewardPress");
+		set.rewardButton.GetComponent<Button>().onClick.AddPersistentListener(set, "ClaimRewardPress");
 		Label(set.rewardButton.transform, "collection_GUI_button_claimReward");
 		set.buyButton = Button("BuyButton", t);
 		CardSetBuyButton buy = set.buyButton.Add<CardSetBuyButton>();
 		buy.rootGo = set.buyButton;
 		buy.pricing = Make.Text("Price", set.buyButton.transform);
-		InspectorCall.Wire(set.buyButton.GetComponent<Button>(), set, "PurchaseClick");
+		set.buyButton.GetComponent<Button>().onClick.AddPersistentListener(set, "PurchaseClick");
 		set.condition = Make.Ui("Condition", t);
 		set.conditionText = Make.Text("Text", set.condition.transform);
 		return set;
@@ -201,7 +201,8 @@ public static class CollectionScreens
 		ani.endValueFloat = 1f;
 		ani.duration = duration;
 		ani.autoPlay = ani.autoKill = false;
-		InspectorCall.Wire(ani, control, doneMethod);
+		ani.hasOnComplete = true;
+		ani.onComplete.AddPersistentListener(control, doneMethod);
 		return ani;
 	}
 
@@ -341,37 +342,6 @@ public static class CollectionScreens
 	}
 
 	static GameObject Button(string name, Transform parent) => Make.Ui(name, parent, typeof(Image), typeof(Button));
-}
-
-/// <summary>
-/// The inspector's persistent event call (a Button's onClick, a DOTweenAnimation's onComplete) inside a
-/// prefab: runtime listeners are not cloned, so each copy wires its own call at Awake.
-/// </summary>
-public class InspectorCall : MonoBehaviour
-{
-	public Component source;
-	public Component receiver;
-	public string method;
-
-	public static void Wire(Component source, Component receiver, string method)
-	{
-		InspectorCall call = source.gameObject.AddComponent<InspectorCall>();
-		call.source = source;
-		call.receiver = receiver;
-		call.method = method;
-	}
-
-	void Awake()
-	{
-		UnityEngine.Events.UnityAction act = () => receiver.GetType().GetMethod(method, Type.EmptyTypes).Invoke(receiver, null);
-		if (source is Button b)
-			b.onClick.AddListener(act);
-		else if (source is DOTweenAnimation a)
-		{
-			a.hasOnComplete = true;
-			a.onComplete.AddListener(act);
-		}
-	}
 }
 
 /// <summary>A set row is named after its class once PlaceCardSets has set it, as "Set_CATS" (for clicks by name).</summary>
