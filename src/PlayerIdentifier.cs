@@ -107,8 +107,8 @@ public class PlayerIdentifier : MonoBehaviour
         }
         else
         {
-            // The saved character is only claimed when its free count is above zero; otherwise the
-            // method returns without rendering or claiming anything.
+            // The saved character is only claimed when its free count is above zero; otherwise a
+            // random owned character is drawn, as when there is none saved.
             avt = Persistence.Instance.GetMyLastCharacter(myPlayerNum);
             borrowedAvt = new int[2];
             int idx = GetAvatarIndex(avt);
@@ -128,10 +128,11 @@ public class PlayerIdentifier : MonoBehaviour
                     Persistence.Instance.SetLastCharacter(avt, myPlayerNum);
                     ResetAvatar();
                     PrepareAvatar();
+                    // Returning here skips the start-screen swipe flags below, so only the random
+                    // paths set them.
+                    return;
                 }
-                // Returning here skips the start-screen swipe flags below, so only the random
-                // paths set them.
-                return;
+                RandomUserAvatar();
             }
         }
         if (Control.Instance.mode == Control.State.startscreen)
