@@ -11,7 +11,7 @@ public class AdTests
 	/// <summary>A run with the mission list on (showXPSequence), mission 0 at 5 of 30 passengers, paused so the list shows.</summary>
 	static HostCommands PausedRunWithMission()
 	{
-		HostCommands host = ScreensTests.BootToStartScreen(ServicesRun.NoTutorial + "i\toptions.showXPSequence\t1\ns\tmissions.slot0\t2,1,30,5,0,50\n");
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials + "i\toptions.showXPSequence\t1\ns\tmissions.slot0\t2,1,30,5,0,50\n");
 		ServicesRun.Start(host);
 		TestGame.Type(host, "frames 30", "click MenuButton", "frames 5");
 		return host;
@@ -43,7 +43,7 @@ public class AdTests
 	[InlineData(ShowResult.Skipped, 0)]
 	public void OnlyAFinishedContinueVideoRevivesAPlayer(ShowResult result, int players)
 	{
-		HostCommands host = ServicesRun.Start(ScreensTests.BootToStartScreen(ServicesRun.NoTutorial));
+		HostCommands host = ServicesRun.Start(ScreensTests.BootToStartScreen(TestGame.NoTutorials));
 		for (int i = 0; i < 600 && !Control.Instance.isWaitingContinue; i++)
 			TestGame.Frames(5);
 

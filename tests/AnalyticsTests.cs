@@ -11,7 +11,7 @@ public class AnalyticsTests
 	[Fact]
 	public void ASessionAndARunSendTheSessionStartAndGameOverWithTheirFigures()
 	{
-		HostCommands host = ScreensTests.BootToStartScreen(ServicesRun.NoTutorial);
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials);
 		Analytics.SentEvent session = Last("session_start_regular");
 		Assert.Equal("1.0", session.Parameters["version"]);
 		Assert.Equal(1, session.Parameters["sessions_started"]);
@@ -31,7 +31,7 @@ public class AnalyticsTests
 	[InlineData("Cancel", "continue_event_buttonskip,continue_event_skip")]
 	public void EachContinueChoiceSendsItsEvents(string button, string eventNames)
 	{
-		HostCommands host = ServicesRun.Start(ScreensTests.BootToStartScreen(ServicesRun.NoTutorial + "s\tbank.coins\t40\n"));
+		HostCommands host = ServicesRun.Start(ScreensTests.BootToStartScreen(TestGame.NoTutorials + "s\tbank.coins\t40\n"));
 		for (int i = 0; i < 600 && !Control.Instance.isWaitingContinue; i++)
 			TestGame.Frames(5);
 		TestGame.Type(host, "click " + button, "frames 5");

@@ -15,11 +15,7 @@ public class BossTests : System.IDisposable
 	static HostCommands Boot(string saved)
 	{
 		// two players: a player count chosen in an earlier boot is forgotten
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\ni\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n" + saved);
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(120);
-		return host;
+		return TestGame.BootWith("i\tJumping\t1\n" + TestGame.NoTutorials + saved, 120);
 	}
 
 	static BossController Boss => Object.FindObjectOfType<BossController>();

@@ -14,7 +14,7 @@ public class CharacterTests
 	public static HostCommands Boot(string cats, string moreLines = "")
 	{
 		// A new start has chosen no player count yet: the default follows the characters owned.
-		return ScreensTests.BootToStartScreen("i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n"
+		return ScreensTests.BootToStartScreen(TestGame.NoTutorials
 			+ (cats == null ? "" : "s\tcurrentAvailabilityCATS\t" + cats + "\n") + moreLines);
 	}
 

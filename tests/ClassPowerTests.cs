@@ -14,7 +14,7 @@ public class ClassPowerTests
 
 	static HostCommands BootWith(string group, string cards = "1,1,0,0")
 	{
-		return ScreensTests.BootToStartScreen("i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\tonboarding.skillTutorial\t1\n"
+		return ScreensTests.BootToStartScreen(TestGame.NoTutorials + "i\tonboarding.skillTutorial\t1\n"
 			+ (group == "TOWNFOLKS" ? "" : "s\tcurrentAvailabilityTOWNFOLKS\t0,0,0,0\n")
 			+ "s\tcurrentAvailability" + group + "\t" + cards + "\n");
 	}
@@ -209,7 +209,7 @@ public class ClassPowerTests
 	public void TheArmyCagesAVisitorButNoTownsfolk()
 	{
 		// A record of 10: clearing the fifteenth wave unlocks the fifth obstacle, which comes next.
-		HostCommands host = ScreensTests.BootToStartScreen("i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\tonboarding.skillTutorial\t1\n"
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials + "i\tonboarding.skillTutorial\t1\n"
 			+ $"i\t{StatisticsManager.highestWaveScoreKey}\t10\ns\tcurrentAvailabilityTOWNFOLKS\t0,0,0,0\ns\tcurrentAvailabilityARMY\t1,1,0,0\n");
 		TestGame.Type(host, "key Space", "frames 1", "keyup Space", "frames 60");
 		Player(0).Smashed(Passengers()[0]);

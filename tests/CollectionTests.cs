@@ -226,9 +226,7 @@ public class CollectionTests
 	[InlineData(true, "1,1,1,1")]
 	public void TheFirstStartRestoresTheSetsTheStoreReportsOwned(bool owned, string cosplay)
 	{
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\n");
-		TestGame.Boot(prefs);
+		TestGame.BootWith("i\tJumping\t1\n", 0);
 		if (owned)
 			UM_InAppPurchaseManager.MarkOwned("cardpack_" + (int)MaterialProvider.AVATARGROUPS.COSPLAY);
 		TestGame.Frames(60);

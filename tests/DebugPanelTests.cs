@@ -12,11 +12,7 @@ public class DebugPanelTests : System.IDisposable
 	/// <summary>Boots with debugging on (the JUMPPADS pref, as the panel's JumpPads option saves it) or off.</summary>
 	static HostCommands Boot(bool debugging)
 	{
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\ni\tJUMPPADS\t" + (debugging ? 1 : 0) + "\n");
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(100);
-		return host;
+		return TestGame.BootWith("i\tJumping\t1\ni\tJUMPPADS\t" + (debugging ? 1 : 0) + "\n", 100);
 	}
 
 	static string Message() => GameObject.Find("Messenger").GetComponent<TMP_Text>().text;

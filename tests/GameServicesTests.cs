@@ -14,7 +14,7 @@ public class GameServicesTests
 	[InlineData(false)]
 	public void TheLeaderboardButtonConnectsFirstAndOnlyThenTheRecordGoesToTheBoards(bool openBoardFirst)
 	{
-		HostCommands host = ScreensTests.BootToStartScreen(ServicesRun.NoTutorial);
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials);
 		Assert.NotEqual(UM_ConnectionState.CONNECTED, Services.ConnectionSate);
 		if (openBoardFirst)
 			TestGame.Type(host, "click LeaderboardButton", "frames 2");
@@ -46,7 +46,6 @@ public class GameServicesTests
 /// <summary>Steps shared by the services tests: a run to game over and a pachinko win.</summary>
 public static class ServicesRun
 {
-	public const string NoTutorial = "i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n";
 
 	/// <summary>Start screen past the first-play tutorial, then Space starts a run.</summary>
 	public static HostCommands Start(HostCommands host)

@@ -24,10 +24,7 @@ public class IncidentTests : System.IDisposable
 	static HostCommands StartRun(string saved)
 	{
 		// two players: a player count chosen in an earlier boot is forgotten
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\ni\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n" + saved);
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(120);
+		HostCommands host = TestGame.BootWith("i\tJumping\t1\n" + TestGame.NoTutorials + saved, 120);
 		TestGame.Type(host, "key Space", "frames 2", "keyup Space");
 		CHEATER.Instance.ToggleAutopilot();
 		return host;

@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>Boots with the tutorials done and the XP sequence on, runs to game over and its level-up sequence.</summary>
 static class Progression
 {
-	public const string Flags = "i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\toptions.showXPSequence\t1\n";
+	public const string Flags = TestGame.NoTutorials + "i\toptions.showXPSequence\t1\n";
 
 	public static HostCommands Boot(string prefsLines = "") => ScreensTests.BootToStartScreen(Flags + prefsLines);
 

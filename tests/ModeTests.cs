@@ -8,7 +8,7 @@ public class ModeTests
 {
 	/// <summary>The start screen past the first-play tutorial, with the given prefs lines (owned cards...).</summary>
 	public static HostCommands BootToStart(string prefsLines = "") =>
-		ScreensTests.BootToStartScreen("i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n" + prefsLines);
+		ScreensTests.BootToStartScreen(TestGame.NoTutorials + prefsLines);
 
 	/// <summary>Picks the mode in the mode menu by stepping forward from the high-score run, and leaves the menu.</summary>
 	public static void ChooseMode(HostCommands host, Persistence.ScoreType mode)

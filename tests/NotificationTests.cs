@@ -9,11 +9,7 @@ public class NotificationTests
 {
 	static HostCommands Boot(string prefsLines)
 	{
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\n" + prefsLines);
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(200);
-		return host;
+		return TestGame.BootWith("i\tJumping\t1\n" + prefsLines, 200);
 	}
 
 	static string LastPresent(double hoursAgo) =>

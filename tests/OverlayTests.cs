@@ -98,10 +98,7 @@ public class OverlayTests : System.IDisposable
 	[Fact]
 	public void AMessageShowsForItsTimeAndGoes()
 	{
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\ni\tJUMPPADS\t1\n");
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(100);
+		HostCommands host = TestGame.BootWith("i\tJumping\t1\ni\tJUMPPADS\t1\n", 100);
 		TMP_Text messenger = GameObject.Find("Messenger").GetComponent<TMP_Text>();
 
 		TestGame.Type(host, "type g0d", "frames 30");

@@ -8,11 +8,7 @@ public class PachinkoTests
 	/// <summary>Boots with the first-play tutorial done (it hides the start screen's buttons) and comes to the start screen.</summary>
 	static HostCommands Boot(string prefsLines = "")
 	{
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\n" + prefsLines);
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(200);
-		return host;
+		return TestGame.BootWith("i\tJumping\t1\n" + prefsLines, 200);
 	}
 
 	/// <summary>Enters pachinko with the start screen's button, skips the intro and drops the coin.</summary>

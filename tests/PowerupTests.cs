@@ -10,7 +10,7 @@ public class PowerupTests
 {
 	/// <summary>Boots past the first-play tutorial and the cherry tip to the start screen with the given cherries.</summary>
 	static HostCommands BootWithCherries(long cherries, bool tipSeen = true) => ScreensTests.BootToStartScreen(
-		$"i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\t{OverlayOptionsManager.powerupCherryExplainPrefsKey}\t{(tipSeen ? 1 : 0)}\ns\tbank.powerUps\t{cherries}\n");
+		TestGame.NoTutorials + $"i\t{OverlayOptionsManager.powerupCherryExplainPrefsKey}\t{(tipSeen ? 1 : 0)}\ns\tbank.powerUps\t{cherries}\n");
 
 	/// <summary>Opens the selection with the cherry button, presses use and lets the card turn.</summary>
 	static void DrawPowerup(HostCommands host, PowerupManager.PowerUpType type)

@@ -37,7 +37,7 @@ public class RecordingTests
 	[InlineData("i\toptions.fullRunCaptureEnabled\t1\n", false, false, false)]
 	public void TheOptionsRecordTheRunFromItsStartOrTheStartScreenUntilGameOver(string options, bool atStartScreen, bool inRun, bool faceCam)
 	{
-		HostCommands host = ScreensTests.BootToStartScreen(ServicesRun.NoTutorial + options);
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials + options);
 		Assert.Equal(atStartScreen, Everyplay.IsRecording());
 
 		ServicesRun.Start(host);
@@ -54,7 +54,7 @@ public class RecordingTests
 	[Fact]
 	public void ARecordingStartedByHandGoesOnPastGameOver()
 	{
-		HostCommands host = ScreensTests.BootToStartScreen(ServicesRun.NoTutorial + "i\toptions.everyplayEnabled\t1\n");
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials + "i\toptions.everyplayEnabled\t1\n");
 		TestGame.Type(host, "click RecordButton", "frames 2");
 		ServicesRun.Start(host);
 		ServicesRun.UntilGameOver();

@@ -11,10 +11,7 @@ public class SaveGameTests
 	/// <summary>Boots past the tutorial with the given prefs lines; the collection is opened once, as LoadSave needs its card sets.</summary>
 	static HostCommands Boot(string prefsLines)
 	{
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\ni\tonboarding.cardRevealed\t1\n" + prefsLines);
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(200);
+		HostCommands host = TestGame.BootWith("i\tJumping\t1\ni\tonboarding.cardRevealed\t1\n" + prefsLines, 200);
 		TestGame.Type(host, "click StartToCollection", "frames 60", "click CollectionBack", "frames 60");
 		return host;
 	}

@@ -9,11 +9,7 @@ public class ScreensTests
 	/// <summary>Boots with the first-play tutorial done (it hides the start screen's buttons) and comes to the start screen.</summary>
 	public static HostCommands BootToStartScreen(string prefsLines = "")
 	{
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, "i\tJumping\t1\n" + prefsLines);
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(300);
-		return host;
+		return TestGame.BootWith("i\tJumping\t1\n" + prefsLines, 300);
 	}
 
 	static ScenesManager Scenes => ScenesManager.Instance;

@@ -63,7 +63,7 @@ public class ShareTests
 	public void ANewRecordAfterAPresentShowsTheScoreSharePanelAndTheTeaserSharesTheShot(int presents, bool panelShows)
 	{
 		// Without the continue offer the last death ends the run at once, and the photo is taken after it.
-		HostCommands host = ScreensTests.BootToStartScreen(ServicesRun.NoTutorial + "i\tdebug.useContinue\t0\ni\tpresents.received\t" + presents + "\n");
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials + "i\tdebug.useContinue\t0\ni\tpresents.received\t" + presents + "\n");
 		ServicesRun.Start(host);
 		TestGame.Frames(10);
 		Control.Instance.wavesBeaten = 2;

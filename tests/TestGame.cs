@@ -49,6 +49,19 @@ public static class TestGame
 		_ => value,
 	};
 
+	/// <summary>A new start with these saved prefs lines (type, key, value, tab-separated), stepped some frames.</summary>
+	public static HostCommands BootWith(string prefsLines, int frames)
+	{
+		string prefs = NewPrefsFile();
+		File.WriteAllText(prefs, prefsLines);
+		HostCommands host = Boot(prefs);
+		Frames(frames);
+		return host;
+	}
+
+	/// <summary>The saved flags of the tutorials after the first-play one (BootToStartScreen adds that one).</summary>
+	public const string NoTutorials = "i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n";
+
 	public static string NewPrefsFile() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 
 	public static void Frames(int n) => HostCommands.Frames(n);

@@ -24,11 +24,7 @@ public class TutorialTests : System.IDisposable
 	/// <summary>Boots with the given saved lines and two players (a mode chosen in an earlier boot is forgotten).</summary>
 	static HostCommands Boot(string saved)
 	{
-		string prefs = TestGame.NewPrefsFile();
-		File.WriteAllText(prefs, saved);
-		HostCommands host = TestGame.Boot(prefs);
-		TestGame.Frames(120);
-		return host;
+		return TestGame.BootWith(saved, 120);
 	}
 
 	[Fact]
@@ -146,7 +142,7 @@ public class TutorialTests : System.IDisposable
 	[Fact]
 	public void TheSkillTrainingRunsInACasualRunWithAnUndeadAndIsSavedWhenPassed()
 	{
-		HostCommands host = Boot("i\tJumping\t1\ni\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\n"
+		HostCommands host = Boot("i\tJumping\t1\n" + TestGame.NoTutorials
 			+ "s\tcurrentAvailabilityTOWNFOLKS\t0,0,0,0\ns\tcurrentAvailabilityUNDEAD\t1,1,0,0\n");
 		TestGame.Type(host, "key Space", "frames 1", "keyup Space", "frames 60");
 		CHEATER.Instance.ToggleAutopilot();

@@ -15,7 +15,7 @@ public class WaveRulesTests
 
 	/// <summary>Boots past the first-play tutorial with the given record to the start screen.</summary>
 	static HostCommands BootWithRecord(int record) => ScreensTests.BootToStartScreen(
-		$"i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\t{StatisticsManager.highestWaveScoreKey}\t{record}\n");
+		TestGame.NoTutorials + $"i\t{StatisticsManager.highestWaveScoreKey}\t{record}\n");
 
 	static void StartAndJumpTheFirstWave(HostCommands host)
 	{

@@ -12,7 +12,7 @@ public class WeatherTests
 	/// <summary>A new start past the tutorials owning the given cards (group, availability).</summary>
 	static HostCommands Boot(string cards)
 	{
-		string lines = "i\tSwiping\t1\ni\tJumpHigher\t1\ni\tVehicles\t1\ni\tonboarding.skillTutorial\t1\n";
+		string lines = TestGame.NoTutorials + "i\tonboarding.skillTutorial\t1\n";
 		foreach (string card in (cards ?? "").Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
 			lines += "s\tcurrentAvailability" + card.Replace("=", "\t") + "\n";
 		return ScreensTests.BootToStartScreen(lines);
