@@ -8,10 +8,8 @@ using Xunit;
 /// to its weak point, and after 6 hits (one more per boss beaten before) it falls. The win is counted,
 /// the reward weather follows and the next wave comes. The bots jump the first wave, then stand still.
 /// </summary>
-public class BossTests : System.IDisposable
+public class BossTests
 {
-	public void Dispose() => Persistence.AUTOPILOT = false;
-
 	static HostCommands Boot(string saved)
 	{
 		// two players: a player count chosen in an earlier boot is forgotten

@@ -4,11 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Job: the debug panel and the key cheats (issue 13, job 9).</summary>
-public class DebugPanelTests : System.IDisposable
+public class DebugPanelTests
 {
-	/// <summary>God mode is a static no launch resets; other tests' players must die again.</summary>
-	public void Dispose() => CHEATER.GODMODE = false;
-
 	/// <summary>Boots with debugging on (the JUMPPADS pref, as the panel's JumpPads option saves it) or off.</summary>
 	static HostCommands Boot(bool debugging)
 	{

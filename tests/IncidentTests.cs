@@ -9,10 +9,8 @@ using Xunit;
 /// until the banner is gone, then a player's comment and the run goes on. The players jump on their own
 /// (the debug panel's bots).
 /// </summary>
-public class IncidentTests : System.IDisposable
+public class IncidentTests
 {
-	public void Dispose() => Persistence.AUTOPILOT = false;
-
 	static string Classes(int glitches)
 	{
 		var counts = new int[30];

@@ -6,11 +6,8 @@ using Xunit;
 using Panel = GuiOverlayWindowManager.Panel;
 
 /// <summary>Job: the one-time overlays and the messenger (issue 13, job 8).</summary>
-public class OverlayTests : System.IDisposable
+public class OverlayTests
 {
-	/// <summary>Persistence.TOUCHDEVICE is set only by the launch (Persistence.Awake): a test that plays a phone sets it back.</summary>
-	public void Dispose() => Persistence.TOUCHDEVICE = false;
-
 	/// <summary>Boots past the tutorial and the first card, with coins and, if asked, every card the coins can buy owned once.</summary>
 	static HostCommands Boot(int coins, bool ownEveryCoinCard)
 	{

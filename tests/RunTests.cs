@@ -159,7 +159,6 @@ public class RunTests
 			TestGame.Frames(1);
 			top = Mathf.Max(top, Player(0).position.y);
 		}
-		Control.TOUCHDEVICE = false;
 
 		Assert.True(top > 2.5f, $"player 1 rose to {top}");
 		Assert.True(Player(1).position.y < 0.1f);

@@ -7,10 +7,8 @@ using Xunit;
 /// centre players to jump, two coins appear over them that only a sharp swipe (a tap) reaches, and two
 /// hit coins end it (Jumping saved). The vehicles and jump-higher tips come in later games.
 /// </summary>
-public class TutorialTests : System.IDisposable
+public class TutorialTests
 {
-	public void Dispose() => CHEATER.FORCETOUCH = Control.TOUCHDEVICE = false;
-
 	static string Bubble() => InGameBubbleManager.Instance.bubble.activeSelf ? InGameBubbleManager.Instance.bubbleText.text : "";
 
 	static string Text(string key) => TranslationManager.GetUITranslation(key);
