@@ -51,6 +51,20 @@ public class TutorialTests
 		Assert.Equal(Control.State.startscreen, Control.Instance.mode);
 	}
 
+	[Fact]
+	public void TheFirstRunAfterTheTutorialEndsThoughItsHitCoinsLieOnTheRoad()
+	{
+		HostCommands host = TestGame.Boot();
+		TestGame.Frames(500);
+		Jump(host, 1, 150);
+		Jump(host, 1, 200);
+		Assert.True(PlayerPrefsX.GetBool("Jumping", false));
+
+		// the waves drive through the coins' debris to the players
+		TestGame.Type(host, "key Space", "frames 2", "keyup Space", "frames 1500");
+		Assert.Equal(Control.State.gameover, Control.Instance.mode);
+	}
+
 	[Theory]
 	[InlineData(1, true)]
 	[InlineData(0, false)]

@@ -201,7 +201,7 @@ namespace UnityEngine
 			if (rb != null && rb.gameObject != go) rb.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 		}
 
-		// Pushes the dynamic side(s) out along the shallowest axis they may move on and stops their
+		// Pushes the dynamic side(s) out along the shallowest axis they may move on, by their masses, and stops their
 		// motion into each other (bouncing or sliding as their materials say).
 		static void Resolve(int i, int j, Bounds[] box, Rigidbody[] owner, List<Collider> colliders)
 		{
@@ -219,7 +219,7 @@ namespace UnityEngine
 			if (axis < 0) return;
 			float side = box[i].center[axis] < box[j].center[axis] ? -1f : 1f; // direction that moves i away from j
 			bool mi = ri != null && !ri.Frozen(axis), mj = rj != null && !rj.Frozen(axis);
-			float share = mi && mj ? 0.5f : 1f;
+			float share = mi && mj ? rj.mass / (ri.mass + rj.mass) : 1f; // i's part of the push: the lighter body gives way
 			Collider ci = colliders[i], cj = colliders[j];
 			PhysicMaterial pa = ci.sharedMaterial, pb = cj.sharedMaterial;
 			float bounce = pa == null && pb == null ? 0f : PhysicMaterial.Combine(pa != null ? pa.bounceCombine : pb.bounceCombine,
@@ -227,7 +227,7 @@ namespace UnityEngine
 			float friction = PhysicMaterial.Combine(pa != null ? pa.frictionCombine : pb != null ? pb.frictionCombine : PhysicMaterialCombine.Average,
 				pa != null ? pa.dynamicFriction : 0.6f, pb != null ? pb.dynamicFriction : 0.6f);
 			if (mi) Push(ri, axis, side * depth * share, side, bounce, friction, box, owner);
-			if (mj) Push(rj, axis, -side * depth * share, -side, bounce, friction, box, owner);
+			if (mj) Push(rj, axis, -side * depth * (mi ? 1f - share : 1f), -side, bounce, friction, box, owner);
 		}
 
 		static void Push(Rigidbody rb, int axis, float distance, float side, float bounce, float friction, Bounds[] box, Rigidbody[] owner)
