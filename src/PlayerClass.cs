@@ -162,7 +162,7 @@ public class PlayerClass : MonoBehaviour
         // the startscreen icon instead of active.
         if (myClassSet.type == CharacterClassDataSet.CharacterClassType.skills || myClassSet.type == CharacterClassDataSet.CharacterClassType.enviro || myClassSet.type == CharacterClassDataSet.CharacterClassType.music)
         {
-            if (pID.shiftStatus != PlayerIdentifier.ShapeShift.base3)
+            if (pID.shiftStatus != PlayerIdentifier.ShapeShift.none)
             {
                 cooldownMode = CoolDown.active;
             }
@@ -377,7 +377,7 @@ public class PlayerClass : MonoBehaviour
         {
             skillLevel.sprite = MaterialProvider.Instance.levels[3];
         }
-        else if (pID.shiftStatus == PlayerIdentifier.ShapeShift.base3)
+        else if (pID.shiftStatus == PlayerIdentifier.ShapeShift.none)
         {
             skillLevel.sprite = MaterialProvider.Instance.levels[pID.availableClassDudes - 1];
         }
@@ -565,7 +565,7 @@ public class PlayerClass : MonoBehaviour
         if (cooldownMode == CoolDown.active || forced == true)
         {
             // With all four class members, or outside base3 status, the skill recharges instantly.
-            if (pID.availableClassDudes == 4 || pID.shiftStatus != PlayerIdentifier.ShapeShift.base3)
+            if (pID.availableClassDudes == 4 || pID.shiftStatus != PlayerIdentifier.ShapeShift.none)
             {
                 ResetCoolDown();
             }
@@ -669,7 +669,7 @@ public class PlayerClass : MonoBehaviour
                 // gives 2 waves, ready from wave 13.
                 pID.cooldownWavesLeft = (lastSmashWave + (4 - pID.availableClassDudes)) - Control.wave;
 
-                if ((lastSmashWave + (4 - pID.availableClassDudes) + 1) <= Control.wave || pID.availableClassDudes == 4 || pID.shiftStatus != PlayerIdentifier.ShapeShift.base3)
+                if ((lastSmashWave + (4 - pID.availableClassDudes) + 1) <= Control.wave || pID.availableClassDudes == 4 || pID.shiftStatus != PlayerIdentifier.ShapeShift.none)
                 {
                     ResetCoolDown();
                 }

@@ -14,8 +14,7 @@ public class PlayerIdentifier : MonoBehaviour
 	{
 		none,
 		ready,
-		swapped,
-		base3
+		swapped
 	}
 
 	public int myPlayerNum;

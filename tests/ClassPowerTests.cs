@@ -121,7 +121,8 @@ public class ClassPowerTests
 	[InlineData(0, 1)]
 	public void EachUndeadSmashDropsALargeCoinAndCountsButOneFrameCountsOnce(int framesBetween, int actions)
 	{
-		StartRun("UNDEAD");
+		// all four undead owned: the skill recharges at once
+		StartRun("UNDEAD", "1,1,1,1");
 		TestGame.Frames(60);
 		People[] people = Passengers();
 		int coins = LargeCoins();
@@ -134,6 +135,28 @@ public class ClassPowerTests
 
 		Assert.Equal(actions, StatisticsManager.statsObject.classActions[Group("UNDEAD")]);
 		Assert.Equal(coins + actions, LargeCoins());
+	}
+
+	[Fact]
+	public void AUsedSkillChargesForFourLessItsClassMembersWaves()
+	{
+		StartRun("UNDEAD");
+		TestGame.Frames(60);
+		People[] people = Passengers();
+
+		Player(0).Smashed(people[0]);
+		Control.Instance.AddWaves(2);
+		TestGame.Frames(2);
+		Player(0).Smashed(people[1]);
+		TestGame.Frames(2);
+		Assert.Equal(1, StatisticsManager.statsObject.classActions[Group("UNDEAD")]);
+
+		// two undead owned: ready again once two more waves have passed
+		Control.Instance.AddWaves(1);
+		TestGame.Frames(2);
+		Player(0).Smashed(people[0]);
+		TestGame.Frames(2);
+		Assert.Equal(2, StatisticsManager.statsObject.classActions[Group("UNDEAD")]);
 	}
 
 	static int LargeCoins() => Object.FindObjectsOfType<Transform>().Count(t => t.name.StartsWith("LargeCoin") && t.gameObject.activeInHierarchy);

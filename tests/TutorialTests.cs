@@ -170,14 +170,14 @@ public class TutorialTests
 			Assert.Equal(0.1f, Time.timeScale);
 			Assert.Equal(Text("powerTutorial_onBoarding_powerUsed"), Bubble());
 
-			for (int i = 0; i < 60 && Control.wave < 2; i++)
-				TestGame.Frames(10);
+			// two undead owned: the power charges for two waves, then asks for the next use (waves ended at once)
+			EndWaves(3);
 			Assert.Equal("Just 1 more time!", Bubble());
 			// the second use (no passengers ride the later waves to smash)
 			StatisticsManager.ClassActionTriggered(player.avt, 0);
+			TestGame.Frames(1);
 			// after this wave "You mastered the power!", after the next the training ends
-			for (int i = 0; i < 100 && Bubble() != Text("powerTutorial_onBoarding_successB"); i++)
-				TestGame.Frames(10);
+			EndWaves(2);
 
 			Assert.True(PlayerPrefsX.GetBool("onboarding.skillTutorial", false));
 			Assert.False(Control.tutorialRun);
@@ -187,6 +187,16 @@ public class TutorialTests
 		finally
 		{
 			Persistence.AUTOPILOT = false;
+		}
+	}
+
+	/// <summary>Ends the current wave at once, n times (the debug skip of Control).</summary>
+	static void EndWaves(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			Control.Instance.ForceEndWave();
+			TestGame.Frames(10);
 		}
 	}
 }
