@@ -10,7 +10,6 @@ namespace DG.Tweening
 		public static Sequence Sequence() => TweenManager.Register(new Sequence());
 
 		public static int Kill(object targetOrId, bool complete = false) => TweenManager.Each(targetOrId, null, t => TweenManager.Kill(t, complete));
-		public static int KillAll(bool complete = false) => TweenManager.Each(null, null, t => TweenManager.Kill(t, complete));
 		public static int Play(object targetOrId) => TweenManager.Each(targetOrId, null, TweenManager.Play);
 		public static int Pause(object targetOrId) => TweenManager.Each(targetOrId, null, t => t.isPlaying = false);
 		public static int Rewind(object targetOrId, bool includeDelay = true) => TweenManager.Each(targetOrId, null, t => t.Rewind(includeDelay));

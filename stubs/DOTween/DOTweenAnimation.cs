@@ -135,7 +135,6 @@ namespace DG.Tweening
 
 		public void DOPlay() { EnsureTween(); DOTween.Play(gameObject); }
 		public void DOPause() { EnsureTween(); DOTween.Pause(gameObject); }
-		public void DOComplete() { EnsureTween(); DOTween.Complete(gameObject); }
 
 		public void DORewind()
 		{

@@ -32,7 +32,6 @@ namespace DG.Tweening
 		public static Sequence Append(this Sequence s, Tween t) { s.Insert(s.duration, t); return s; }
 		public static Sequence Join(this Sequence s, Tween t) { s.Insert(s.lastInsertTime, t); return s; }
 		public static Sequence Insert(this Sequence s, float atPosition, Tween t) { s.Insert(atPosition, t); return s; }
-		public static Sequence AppendInterval(this Sequence s, float interval) { s.duration += interval; return s; }
 		public static Sequence AppendCallback(this Sequence s, TweenCallback callback) { s.InsertCallback(s.duration, callback); return s; }
 	}
 

@@ -42,11 +42,6 @@ public static class Everyplay
         paused = false;
     }
 
-    public static void PlayLastRecording()
-    {
-        Debug.Log(hasRecording ? "Everyplay: play last recording" : "Everyplay: play last recording, nothing recorded");
-    }
-
     public static void ShowSharingModal()
     {
         Debug.Log(hasRecording ? "Everyplay: sharing modal for the last recording" : "Everyplay: sharing modal, nothing recorded");

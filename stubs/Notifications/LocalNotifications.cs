@@ -32,12 +32,6 @@ public static class LocalNotifications
         Debug.Log("Notifications: cancelled #" + id + (removed == 0 ? " (not scheduled)" : ""));
     }
 
-    public static void CancelAll()
-    {
-        Debug.Log("Notifications: cancelled all (" + scheduled.Count + ")");
-        scheduled.Clear();
-    }
-
     [System.Runtime.CompilerServices.ModuleInitializer]
     internal static void Init()
     {

@@ -10,14 +10,14 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal enum Wait { Running, NextFrame, Seconds, EndOfFrame, Fixed, Child }
+		internal enum Wait { Running, NextFrame, Seconds, Child }
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string method;
 		internal bool done;
 		internal Wait wait;
 		internal double until;
-		internal int frame, tick;
+		internal int frame;
 		internal Coroutine waiter;
 		internal Coroutine() { }
 	}
@@ -27,8 +27,6 @@ namespace UnityEngine
 		internal float m_Seconds;
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -43,24 +41,11 @@ namespace UnityEngine
 		public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
 		public override bool keepWaiting => !m_Predicate();
 	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-		public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-		public override bool keepWaiting => m_Predicate();
-	}
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		readonly float m_WaitUntil;
-		public WaitForSecondsRealtime(float time) { m_WaitUntil = Time.realtimeSinceStartup + time; }
-		public override bool keepWaiting => Time.realtimeSinceStartup < m_WaitUntil;
-	}
 
 	/// <summary>The coroutine scheduler: every running coroutine in start order.</summary>
 	internal static class Coroutines
 	{
 		internal static readonly List<Coroutine> all = new List<Coroutine>();
-		internal static int tick;
 		static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal static IEnumerator Invoke(MonoBehaviour mb, string methodName, object value)
@@ -119,7 +104,6 @@ namespace UnityEngine
 				if (c.done) return;
 				if (!more) { Finish(c); return; }
 				c.frame = Time.frameCount;
-				c.tick = tick;
 				object y = c.routine.Current;
 				Coroutine child = y as Coroutine;
 				if (child == null && y is IEnumerator nested)
@@ -135,8 +119,6 @@ namespace UnityEngine
 					return;
 				}
 				if (y is WaitForSeconds ws) { c.wait = Coroutine.Wait.Seconds; c.until = Time.s_Time + ws.m_Seconds; }
-				else if (y is WaitForEndOfFrame) c.wait = Coroutine.Wait.EndOfFrame;
-				else if (y is WaitForFixedUpdate) c.wait = Coroutine.Wait.Fixed;
 				else c.wait = Coroutine.Wait.NextFrame;
 				return;
 			}
@@ -150,20 +132,15 @@ namespace UnityEngine
 			if (w != null && !w.done && w.wait == Coroutine.Wait.Child) { w.wait = Coroutine.Wait.Running; Advance(w); }
 		}
 
-		/// <summary>Resumes, in start order, the coroutines whose wait is over: NextFrame (with Seconds) after Update, Fixed, EndOfFrame.</summary>
-		internal static void Resume(Coroutine.Wait kind)
+		/// <summary>Resumes, in start order, the coroutines whose wait is over: NextFrame (with Seconds), after Update.</summary>
+		internal static void Resume()
 		{
-			int phase = ++tick;
 			int n = all.Count;
 			for (int i = 0; i < n; i++)
 			{
 				Coroutine c = all[i];
 				if (c.done) continue;
-				bool ready;
-				if (kind == Coroutine.Wait.NextFrame)
-					ready = c.frame < Time.frameCount && (c.wait == Coroutine.Wait.NextFrame || c.wait == Coroutine.Wait.Seconds && Time.s_Time >= c.until);
-				else
-					ready = c.wait == kind && c.tick < phase;
+				bool ready = c.frame < Time.frameCount && (c.wait == Coroutine.Wait.NextFrame || c.wait == Coroutine.Wait.Seconds && Time.s_Time >= c.until);
 				if (ready) { c.wait = Coroutine.Wait.Running; Advance(c); }
 			}
 		}

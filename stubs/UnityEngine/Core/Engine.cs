@@ -340,15 +340,13 @@ namespace UnityEngine
 			{
 				Run(s_Fixed, t => t.fixedUpdate);
 				EngineHooks.RaiseFixedStep(Time.fixedDeltaTime);
-				Coroutines.Resume(Coroutine.Wait.Fixed);
 				Time.EndFixedStep();
 			}
 			RunStarts();
 			Run(s_Update, t => t.update);
-			Coroutines.Resume(Coroutine.Wait.NextFrame);
+			Coroutines.Resume();
 			EngineHooks.RaiseUpdate();
 			Run(s_Late, t => t.lateUpdate);
-			Coroutines.Resume(Coroutine.Wait.EndOfFrame);
 			ProcessDestroys();
 			Compact();
 			ProcessLoads();

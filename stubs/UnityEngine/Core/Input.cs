@@ -53,15 +53,12 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) => s_Keys.Get(key);
 		public static bool GetKeyDown(KeyCode key) => s_Keys.GetDown(key);
-		public static bool GetKeyUp(KeyCode key) => s_Keys.GetUp(key);
 		public static bool GetButton(string buttonName) => s_Buttons.Get(buttonName);
 		public static bool GetButtonDown(string buttonName) => s_Buttons.GetDown(buttonName);
-		public static bool GetButtonUp(string buttonName) => s_Buttons.GetUp(buttonName);
 		public static float GetAxis(string axisName) => s_Axes.TryGetValue(axisName, out float v) ? v : 0f;
 		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 		public static bool GetMouseButton(int button) => s_Mouse.Get(button);
 		public static bool GetMouseButtonDown(int button) => s_Mouse.GetDown(button);
-		public static bool GetMouseButtonUp(int button) => s_Mouse.GetUp(button);
 		public static Vector3 mousePosition => s_MousePosition;
 		public static int touchCount => s_Touches.Length;
 		public static Touch[] touches => (Touch[])s_Touches.Clone();

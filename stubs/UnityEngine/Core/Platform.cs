@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Application and Screen, answering as a desktop Linux player.
 using System;
-using System.IO;
 
 namespace UnityEngine
 {
@@ -25,16 +24,6 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string loadedLevelName => Engine.activeScene.name;
-
-		public static string persistentDataPath
-		{
-			get
-			{
-				string dir = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(PlayerPrefs.FilePath)), ".arcade-data");
-				Directory.CreateDirectory(dir);
-				return dir;
-			}
-		}
 
 		public static void LoadLevel(string name) => Engine.RequestLoad(name, 0);
 		public static void LoadLevelAdditive(string name) => Engine.RequestLoad(name, 1);

@@ -94,7 +94,6 @@ namespace UnityEngine
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) => Values.Remove(key);
 		public static void DeleteAll() => Values.Clear();
 
 		internal static IEnumerable<KeyValuePair<string, object>> All()

@@ -114,11 +114,6 @@ namespace UnityEngine
 			if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
 			return children[index];
 		}
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent) if (t == parent) return true;
-			return false;
-		}
 
 		public Transform Find(string name)
 		{
@@ -143,8 +138,6 @@ namespace UnityEngine
 			list.Remove(this);
 			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
 		}
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
 		public IEnumerator GetEnumerator()
 		{

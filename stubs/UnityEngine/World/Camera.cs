@@ -78,9 +78,6 @@ namespace UnityEngine
 			return tr.position + tr.rotation * ViewportToLocal(position.x, position.y, position.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 position) =>
-			ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
-
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
 			Transform tr = transform;

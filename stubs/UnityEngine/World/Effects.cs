@@ -96,14 +96,6 @@ namespace UnityEngine
 		static AnimationState NewState(string name, AnimationClip clip) =>
 			new AnimationState { name = name, m_Clip = clip, wrapMode = clip != null ? clip.wrapMode : WrapMode.Default };
 
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			m_Clips.Add(clip);
-			m_ClipNames.Add(newName);
-			if (m_States != null) m_States.Add(NewState(newName, clip));
-			if (this.clip == null) this.clip = clip;
-		}
-
 		public AnimationState this[string name] => States.Find(s => s.name == name);
 
 		public bool isPlaying => States.Exists(s => s.m_Playing);

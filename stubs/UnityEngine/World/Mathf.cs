@@ -70,8 +70,5 @@ namespace UnityEngine
 		public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-		public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
-		public static bool Approximately(float a, float b) =>
-			Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
 	}
 }

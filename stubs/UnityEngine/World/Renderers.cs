@@ -68,8 +68,6 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public class SkinnedMeshRenderer : Renderer { }
-
 	public class SpriteRenderer : Renderer
 	{
 		[SerializeField] Sprite m_Sprite;
