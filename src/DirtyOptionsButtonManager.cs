@@ -19,11 +19,7 @@ public class DirtyOptionsButtonManager : MonoBehaviour
 		presentNotifications,
 		everyplay,
 		faceCam,
-		fullRunCapture,
-		showGameModes,
-		max4PlayersOnMobile,
-		showXPSequence,
-		useContinue
+		fullRunCapture
 	}
 
 	static private DirtyOptionsButtonManager _instance;
@@ -73,10 +69,6 @@ public class DirtyOptionsButtonManager : MonoBehaviour
 		case Options.everyplay: return OptionsManager.everyplayEnabled;
 		case Options.faceCam: return OptionsManager.faceCamEnabled;
 		case Options.fullRunCapture: return OptionsManager.fullRunCaptureEnabled;
-		case Options.showGameModes: return OptionsManager.showGameModes;
-		case Options.max4PlayersOnMobile: return OptionsManager.max4PlayersOnMobile;
-		case Options.showXPSequence: return OptionsManager.showXPSequence;
-		case Options.useContinue: return OptionsManager.useContinue;
 		default: return false;
 		}
 	}
@@ -114,18 +106,6 @@ public class DirtyOptionsButtonManager : MonoBehaviour
 			break;
 		case Options.fullRunCapture:
 			OptionsManager.fullRunCaptureEnabled = !OptionsManager.fullRunCaptureEnabled;
-			break;
-		case Options.showGameModes:
-			OptionsManager.showGameModes = !OptionsManager.showGameModes;
-			break;
-		case Options.max4PlayersOnMobile:
-			OptionsManager.max4PlayersOnMobile = !OptionsManager.max4PlayersOnMobile;
-			break;
-		case Options.showXPSequence:
-			OptionsManager.showXPSequence = !OptionsManager.showXPSequence;
-			break;
-		case Options.useContinue:
-			OptionsManager.useContinue = !OptionsManager.useContinue;
 			break;
 		}
 	}

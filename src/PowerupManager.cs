@@ -16,9 +16,7 @@ public class PowerupManager : MonoBehaviour
 		none,
 		wonkyWaves,
 		noSlowDownWaves,
-		superCharged,
-		morePassengers,
-		allCoins
+		superCharged
 	}
 
 	public static PowerUpType CURRENTPOWERUP = PowerUpType.none;
@@ -29,8 +27,7 @@ public class PowerupManager : MonoBehaviour
 	public bool debug;
 
 	/// <summary>
-	/// The power-ups a cherry can give: those the game applies. morePassengers and allCoins have
-	/// texts but nothing in the game reads them.
+	/// The power-ups a cherry can give: those the game applies.
 	/// </summary>
 	public PowerUpType[] randomPowerUps = new PowerUpType[] { PowerUpType.wonkyWaves, PowerUpType.noSlowDownWaves, PowerUpType.superCharged };
 
