@@ -20,11 +20,8 @@ public class CardAvatar : MonoBehaviour
 	/// </summary>
 	public Image[] tintImages;
 
-	[System.NonSerialized]
 	private GameObject avatar;
-	[System.NonSerialized]
 	private Renderer[] renderers;
-	[System.NonSerialized]
 	private bool[] usesAtlas;
 	private int[] avt;
 

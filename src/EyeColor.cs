@@ -21,9 +21,7 @@ public class EyeColor : MonoBehaviour
 	/// </summary>
 	public float closedScale = 0.1f;
 
-	[System.NonSerialized]
 	private Transform[] eyes;
-	[System.NonSerialized]
 	private Vector3[] openScales;
 	private float nextBlink;
 	private float blinkEnd = -1f;

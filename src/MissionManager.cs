@@ -39,18 +39,13 @@ public class MissionManager : MonoBehaviour
 
 	public const string slotKey = "missions.slot";
 
-	[NonSerialized]
 	private bool loaded;
 	/// <summary>
 	/// propsHit when the round began; null until the first round of this session.
 	/// </summary>
-	[NonSerialized]
 	private int[] propsBaseline;
-	[NonSerialized]
 	private Transform[] homeParents;
-	[NonSerialized]
 	private int[] homeSiblings;
-	[NonSerialized]
 	private Vector3[] homePositions;
 
 	static private MissionManager _instance;

@@ -7,7 +7,6 @@ using UnityEngine;
 /// </summary>
 public class ScreenShotManager : MonoBehaviour
 {
-	[System.NonSerialized]
 	private Texture2D grabTexture;
 
 	static private ScreenShotManager _instance;

@@ -23,13 +23,9 @@ public class SubSpawner : MonoBehaviour
 	/// </summary>
 	public float chanceOfAppearance = 1f;
 
-	[System.NonSerialized]
 	private List<ObjectsClass> objects = new List<ObjectsClass>();
-	[System.NonSerialized]
 	private List<Vector3> placedPositions = new List<Vector3>();
-	[System.NonSerialized]
 	private List<Quaternion> placedRotations = new List<Quaternion>();
-	[System.NonSerialized]
 	private List<Vector3> placedScales = new List<Vector3>();
 
 	public void RegisterObject(ObjectsClass obj)

@@ -31,7 +31,6 @@ public class TeaserContainer : MonoBehaviour
 
 	public const string ratePleaDoneKey = "teasers.ratePleaDone";
 
-	[System.NonSerialized]
 	private List<GameObject> teasers = new List<GameObject>();
 
 	static private TeaserContainer _instance;

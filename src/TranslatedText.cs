@@ -12,7 +12,6 @@ public class TranslatedText : MonoBehaviour
 	/// </summary>
 	public string translationId;
 
-	[System.NonSerialized]
 	private TMP_Text textMesh;
 
 	/// <summary>
