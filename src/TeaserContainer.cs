@@ -80,14 +80,14 @@ public class TeaserContainer : MonoBehaviour
 			int coins = (int)StatisticsManager.perRunCoinsCollected;
 			if (coins > 0)
 			{
-				if (AddTeaser(TranslationManager.GetUITranslation("teasers_double_coins_for_run", Amount(coins)), ColorPalette.Gamecolor.yellow, label => DoubleCoins(coins, label)))
+				if (AddTeaser(TranslationManager.GetUITranslation("teasers_double_coins_for_run", Amount(coins)), ColorPalette.Gamecolor.yellow, label => WatchVideoAd(coins, label)))
 				{
 					AnalyticsManager.Instance.DoubleRunCoinsAdTeaserShown();
 				}
 			}
 			else
 			{
-				AddTeaser(TranslationManager.GetUITranslation("teasers_watch_video"), ColorPalette.Gamecolor.purple, label => VideoPachinko());
+				AddTeaser(TranslationManager.GetUITranslation("teasers_watch_video"), ColorPalette.Gamecolor.purple, label => WatchVideoAd(coins, label));
 			}
 		}
 
@@ -169,9 +169,9 @@ public class TeaserContainer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The run's coins once more for a watched ad.
+	/// A watched ad gives the run's coins once more, or with no coins a pachinko drop in videoAd mode.
 	/// </summary>
-	void DoubleCoins(int coins, TMP_Text text)
+	void WatchVideoAd(int coins, TMP_Text text)
 	{
 		SoundManager.Instance.TempMute(true);
 		Advertisement.Show(UnityAdsInitializer.videoAdZone, new ShowOptions { resultCallback = result => {
@@ -181,32 +181,21 @@ public class TeaserContainer : MonoBehaviour
 				return;
 			}
 			UnityAdsInitializer.lastVideoAdWatchTime = System.DateTime.Now;
-			CoinBank.Instance.AddCoins(coins);
-			AnalyticsManager.Instance.DoubleRunCoinsAdWatched();
+			if (coins > 0)
+			{
+				CoinBank.Instance.AddCoins(coins);
+				AnalyticsManager.Instance.DoubleRunCoinsAdWatched();
+			}
 			AnalyticsManager.Instance.GameOverVideoAdWatched();
-			if (text != null)
+			if (coins <= 0)
+			{
+				PachinkoController.FORCEMODE = PachinkoController.Pachinko.videoAd;
+				ScenesManager.Instance.ToPachinko();
+			}
+			else if (text != null)
 			{
 				text.text = TranslationManager.GetUITranslation("teasers_double_coins_for_run_result", Amount(coins));
 			}
-		} });
-	}
-
-	/// <summary>
-	/// A watched ad earns a pachinko drop in videoAd mode.
-	/// </summary>
-	void VideoPachinko()
-	{
-		SoundManager.Instance.TempMute(true);
-		Advertisement.Show(UnityAdsInitializer.videoAdZone, new ShowOptions { resultCallback = result => {
-			SoundManager.Instance.TempMute(false);
-			if (result != ShowResult.Finished)
-			{
-				return;
-			}
-			UnityAdsInitializer.lastVideoAdWatchTime = System.DateTime.Now;
-			AnalyticsManager.Instance.GameOverVideoAdWatched();
-			PachinkoController.FORCEMODE = PachinkoController.Pachinko.videoAd;
-			ScenesManager.Instance.ToPachinko();
 		} });
 	}
 
