@@ -245,7 +245,6 @@ public static class CollectionScreens
 		confirm.Add<GUIButtonDoublesSelectionToRevealNoDoubles>();
 		Label(confirm.transform, "doubles_GUI_button_tradeIn");
 		Label(r, "doubles_GUI_selectDuplicates");
-		Make.Text("TradeInChance", r).gameObject.Add<GUI_Duplicates_percentage>();
 
 		GameObject raise = Make.Ui("RaiseChance", r);
 		GUIButtonIncreasePercentageTradeIn inc = raise.Add<GUIButtonIncreasePercentageTradeIn>();
