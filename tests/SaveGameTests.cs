@@ -54,8 +54,9 @@ public class SaveGameTests
 	[Fact]
 	public void WithoutASaveLoadingChangesNothing()
 	{
-		HostCommands host = Boot("s\tbank.coins\t150\n");
-		TestGame.Type(host, "savegame load");
+		Boot("s\tbank.coins\t150\n");
+		// Called as the `savegame load` command calls it, so a throw fails the test instead of being printed.
+		CloudSaveManager.LoadSave();
 		Assert.Equal(150, (int)CoinBank.COINS);
 	}
 }
