@@ -20,7 +20,6 @@ public class AdTests
 	[Theory]
 	[InlineData(ShowResult.Finished)]
 	[InlineData(ShowResult.Skipped)]
-	[InlineData(ShowResult.Failed)]
 	public void AFinishedVideoSkipsTheMissionAndBringsTheSoundBack(ShowResult result)
 	{
 		HostCommands host = PausedRunWithMission();

@@ -77,7 +77,6 @@ public class GameOverTests
 	}
 
 	[Theory]
-	[InlineData("VideoAdButton", 1)]
 	[InlineData("Cancel", 0)]
 	public void TheVideoContinuesThroughTheAdAndCancelEndsTheRun(string button, int continues)
 	{

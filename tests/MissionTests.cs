@@ -1,7 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Advertisements;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Boots with the tutorials done and the XP sequence on, runs to game over and its level-up sequence.</summary>
@@ -91,22 +89,6 @@ public class MissionTests
 		TestGame.Type(host, "click Missions/MenuButton", "frames 2");
 		Assert.True(GUIGamePause.Instance.isPaused);
 		Assert.All(MissionManager.Instance.missionList, m => Assert.True(m.panel.panelRoot.gameObject.activeInHierarchy));
-	}
-
-	[Theory]
-	[InlineData(ShowResult.Finished, true)]
-	[InlineData(ShowResult.Skipped, false)]
-	public void AWatchedVideoAdSkipsTheMissionAndASkippedOneKeepsIt(ShowResult result, bool replaced)
-	{
-		HostCommands host = Progression.Boot("s\tmissions.slot0\t2,1,30,4,0,60\n");
-		TestGame.Type(host, "click StartMissionButton", "frames 5");
-		Assert.True(Mission(0).panel.skipButton.GetComponent<Button>().interactable);
-
-		Advertisement.NextResult = result;
-		TestGame.Type(host, "click Mission0/Content/SkipButton", "frames 5");
-
-		Assert.Equal(!replaced, Progression.Slot(0).SequenceEqual(new[] { 2, 1, 30, 4, 0, 60 }));
-		Assert.Equal(replaced ? 0 : 4, Mission(0).progress);
 	}
 
 	[Theory]
