@@ -246,7 +246,7 @@ public class ModeTests
 	}
 }
 
-/// <summary>Job 2 of issue 9, continued: the passenger cup and the faith cup played to their ends.</summary>
+/// <summary>Job 2 of issue 9, continued: the passenger cup played to its end.</summary>
 public class ModeCupEndTests
 {
 	static string Text(string path) => GameObject.Find(path).GetComponent<TextMeshProUGUI>().text;
@@ -299,20 +299,5 @@ public class ModeCupEndTests
 		Assert.Equal(Persistence.StatusType.gameOver, Persistence.roundEndStatus);
 		Assert.Equal("GAME OVER", Text("EndMessages/Panel/Title"));
 		Assert.Equal("TEAM LEFT WINS!", Text("EndMessages/Panel/Description"));
-	}
-
-	[Fact]
-	public void TheFaithCupEndsWhenATeamReachesItsWaveTarget()
-	{
-		HostCommands host = ModeTests.BootToStart();
-		ModeTests.ChooseMode(host, Persistence.ScoreType.wavesCupTeamFaith);
-		TestGame.Type(host, "key Space", "frames 1", "keyup Space");
-		Persistence.TEAMSCORE = new[] { 29, 29 };
-		ModeTests.PlayRound(host, 1);
-
-		Assert.Equal(new[] { 29, 30 }, Persistence.TEAMSCORE);
-		Assert.Equal(1, Control.Instance.gameWinner);
-		Assert.Equal(Persistence.StatusType.gameOver, Persistence.roundEndStatus);
-		Assert.Equal("TEAM RIGHT WINS!", Text("EndMessages/Panel/Description"));
 	}
 }

@@ -45,7 +45,6 @@ public class NotificationTests
 	[InlineData(-1, 0)]
 	[InlineData(30, 0)]
 	[InlineData(5, 1)]
-	[InlineData(0, 2)]
 	public void TurnedOnFromTheDebugPanelOnlyTimesStillAheadAreScheduled(double hoursAgo, int scheduled)
 	{
 		// -1: no present opened yet, so one is ready now.

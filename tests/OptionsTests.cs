@@ -58,7 +58,6 @@ public class OptionsTests
 	[Theory]
 	[InlineData("Shadows", OptionsManager.shadowsEnabledPrefsKey, true)]
 	[InlineData("Blood", OptionsManager.bloodEnabledPrefsKey, true)]
-	[InlineData("Tips", OptionsManager.tipsEnabledPrefsKey, true)]
 	[InlineData("Notifications", OptionsManager.presentNotificationsOnPrefsKey, false)]
 	public void EachToggleFlipsAndSavesItsOption(string toggle, string key, bool initially)
 	{

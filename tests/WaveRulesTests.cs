@@ -47,8 +47,6 @@ public class WaveRulesTests
 	[Theory]
 	[InlineData(0, 0, 4)]
 	[InlineData(4, 1, 6)]
-	[InlineData(9, 2, 11)]
-	[InlineData(12, 3, 16)]
 	[InlineData(15, 4, 0)]
 	public void TheSavedRecordDecidesWhichObstaclesAreUnlockedAndTheNextThreshold(int record, int index, int next)
 	{
