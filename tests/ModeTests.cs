@@ -78,6 +78,16 @@ public class ModeTests
 		Assert.IsType<GameMode_wavesCupTeamFaith>(Control.Instance.gameMode);
 	}
 
+	[Fact]
+	public void TheHoopsHeadlineNamesNoTargetForItsTimedRound()
+	{
+		HostCommands host = BootToStart();
+		ChooseMode(host, Persistence.ScoreType.basketball);
+		TestGame.Type(host, "click ModeMenuButton", "frames 5");
+
+		Assert.EndsWith(">Most hoops before the time runs out wins.", GUIModeMenuManager.Instance.modeHeadline.text);
+	}
+
 	[Theory]
 	[InlineData("", 4, false)]
 	[InlineData("s\tcurrentAvailabilityCATS\t1,1,0,0\n", 4, true)]
