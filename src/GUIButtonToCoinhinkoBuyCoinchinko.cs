@@ -2,10 +2,9 @@ public class GUIButtonToCoinhinkoBuyCoinchinko : UnityEngine.MonoBehaviour, Unit
 {
     public virtual void OnPointerClick(UnityEngine.EventSystems.PointerEventData eventData)
     {
-        // Sets the pachinko mode and paid flag before the scene switch so the new scene reads them
-        // on load.
+        // Sets the pachinko mode before the scene switch so the new scene reads it on load; only a
+        // USE or a purchase arms the paid drop.
         PachinkoController.FORCEMODE = PachinkoController.Pachinko.setComplete;
-        PachinkoController.paidDrop = true;
         ScenesManager.Instance.ToPachinkoBuy();
     }
 }

@@ -104,6 +104,17 @@ public class PachinkoTests
 		Land();
 	}
 
+	[Fact]
+	public void LeavingTheBuyScreenByBackKeepsTheNextFreeDropFree()
+	{
+		HostCommands host = Boot("s\tbank.coinchinkoDrops\t2\n");
+		TestGame.Type(host, "click PachinkoBuyButton", "frames 60", "key Escape", "frames 1", "keyup Escape", "frames 60",
+			"click PachinkoButton", "frames 60", "click SkipIntroArea", "click PachinkoDropButton");
+
+		Assert.Equal(GUIPachinko.State.drop, Gui.pachinkoState);
+		Assert.Equal(2, PlayerPrefsX.GetLong("bank.coinchinkoDrops"));
+	}
+
 	[Theory]
 	[InlineData("Cart0/cartCollider", 0f, true)]
 	[InlineData("groundCollider", 5f, false)]
