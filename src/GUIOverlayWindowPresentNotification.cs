@@ -25,6 +25,7 @@ public class GUIOverlayWindowPresentNotification : MonoBehaviour
 	{
 		// Turns the notifications on, then closes the panels.
 		OptionsManager.presentNotificationsEnabled = true;
+		AnalyticsManager.Instance.NotificationOverlayConfirmed();
 		GuiOverlayWindowManager.Instance.HidePanels();
 	}
 }

@@ -39,6 +39,7 @@ public class NotificationTests
 		Assert.True(OptionsManager.presentNotificationsEnabled);
 		Assert.Equal(2, LocalNotifications.Scheduled.Count);
 		Assert.Equal(PresentManager.NextPresentTime(), LocalNotifications.Scheduled[0].FireTime);
+		Assert.Equal("notification_activated", UnityEngine.Analytics.Analytics.SentEvents.Last(e => e.Name == "notification_event").Parameters["action"]);
 	}
 
 	[Theory]
