@@ -283,6 +283,8 @@ public class Persistence : MonoBehaviour {
 	
 	void Start(){
 		
+		UM_SocialManager.InitGameServices();
+
 		// Unless the intro is the start mode, the game scene loads straight away.
 		if( AutoLoadGame != StartMode.intro ){
 			NavigationFunctions.Instance.LoadGame();

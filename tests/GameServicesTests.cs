@@ -2,19 +2,30 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job: leaderboards and achievements through the game-services stand-in (issue 13, job 1). The start
-/// screen's buttons connect first when not connected; scores and achievements count only once connected.
+/// Job: leaderboards and achievements through the game-services stand-in (issue 13, job 1). A start connects
+/// by itself (issue 18); the start screen's buttons connect first when not connected; scores and achievements
+/// count only once connected.
 /// </summary>
 public class GameServicesTests
 {
 	static UM_GameServiceManager Services => UM_GameServiceManager.Instance;
+
+	/// <summary>More than three automatic connects saved: a start no longer tries by itself.</summary>
+	const string AttemptsUsedUp = "i\toptions.googlePlayServicesInit\t4\n";
+
+	[Fact]
+	public void AStartConnectsByItself()
+	{
+		ScreensTests.BootToStartScreen(TestGame.NoTutorials);
+		Assert.Equal(UM_ConnectionState.CONNECTED, Services.ConnectionSate);
+	}
 
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
 	public void TheLeaderboardButtonConnectsFirstAndOnlyThenTheRecordGoesToTheBoards(bool openBoardFirst)
 	{
-		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials);
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials + AttemptsUsedUp);
 		Assert.NotEqual(UM_ConnectionState.CONNECTED, Services.ConnectionSate);
 		if (openBoardFirst)
 			TestGame.Type(host, "click LeaderboardButton", "frames 2");
@@ -33,7 +44,7 @@ public class GameServicesTests
 	[InlineData(false)]
 	public void APachinkoMultiplierWinUnlocksItsAchievementWhenConnected(bool connect)
 	{
-		HostCommands host = ScreensTests.BootToStartScreen();
+		HostCommands host = ScreensTests.BootToStartScreen(AttemptsUsedUp);
 		if (connect)
 			TestGame.Type(host, "click AchievementsButton", "frames 2");
 
