@@ -70,7 +70,8 @@ public class HostCommands
 			EngineHost.Step();
 	}
 
-	static KeyCode Key(string name) => (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+	/// <summary>A KeyCode name; a digit is the key of the top row (Alpha1 for 1), as the players' labels name it.</summary>
+	static KeyCode Key(string name) => (KeyCode)Enum.Parse(typeof(KeyCode), name.Length == 1 && char.IsDigit(name[0]) ? "Alpha" + name : name, true);
 
 	static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 

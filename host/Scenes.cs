@@ -9,6 +9,7 @@ public static class Scenes
 	public static void Register()
 	{
 		Layers();
+		Axes();
 		EngineHost.RegisterScene("Progress", ProgressScene.Build);
 	}
 
@@ -27,5 +28,14 @@ public static class Scenes
 		EngineHost.SetLayerName(31, "nothing");
 		// the collision matrix: a ghost (a player being revived) passes through the vehicles
 		Physics.IgnoreLayerCollision(19, 10);
+	}
+
+	/// <summary>The project's input settings: each player's action axis is driven by the key its label shows
+	/// (PlayerController.defaultControllerKeys).</summary>
+	static void Axes()
+	{
+		KeyCode[] keys = { KeyCode.Alpha1, KeyCode.S, KeyCode.B, KeyCode.Alpha4, KeyCode.G, KeyCode.M, KeyCode.Alpha8, KeyCode.L };
+		for (int i = 0; i < keys.Length; i++)
+			EngineHost.SetAxisKey("p" + (i + 1) + "_action", keys[i]);
 	}
 }

@@ -76,6 +76,20 @@ public class RunTests
 		Assert.True(Player(0).position.y < 0.1f, "landed again");
 	}
 
+	[Theory]
+	[InlineData("1", 0)]
+	[InlineData("S", 1)]
+	public void TheKeyOnAPlayersLabelDrivesItsActionAxis(string key, int player)
+	{
+		HostCommands host = BootToStart();
+		Start(host);
+
+		TestGame.Type(host, "key " + key, "frames 2", "keyup " + key, "frames 10");
+
+		Assert.True(Player(player).position.y > 1f, $"player {player + 1} at {Player(player).position.y}");
+		Assert.True(Player(1 - player).position.y < 0.1f);
+	}
+
 	[Fact]
 	public void AHeldPressJumpsLowerThanATapAndAPressInTheAirDoesNothing()
 	{

@@ -43,6 +43,8 @@ namespace UnityEngine
 
 		public static void SetKey(KeyCode key, bool down) => Input.SetKey(key, down);
 		public static void SetAxis(string name, float value) => Input.SetAxis(name, value);
+		/// <summary>The project's input settings: while the key is held the named axis reads 1 (unless SetAxis gave it a value).</summary>
+		public static void SetAxisKey(string name, KeyCode key) => Input.s_AxisKeys[name] = key;
 		public static void SetMouse(Vector3 position, bool buttonDown) => Input.SetMouse(position, buttonDown);
 		public static void SetTouches(params Touch[] touches) => Input.SetTouches(touches);
 		public static void ClearTouches() => Input.SetTouches(null);

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Input, fed by the host (EngineHost.SetKey/SetAxis/SetMouse/SetTouches/TypeText).
+// Stand-in for the Unity engine (UnityEngine): Input, fed by the host (EngineHost.SetKey/SetAxis/SetMouse/SetTouches/TypeText),
+// with the project's input settings in their plainest form: the key that drives a named axis (EngineHost.SetAxisKey).
 using System;
 using System.Collections.Generic;
 
@@ -47,6 +48,7 @@ namespace UnityEngine
 		static readonly Edges<string> s_Buttons = new Edges<string>();
 		static readonly Edges<int> s_Mouse = new Edges<int>();
 		static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
+		internal static readonly Dictionary<string, KeyCode> s_AxisKeys = new Dictionary<string, KeyCode>();
 		static Vector3 s_MousePosition;
 		static Touch[] s_Touches = new Touch[0];
 		static string s_TypedPending = "", s_Typed = "";
@@ -57,7 +59,8 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) => s_Buttons.Get(buttonName);
 		public static bool GetButtonDown(string buttonName) => s_Buttons.GetDown(buttonName);
 		public static bool GetButtonUp(string buttonName) => s_Buttons.GetUp(buttonName);
-		public static float GetAxis(string axisName) => s_Axes.TryGetValue(axisName, out float v) ? v : 0f;
+		public static float GetAxis(string axisName) =>
+			s_Axes.TryGetValue(axisName, out float v) && v != 0f ? v : s_AxisKeys.TryGetValue(axisName, out KeyCode k) && s_Keys.Get(k) ? 1f : 0f;
 		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 		public static bool GetMouseButton(int button) => s_Mouse.Get(button);
 		public static bool GetMouseButtonDown(int button) => s_Mouse.GetDown(button);
