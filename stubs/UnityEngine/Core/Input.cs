@@ -21,27 +21,25 @@ namespace UnityEngine
 	public static class Input
 	{
 		// Keys, named buttons and mouse buttons share one edge-latching scheme: presses and releases set by the
-		// host between frames become the next frame's Down/Up edges, even if a press was released before that frame.
+		// host between frames become the next frame's Down edges, even if a press was released before that frame.
 		sealed class Edges<T>
 		{
-			readonly HashSet<T> held = new HashSet<T>(), pressed = new HashSet<T>(), released = new HashSet<T>();
-			HashSet<T> down = new HashSet<T>(), up = new HashSet<T>();
+			readonly HashSet<T> held = new HashSet<T>(), pressed = new HashSet<T>(), down = new HashSet<T>();
 
 			internal void Set(T key, bool isDown)
 			{
 				if (isDown && held.Add(key)) pressed.Add(key);
-				else if (!isDown && held.Remove(key)) released.Add(key);
+				else if (!isDown) held.Remove(key);
 			}
 			internal void BeginFrame()
 			{
-				down.Clear(); up.Clear();
-				down.UnionWith(pressed); up.UnionWith(released);
-				pressed.Clear(); released.Clear();
+				down.Clear();
+				down.UnionWith(pressed);
+				pressed.Clear();
 			}
 			internal bool Get(T key) => held.Contains(key) || down.Contains(key);
 			internal bool GetDown(T key) => down.Contains(key);
-			internal bool GetUp(T key) => up.Contains(key);
-			internal void Clear() { held.Clear(); pressed.Clear(); released.Clear(); down.Clear(); up.Clear(); }
+			internal void Clear() { held.Clear(); pressed.Clear(); down.Clear(); }
 		}
 
 		static readonly Edges<KeyCode> s_Keys = new Edges<KeyCode>();
