@@ -119,6 +119,8 @@ public class GUIContinueDone : MonoBehaviour
         // Deactivated before the broadcast, so only receivers that still answer on an inactive
         // object react.
         gameObject.SetActive(false);
+        // The time-out belongs to the open offer: it ends with it.
+        skullAni.DOPause();
         BroadcastMessage("DORewind", "endContinue", SendMessageOptions.DontRequireReceiver);
         BroadcastMessage("DORestart", false, SendMessageOptions.DontRequireReceiver);
     }

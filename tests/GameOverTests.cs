@@ -91,6 +91,19 @@ public class GameOverTests
 	}
 
 	[Fact]
+	public void ACancelledOffersTimeOutDoesNotEndTheNextRun()
+	{
+		HostCommands host = StartRun();
+		UntilContinueOffer();
+		TestGame.Type(host, "click Cancel", "frames 90", "axis Start 1", "frames 2", "axis Start 0", "frames 166");
+		// both players jump the first wave; the cancelled offer's 5 s would have run out after it
+		TestGame.Type(host, "axis p1_action 1", "axis p2_action 1", "frames 2", "axis p1_action 0", "axis p2_action 0", "frames 100");
+
+		Assert.Equal(Control.State.gameplay, Control.Instance.mode);
+		Assert.Equal(2, Control.Instance.currentPlayers);
+	}
+
+	[Fact]
 	public void TimeOutEndsTheRunSavingCoinsAndTheNewRecord()
 	{
 		StartRun(5);
