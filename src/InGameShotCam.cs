@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Takes the end-of-run photo: when the last player dies (or a round is won) its camera looks at
-/// that player, renders once, and the picture is kept for the score share panels
+/// Takes the end-of-run photo: when the last player dies (or a round is won) and the run has ended,
+/// its camera looks at that player, renders once, and the picture is kept for the score share panels
 /// (GetShotTexture). Then the score share check runs, which leads on to the XP and teaser
 /// screens (OverlayOptionsManager.ScoreShareCheck).
 /// </summary>
@@ -61,7 +61,9 @@ public class InGameShotCam : MonoBehaviour
 	IEnumerator TakeShot(GameObject player)
 	{
 		float until = Time.unscaledTime + shotDelay;
-		yield return new WaitUntil(() => Time.unscaledTime >= until);
+		// The run's real end: Control.GameOver has run (not a continue offer; a continue taken meanwhile
+		// waits for the next end).
+		yield return new WaitUntil(() => Time.unscaledTime >= until && (Control.Instance == null || Control.Instance.mode == Control.State.gameover));
 		// A reload in the meantime leaves no run to finish.
 		if (Control.Instance == null)
 		{

@@ -104,6 +104,19 @@ public class GameOverTests
 	}
 
 	[Fact]
+	public void AContinueTakenBeforeThePhotoLeavesTheRunsEndToTheRealGameOver()
+	{
+		HostCommands host = StartRun();
+		UntilContinueOffer();
+		TestGame.Type(host, "click VideoAdButton", "frames 60");
+		Assert.Equal(1, Control.Instance.currentPlayers);
+
+		UntilGameOver();
+		// the run's XP and teasers come at its real end
+		Assert.NotNull(GameObject.Find("Teaser(Clone)"));
+	}
+
+	[Fact]
 	public void TimeOutEndsTheRunSavingCoinsAndTheNewRecord()
 	{
 		StartRun(5);
@@ -111,8 +124,12 @@ public class GameOverTests
 		// What the coin pickups and passed waves of the run would have left (CollectionManager, Control.cs:603).
 		CoinBank.Instance.CoinCollected(3);
 		Control.Instance.wavesBeaten = 2;
+		PlayerPrefsX.SetInt(PresentManager.presentsReceivedKey, 1);
 
 		UntilGameOver();
+		// the photo waits for the game over's new record: after a present, its share panel shows
+		TestGame.Frames(200);
+		Assert.True(GuiOverlayWindowManager.Instance.panels[(int)GuiOverlayWindowManager.Panel.scoreShare].activeInHierarchy);
 
 		Assert.True(Control.Instance.newHiScore);
 		Assert.Equal(8, PlayerPrefsX.GetLong("bank.coins"));
