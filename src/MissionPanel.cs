@@ -27,8 +27,25 @@ public class MissionPanel : MonoBehaviour
 	public GameObject contentRoot;
 	public TextMeshProUGUI lockedText;
 
+	/// <summary>
+	/// The mission last shown here.
+	/// </summary>
+	private MissionBase shown;
+
+	/// <summary>
+	/// A panel shown again shows its mission as it is now, which may have changed while it was hidden.
+	/// </summary>
+	void OnEnable()
+	{
+		if (shown != null)
+		{
+			Refresh(shown);
+		}
+	}
+
 	public void Refresh(MissionBase mission)
 	{
+		shown = mission;
 		if (lockedRoot != null)
 		{
 			lockedRoot.SetActive(mission.isLocked);

@@ -36,24 +36,27 @@ public class MissionTests
 {
 	static MissionBase Mission(int i) => MissionManager.Instance.missionList[i];
 
-	[Fact]
-	public void ARunThatCatchesTheLastCoinCompletesTheMissionSavedAndTheSequenceShowsItDone()
+	[Theory]
+	[InlineData(0, "")]
+	// the second slot, open at level 1, is hidden in the run behind the first one's open mission
+	[InlineData(1, "i\txp.level\t1\ns\tmissions.slot0\t2,0,99,0,0,50\n")]
+	public void ARunThatCatchesTheLastCoinCompletesTheMissionSavedAndTheSequenceShowsItDone(int slot, string prefs)
 	{
-		HostCommands host = Progression.Boot("s\tmissions.slot0\t0,0,20,19,0,50\n");
+		HostCommands host = Progression.Boot(prefs + $"s\tmissions.slot{slot}\t0,0,20,19,0,50\n");
 		// An environment that forces slow waves: each brings its coin waves ahead of it.
 		EnvironmentManager.Instance.currentEnviroSpawner.forceSlowSpawn = true;
 		Progression.Start(host);
 		TestGame.Frames(160);
-		Assert.True(Mission(0).isComplete);
+		Assert.True(Mission(slot).isComplete);
 		Progression.UntilGameOver();
 
 		Transform attach = Progression.Sequence.missionAttachAni.transform;
-		for (int i = 0; i < 300 && Mission(0).panel.panelRoot.parent != attach; i++)
+		for (int i = 0; i < 300 && Mission(slot).panel.panelRoot.parent != attach; i++)
 			TestGame.Frames(5);
-		Assert.True(Mission(0).panel.panelRoot.gameObject.activeInHierarchy);
-		Assert.True(Mission(0).panel.completeMark.activeInHierarchy);
-		Assert.Equal("20/20", Mission(0).panel.progressText.text);
-		Assert.Equal(new[] { 0, 0, 20, 20, 1, 50 }, Progression.Slot(0));
+		Assert.True(Mission(slot).panel.panelRoot.gameObject.activeInHierarchy);
+		Assert.True(Mission(slot).panel.completeMark.activeInHierarchy);
+		Assert.Equal("20/20", Mission(slot).panel.progressText.text);
+		Assert.Equal(new[] { 0, 0, 20, 20, 1, 50 }, Progression.Slot(slot));
 	}
 
 	[Theory]
