@@ -19,6 +19,7 @@ public class CloudSaveManager : MonoBehaviour
 		CoinBank.POWERUPS = files.powerUps;
 		
 		StatisticsManager.GameSaveStats statBack = JsonUtility.FromJson<StatisticsManager.GameSaveStats>(files.stats);
+		StatisticsManager.statsObject = statBack;
 		
 		// Only classes flagged saveRequired are written, so classes absent here keep their current
 		// values.

@@ -19,9 +19,9 @@ public class SaveGameTests
 	static CloudSaveManager.SaveGame Saved() => JsonUtility.FromJson<CloudSaveManager.SaveGame>(PlayerPrefsX.GetString("saveGame01"));
 
 	[Fact]
-	public void ASaveWrittenOnOneDeviceRestoresCoinsCardsAndTheCollectionOnAnother()
+	public void ASaveWrittenOnOneDeviceRestoresCoinsCardsStatisticsAndTheCollectionOnAnother()
 	{
-		HostCommands host = Boot("s\tbank.coins\t400\ns\tbank.powerUps\t3\ni\tsaveRequriedCATS\t1\ns\tcurrentAvailabilityCATS\t1,2,0,0\n");
+		HostCommands host = Boot("s\tbank.coins\t400\ns\tbank.powerUps\t3\ni\tsaveRequriedCATS\t1\ns\tcurrentAvailabilityCATS\t1,2,0,0\ni\tstats.highestWaveScore\t7\n");
 		TestGame.Type(host, "savegame");
 		string json = PlayerPrefsX.GetString("saveGame01");
 
@@ -31,6 +31,7 @@ public class SaveGameTests
 
 		Assert.Equal(400, (int)CoinBank.COINS);
 		Assert.Equal(3, (int)CoinBank.POWERUPS);
+		Assert.Equal(7, StatisticsManager.statsObject.highestWaveScore);
 		Assert.Equal(new[] { 1, 2, 0, 0 }, CharacterClassData.characterClasses[Cats].currentAvailability);
 		Assert.True(CharacterClassData.characterClasses[Cats].saveRequired);
 		// A class the save does not hold keeps its cards.
