@@ -55,9 +55,9 @@ public class CoinBank : MonoBehaviour
 
 	public void BuyTradeInIncrease ()
 	{
-			// Only the base cost is taken, not the scaled amount checked in CanBuyTradeInIncrease;
-			// no balance check happens here.
-			COINS -= GameSettings.COINSBANK_TRADEINCHANCE_INCREMENT_COST;
+			// The scaled cost checked in CanBuyTradeInIncrease is taken; no balance check happens
+			// here.
+			COINS -= GameSettings.COINSBANK_TRADEINCHANCE_INCREMENT_COST * TRADEINSUPGRADED;
 			WriteCoins ();
 			TRADEINSUPGRADED += 1;
 			IncreaseTradeInPercentage (GameSettings.COINSBANK_TRADEINCHANCE_INCREMENT);

@@ -169,6 +169,7 @@ public class CollectionTests
 	[InlineData(501, 1, 25, 1)]
 	[InlineData(500, 1, 5, 500)]
 	[InlineData(1000, 2, 5, 1000)]
+	[InlineData(1001, 2, 25, 1)]
 	public void RaisingTheTradeInChanceNeedsMoreCoinsThanItsPriceAndAddsTwentyPercent(int coins, int upgrades, int percent, int coinsAfter)
 	{
 		HostCommands host = ToCollection("s\tcurrentAvailabilityCATS\t3,2,1,1\ns\tcurrentAvailabilityFASHION\t1,0,0,3\ns\tbank.coins\t" + coins + "\ns\tbank.tradeInsUpgraded\t" + upgrades + "\n");
