@@ -553,8 +553,8 @@ public class CharacterClassData : MonoBehaviour
         CharacterClassDataSet set = characterClasses[whichClass];
 
 
-        // A character index of -1 resets the whole group to unowned, locks it again and marks its
-        // set reward unclaimed.
+        // A character index of -1 resets the whole group to unowned, locks it again, puts each
+        // character's progress back to zero and marks its set reward unclaimed.
         if (whichChar == -1)
         {
             for (int i = 0; i < 4; i++)
@@ -565,7 +565,10 @@ public class CharacterClassData : MonoBehaviour
             PlayerPrefsX.SetIntArray("currentAvailability" + set.prefsFileName, set.currentAvailability);
             ClassSaveRequired(whichClass);
             ConditionlockClass(whichClass);
-            SetIndividualTargetConditionValues(set.individualConditionTargets[classDude[1]], classDude);
+            for (int i = 0; i < 4; i++)
+            {
+                SetIndividualTargetConditionValues(0, new int[] { whichClass, i });
+            }
             RewardClaimed(set, false);
             CountClassAvatars();
         }

@@ -235,4 +235,16 @@ public class CollectionTests
 		Assert.Equal(cosplay, string.Join(",", CharacterClassData.characterClasses[(int)MaterialProvider.AVATARGROUPS.COSPLAY].currentAvailability));
 		Assert.Equal(owned, PlayerPrefs.HasKey("currentAvailabilityCOSPLAY"));
 	}
+
+	[Fact]
+	public void TheDebugResetOfAGroupTakesItsCardsProgressAndReward()
+	{
+		ToCollection("s\tcurrentAvailabilityCATS\t1,2,1,1\ns\tindividualConditionTargetsValuesCATS\t5,10,15,20\ni\tsetRewardTakenCATS\t1\n");
+
+		CharacterClassData.Instance.DebugUnlock(new[] { Cats, -1 });
+
+		Assert.Equal(new[] { 0, 0, 0, 0 }, Saved("CATS"));
+		Assert.Equal(new[] { 0, 0, 0, 0 }, PlayerPrefsX.GetIntArray("individualConditionTargetsValuesCATS"));
+		Assert.False(PlayerPrefsX.GetBool("setRewardTakenCATS"));
+	}
 }
