@@ -94,13 +94,11 @@ public class GUIButtonSkipMissionVideoAd : MonoBehaviour
     //  Video result handler
     private void AdVideoResultHandler(ShowResult result)
     {
-        // Only a finished ad skips the mission; skipped or failed results leave audio muted and
-        // the mission unchanged.
+        // Every result brings the sound back; only a finished ad skips the mission, skipped or
+        // failed results leave it unchanged.
+        SoundManager.Instance.TempMute(false);
         if (result == ShowResult.Finished)
         {
-            //  skip
-            SoundManager.Instance.TempMute(false);
-
             //  set time
             UnityAdsInitializer.lastVideoAdWatchTime = System.DateTime.Now;
 

@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// Job: video ads (issue 13, job 2). The mission-skip and continue videos go through the ad stand-in's
-/// callback; only Finished gives the reward and brings the sound back.
+/// callback; only Finished gives the reward, every result brings the sound back.
 /// </summary>
 public class AdTests
 {
@@ -33,8 +33,7 @@ public class AdTests
 		Assert.Equal(finished ? 0 : 5, mission.progress);
 		Assert.Equal(finished, PlayerPrefs.GetString("missions.slot0") != "2,1,30,5,0,50");
 		Assert.Equal(finished, PlayerPrefs.HasKey("videoAds.lastWatchTime"));
-		if (finished)
-			Assert.Equal(1f, AudioListener.volume);
+		Assert.Equal(1f, AudioListener.volume);
 	}
 
 	[Theory]
