@@ -96,13 +96,12 @@ public class GUIContinueDone : MonoBehaviour
     //  Video result handler
     private void AdVideoResultHandler(ShowResult result)
     {
-        // Only a finished ad continues the run; other results leave audio muted and rely on the
-        // time-out.
+        // Every result brings the sound back; only a finished ad continues the run, other results
+        // leave the offer to the time-out.
+        SoundManager.Instance.TempMute(false);
+        watchVideo = result == ShowResult.Finished;
         if (result == ShowResult.Finished)
         {
-            //  skip
-            SoundManager.Instance.TempMute(false);
-
             //  set time
             UnityAdsInitializer.lastVideoAdWatchTime = DateTime.Now;
 

@@ -51,5 +51,12 @@ public class AdTests
 		Assert.Equal(players, Control.Instance.currentPlayers);
 		Assert.Equal(players == 1, PlayerPrefs.HasKey("videoAds.lastWatchTime"));
 		Assert.Equal(players, OptionsManager.videosWatched);
+		Assert.Equal(1f, AudioListener.volume);
+		if (players == 0)
+		{
+			// the offer not taken times out
+			TestGame.Frames(300);
+			Assert.Equal(Control.State.gameover, Control.Instance.mode);
+		}
 	}
 }
