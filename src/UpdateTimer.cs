@@ -42,9 +42,8 @@ public class UpdateTimer : MonoBehaviour
 			return;
 		}
 		
-		// Divided by timeScale so the wait runs in real time during slow motion; a timeScale of
-		// zero gives infinity.
-		waitCounter += Time.deltaTime/Time.timeScale;
+		// Unscaled, so the wait runs in real time during slow motion and a pause.
+		waitCounter += Time.unscaledDeltaTime;
 		
 		if(waitCounter >= waitTime)
 		{

@@ -85,4 +85,12 @@ public class WaveRulesTests
 		Assert.Equal(2, StatisticsManager.statsObject.peopleHit.Sum());
 		Assert.Equal("2", GameObject.Find("Passengers").GetComponent<TextMeshProUGUI>().text);
 	}
+
+	[Fact]
+	public void TheWaveAnnouncementClearsAfterAPause()
+	{
+		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials + "i\toptions.showXPSequence\t1\n");
+		TestGame.Type(host, "key Space", "frames 1", "keyup Space", "frames 30", "click MenuButton", "frames 20", "click ResumeButton", "frames 90");
+		Assert.Equal("", GameObject.Find("Permanent/WaveAnnounce").GetComponent<TMP_Text>().text);
+	}
 }
