@@ -43,7 +43,11 @@ public class TranslationManager : MonoBehaviour
 
     void OnDestroy()
     {
-        Instance = null;
+        // A later instance removed in Awake leaves the kept one in place.
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
 
     public void RegisterText(TranslatedText text)

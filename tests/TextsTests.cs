@@ -63,4 +63,14 @@ public class TextsTests
 		tip.AddComponent<GUI_pause_tip>();
 		Assert.Equal("pause_comment", tip.GetComponent<TMP_Text>().text);
 	}
+
+	[Fact]
+	public void ASecondManagerRemovedAtItsStartLeavesTheFirstInPlace()
+	{
+		ScreensTests.BootToStartScreen();
+		TranslationManager first = TranslationManager.Instance;
+		new GameObject("MoreTexts").AddComponent<TranslationManager>();
+		TestGame.Frames(1);
+		Assert.Same(first, TranslationManager.Instance);
+	}
 }
