@@ -33,12 +33,14 @@ public class GUICoinsPachinko : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Replaces the pending amount rather than adding to it, and starts another chain each call.
+	/// Adds to the pending amount; a chain still counting takes it on, else a new chain starts.
 	/// </summary>
 	public void AddToVisualScore(int howMuch)
 	{
-		pointsToAdd = howMuch;
-		StartCoroutine("DoCoinUpper");
+		bool counting = pointsToAdd > 0;
+		pointsToAdd += howMuch;
+		if (!counting)
+			StartCoroutine("DoCoinUpper");
 	}
 
 	/// <summary>

@@ -197,4 +197,17 @@ public class PachinkoTests
 			Assert.All(board.coins, p => Assert.True(p.pinType == PachinkoPin.Pin.superCoin || p.pinType == PachinkoPin.Pin.coin));
 		}
 	}
+
+	[Fact]
+	public void ACoinTallyStillCountingTakesOnASecondAmount()
+	{
+		BootAndDrop();
+		Land();
+		GUICoinsPachinko tally = GameObject.Find("EndCoins").GetComponent<GUICoinsPachinko>();
+		for (int i = 0; i < 300 && tally.pointsToAdd == 0; i++)
+			TestGame.Frames(1);
+		tally.SendMessage("AddToVisualScore", 5);
+		TestGame.Frames(1500);
+		Assert.Equal((GUIPachinko.pachinkoCoinsEarned + 5).ToString(), Text("PACHINKO_GUI/Result/EndCoins"));
+	}
 }
