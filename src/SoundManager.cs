@@ -359,13 +359,14 @@ public class SoundManager : MonoBehaviour
         {
             // Bit i of the mask allows source i. Only the first 32 sources can be selected because
             // the mask is an int.
-            if ((mask & (1 << i)) > 0)
+            if ((mask & (1 << i)) != 0)
             if (!sources[i].isPlaying)
             {
                 sources[i].clip = c;
                 sources[i].loop = loop;
+                sources[i].pitch = 1;
                 sources[i].Play();
-                SetVolume(i, sfxVolume);
+                SetVolume(i, _mute ? 0 : sfxVolume);
                 // if found one, play it
                 return i;
                 

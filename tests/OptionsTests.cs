@@ -134,4 +134,13 @@ public class OptionsTests
 	}
 
 	static string PlayerPrefsFile() => Environment.GetEnvironmentVariable("PLAYERPREFS_FILE");
+
+	[Fact]
+	public void AMutedSoundManagerPlaysAClipOfAMaskSilent()
+	{
+		ScreensTests.BootToStartScreen();
+		SoundManager.Instance.Mute = true;
+		int source = SoundManager.Instance.PlayClip(SoundManager.Instance.GetClip("jump003"), -1, false);
+		Assert.Equal(0f, SoundManager.Instance.GetComponents<AudioSource>()[source].volume);
+	}
 }
