@@ -156,7 +156,7 @@ public class AnalyticsManager : MonoBehaviour
     public void GameOver()
     {
         NewDict(false);
-        statsDict.Add("games_played_string", "games_played_" + StatisticsManager.statsObject.totalSessions);
+        statsDict.Add("games_played_string", "games_played_" + StatisticsManager.statsObject.timesPlayed);
         statsDict.Add("waves_jumped", Persistence.wavesBeatenLastRun);
         statsDict.Add("coins_collected", StatisticsManager.perRunCoinsCollected);
         
