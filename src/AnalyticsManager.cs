@@ -268,12 +268,11 @@ public class AnalyticsManager : MonoBehaviour
     }
     public void PachinkoPhotoShared()
     {
-        // Increments coinchinkoShared, but the event reports scoreShared under the same event name
-        // as a score share.
+        // Reports coinchinkoShared, under the same event name as a score share.
         OptionsManager.coinchinkoShared ++;
         NewDict(true);
         statsDict.Add("waves_beaten", "wave" + Control.Instance.wavesBeaten);
-        statsDict.Add("total_times_shared", OptionsManager.scoreShared);
+        statsDict.Add("total_times_shared", OptionsManager.coinchinkoShared);
 
         Analytics.CustomEvent("score_photo_shared", statsDict);        
     }
