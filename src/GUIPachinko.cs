@@ -441,6 +441,8 @@ public class GUIPachinko : MonoBehaviour {
 			}
 			
 		}else{
+			pachinkoCoinsEarned = (int)multiplier*PachinkoPin.score;
+			AnalyticsManager.Instance.PachinkoDone(pachinkoCoinsEarned, paidDropStore);
 			if(!fastRunCheck)StartCoroutine("ShowResultTypeRegular");
 		}
 		
