@@ -61,8 +61,8 @@ public class PachinkoCartAnimationHandler : MonoBehaviour {
 
     private void SlowTimeCheck() {
         if (hit) {
-            // Scaled by timeScale so held time follows game speed.
-            stoptTimeCounter += Time.deltaTime * Time.timeScale;
+            // deltaTime is already scaled, so held time follows game speed.
+            stoptTimeCounter += Time.deltaTime;
         }
         // After 1.5 seconds of holding, the cart moves again even while still held.
         if (stoptTimeCounter <= stopTimeMax && hit) {
