@@ -258,6 +258,14 @@ public class Persistence : MonoBehaviour {
 		
 		PlayerPrefsX.SetBool("FFTESTING",FASTFFORWARDTESTING);
 		SetFFTesting();
+		// Switched off, what switching on started ends: autopilot, instant restart, time scale five.
+		if( !FASTFFORWARDTESTING ){
+			if( AUTOPILOT ){
+				CHEATER.Instance.ToggleAutopilot();
+			}
+			INSTANTRESTART = false;
+			SetTimeScales(Control.GameTime);
+		}
 	}
 	
 	public void SetFFTesting(){
