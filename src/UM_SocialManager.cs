@@ -108,7 +108,8 @@ public class UM_SocialManager : MonoBehaviour
 	public static void WriteScore(int points, string leaderboardName){
 
 		if (Singleton<UM_GameServiceManager>.Instance.ConnectionSate == UM_ConnectionState.CONNECTED) {
-			// Subscribes on every call, so ScoreResult is added once more per submission.
+			// Removed first, so ScoreResult stays subscribed once whatever the submissions.
+			UM_GameServiceManager.ActionScoreSubmitted  -= Instance.ScoreResult;
 			UM_GameServiceManager.ActionScoreSubmitted  += Instance.ScoreResult;
 
 			Singleton<UM_GameServiceManager>.Instance.SubmitScore (leaderboardName, points);
