@@ -169,6 +169,7 @@ public class CollectionTests
 	[InlineData(501, 1, 25, 1)]
 	[InlineData(500, 1, 5, 500)]
 	[InlineData(1000, 2, 5, 1000)]
+	[InlineData(1001, 2, 25, 1)]
 	public void RaisingTheTradeInChanceNeedsMoreCoinsThanItsPriceAndAddsTwentyPercent(int coins, int upgrades, int percent, int coinsAfter)
 	{
 		HostCommands host = ToCollection("s\tcurrentAvailabilityCATS\t3,2,1,1\ns\tcurrentAvailabilityFASHION\t1,0,0,3\ns\tbank.coins\t" + coins + "\ns\tbank.tradeInsUpgraded\t" + upgrades + "\n");
@@ -233,5 +234,17 @@ public class CollectionTests
 
 		Assert.Equal(cosplay, string.Join(",", CharacterClassData.characterClasses[(int)MaterialProvider.AVATARGROUPS.COSPLAY].currentAvailability));
 		Assert.Equal(owned, PlayerPrefs.HasKey("currentAvailabilityCOSPLAY"));
+	}
+
+	[Fact]
+	public void TheDebugResetOfAGroupTakesItsCardsProgressAndReward()
+	{
+		ToCollection("s\tcurrentAvailabilityCATS\t1,2,1,1\ns\tindividualConditionTargetsValuesCATS\t5,10,15,20\ni\tsetRewardTakenCATS\t1\n");
+
+		CharacterClassData.Instance.DebugUnlock(new[] { Cats, -1 });
+
+		Assert.Equal(new[] { 0, 0, 0, 0 }, Saved("CATS"));
+		Assert.Equal(new[] { 0, 0, 0, 0 }, PlayerPrefsX.GetIntArray("individualConditionTargetsValuesCATS"));
+		Assert.False(PlayerPrefsX.GetBool("setRewardTakenCATS"));
 	}
 }
