@@ -98,13 +98,14 @@ public class BossProjectiles : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // Velocity is written every step, so physics forces do not build up on the projectile.
+        // Velocity is written every step, so physics forces do not build up on the projectile;
+        // a noRebound projectile that has hit a player (gravity on) is left to fall.
         if (playerHit)//enemy hit by player
         {
             rb.velocity = targetDirection * speedDir * speedFactor;
             rb.angularVelocity = trans.right * angularVel.magnitude;
         }
-        else
+        else if (!rb.useGravity)
         {
             rb.velocity = speed * speedFactor;
         }

@@ -61,6 +61,30 @@ public class BossTests
 		Assert.Empty(Object.FindObjectsOfType<BossProjectiles>());
 	}
 
+	/// <summary>A thrown person (noRebound) that hits a player drops there: once the players jump away
+	/// it does not fly on past them.</summary>
+	[Fact]
+	public void APersonTheRobotThrowsDropsWhereItHitsAPlayer()
+	{
+		// a robot beaten 20 times before takes 26 hits: shots enough for a thrown person
+		HostCommands host = Boot("i\tstats.bossBeatenKey\t20\n");
+		TestGame.Type(host, "key Space", "frames 2", "keyup Space", "frames 20");
+		CHEATER.Instance.ToggleAutopilot();
+		IncidentManager.Instance.StartIncident(IncidentManager.Incident.bossfight);
+		UntilTheFight();
+		BossProjectiles person = null;
+		for (int i = 0; i < 600 && person == null; i++)
+		{
+			TestGame.Frames(1);
+			foreach (BossProjectiles p in Object.FindObjectsOfType<BossProjectiles>())
+				if (p.noRebound && p.rb.useGravity)
+					person = p;
+		}
+		TestGame.Type(host, "axis p1_action 1", "axis p2_action 1", "frames 2", "axis p1_action 0", "axis p2_action 0", "frames 30");
+
+		Assert.True(person.transform.position.x < 0f, $"x {person.transform.position.x}");
+	}
+
 	[Theory]
 	[InlineData(15, true)]
 	[InlineData(14, false)]
