@@ -386,9 +386,9 @@ public class ObjectsClass : MonoBehaviour
     /// <param name="col"></param>
     public virtual void PostBeenHit(Collider col)
     {
-        // Needs a collider whose object has a PlayerIdentifier; this base version assumes the hit
-        // came from a player.
-        hitPlayer = col.gameObject.GetComponent<PlayerIdentifier>().myPlayerNum;
+        // Only a player's hit (OnTriggerEnter sets lastCollider) is credited; a hit through
+        // CallBeenHit passes no player's collider and counts for player -1.
+        hitPlayer = lastCollider != null ? col.gameObject.GetComponent<PlayerIdentifier>().myPlayerNum : -1;
         CollectionManager.Instance.RegisterCollection(myPropType, hitPlayer);
 
         Vector3 currentForce;
