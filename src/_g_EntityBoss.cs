@@ -181,7 +181,7 @@ public class _g_EntityBoss : MonoBehaviour, iEntity
 			}
 		}
 		if (col.gameObject.CompareTag ("enemy")) {
-			col.gameObject.GetComponent<Collider> ().enabled = false;
+			gameObject.GetComponent<Collider> ().enabled = false;
 			StepSequencer.Instance.RemoveFromStepUpdate (this);
 			Destroy (gameObject);
 		}
