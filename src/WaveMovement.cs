@@ -99,7 +99,9 @@ public class WaveMovement : MonoBehaviour
 		gameObject.layer = 10;
 
 		if (waveRoot) {
-			waveKids = new List<WaveMovement> ();
+			// A kid may wake first and have registered already.
+			if (waveKids == null)
+				waveKids = new List<WaveMovement> ();
 			DoInitWavePooling ();
 			myWaveParentScript = this;
 		} else {
@@ -127,6 +129,8 @@ public class WaveMovement : MonoBehaviour
 
 	public void RegisterKids (WaveMovement kds)
 	{
+		if (waveKids == null)
+			waveKids = new List<WaveMovement> ();
 		waveKids.Add (kds);
 	}
 

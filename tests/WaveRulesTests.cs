@@ -85,4 +85,26 @@ public class WaveRulesTests
 		Assert.Equal(2, StatisticsManager.statsObject.peopleHit.Sum());
 		Assert.Equal("2", GameObject.Find("Passengers").GetComponent<TextMeshProUGUI>().text);
 	}
+
+	/// <summary>A wave whose lane wakes before its root (the engine keeps no order within a loaded prefab) still
+	/// takes the lane as its kid: a despawn puts the lane back in place.</summary>
+	[Fact]
+	public void ALaneThatWakesBeforeItsRootIsStillItsKid()
+	{
+		BootWithRecord(0);
+		GameObject lane = null;
+		EngineHost.RegisterScene("LaneFirst", () =>
+		{
+			lane = new GameObject("LANE", typeof(Rigidbody), typeof(WaveMovement));
+			GameObject root = new GameObject("Wave", typeof(Rigidbody), typeof(WaveMovement));
+			root.GetComponent<WaveMovement>().waveRoot = true;
+			lane.transform.parent = root.transform;
+		});
+		Application.LoadLevelAdditive("LaneFirst");
+		TestGame.Frames(1);
+		lane.transform.localPosition = new Vector3(5f, 0f, 0f);
+		lane.transform.parent.GetComponent<WaveMovement>().DoDespawn();
+
+		Assert.Equal(Vector3.zero, lane.transform.localPosition);
+	}
 }
