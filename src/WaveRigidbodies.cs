@@ -32,7 +32,7 @@ public class WaveRigidbodies : MonoBehaviour
 
     public void ReleaseRB()
     {
-        rb.isKinematic = true;
+        rb.isKinematic = false;
         rb.useGravity = true;
     }
 }
