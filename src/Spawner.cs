@@ -68,8 +68,8 @@ public class Spawner : MonoBehaviour {
 		List<int> uList=WaveUnlocks.Instance.GetNextUnlockOrder();
 		for(int i=0;i<obstacles.Length;i++)
 		{
-			// Both checks are the same; obstacles without a matching unlock entry are skipped.
-			if(i+1<uList.Count && i+1<uList.Count)
+			// Obstacles without a matching unlock entry are skipped.
+			if(i<uList.Count)
 			{
 				int ui=uList[i];
 				// Maps each unlock wave number to an obstacle name; uList values must be below

@@ -58,6 +58,21 @@ public class WaveRulesTests
 			: TranslationManager.GetUITranslation("game_wave_unlock_next") + " " + next, Control.Instance.unlockStatusText);
 	}
 
+	/// <summary>A spawner with an obstacle for each unlock threshold names the last one's wave too.</summary>
+	[Fact]
+	public void EachObstacleWithAThresholdNamesItsUnlockWave()
+	{
+		BootWithRecord(0);
+		var thresholds = WaveUnlocks.Instance.GetNextUnlockOrder();
+		GameObject go = new GameObject("Spawner");
+		go.SetActive(false);
+		Spawner spawner = go.AddComponent<Spawner>();
+		spawner.obstacles = Enumerable.Range(0, thresholds.Count).Select(i => Spawner.Instance.obstacles[i % 5]).ToArray();
+		go.SetActive(true);
+
+		Assert.Equal(spawner.obstacles[^1].name, spawner.obstacleUnlockWavesList[thresholds[^1]]);
+	}
+
 	[Fact]
 	public void PassengersTheJumpingPlayersTouchAreCounted()
 	{
