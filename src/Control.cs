@@ -601,7 +601,7 @@ public class Control : MonoBehaviour {
 				
 				
 				wavesBeaten = obscuredWave;
-				if (wavesBeaten > oldHighscore) {
+				if (wavesBeaten > checkHighScore) {
 					// new highscore - wave is not realwave
 					gameMode.NewHighScore();
 				}
