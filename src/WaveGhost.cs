@@ -35,7 +35,7 @@ public class WaveGhost : MonoBehaviour {
 			mainTrans=Control.Instance.transform;
 		}
 		// Despawns below y of -2 or 60 units past the control object.
-		if(trans.position.y<-2 || trans.position.x>(mainTrans.position.x+60f))
+		if(trans.position.y<-2 || (mainTrans!=null && trans.position.x>(mainTrans.position.x+60f)))
 		{
 			DoDespawn();
 		}
