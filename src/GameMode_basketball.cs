@@ -142,7 +142,7 @@ public class GameMode_basketball : GameMode {
     }
 
         if (Control.Instance.mode == Control.State.gameplay && GUI_cupScores.Instance != null) {
-            GUI_cupScores.Instance.title.text = TranslationManager.GetRandomUITranslation("gameMode_scoreDisplay_basketball") + " "  + string.Format("{0}:{1}",seconds,(int)miliseconds);
+            GUI_cupScores.Instance.title.text = TranslationManager.GetRandomUITranslation("gameMode_scoreDisplay_basketball") + " "  + string.Format("{0}:{1:00}",seconds,(int)miliseconds);
         }
     }
 
