@@ -169,9 +169,8 @@ public class RandomLaneOffsets : MonoBehaviour
                 // limit the offset to maxOffset when not in single spawn mode
                 if (Spawner.Instance.currentSpawnMode != Spawner.SpawnMode.single && Mathf.Abs(offX) > this.maxOffset)
                 {
-                    // Outside single spawn mode the size is capped at 17 and the direction is
-                    // always negative.
-                    offX = -this.maxOffset;
+                    // Outside single spawn mode the size is capped at 17; the direction is kept.
+                    offX = Mathf.Sign(offX) * this.maxOffset;
                 }
 
                 // Translate in world space adds up across calls, so ResetLaneOffsets is needed to
