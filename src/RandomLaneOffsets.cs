@@ -131,12 +131,12 @@ public class RandomLaneOffsets : MonoBehaviour
         }
 
         // With alwaysOffset set the roll is skipped; otherwise the offset happens with chance
-        // offsetProbability, and 1.01 lets a probability of 1 always pass.
+        // offsetProbability, so a probability of 1 always passes.
         if (alwaysOffset)
         { }
         
         // random dice roll
-        else if (GRND.SeedRange(0f, 1.01f) >=
+        else if (GRND.SeedRange(0f, 1f) >
             offsetProbability) { return; }
 
         // no offsets at the beginning
