@@ -119,11 +119,11 @@ public class WaveMovement : MonoBehaviour
 			// DoKidsDespawn does nothing for them.
 			if (myWaveParentScript.keepParented)
 				return;
-			if (GetComponent<WaveRigidbodies> () == null) {
-				WaveRigidbodies wf = gameObject.AddComponent<WaveRigidbodies> ();
-				wf.InitWaveRB ();
-				waveRBs.Add (wf);
-			}
+			WaveRigidbodies wf = GetComponent<WaveRigidbodies> ();
+			if (wf == null)
+				wf = gameObject.AddComponent<WaveRigidbodies> ();
+			wf.InitWaveRB ();
+			waveRBs.Add (wf);
 		}
 	}
 
