@@ -30,4 +30,8 @@ public class BossWeakpoint : MonoBehaviour {
     public void OnDespawned() {
         tween.Pause();
     }
+
+    void OnDestroy() {
+        tween.Kill();
+    }
 }
