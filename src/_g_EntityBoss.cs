@@ -190,6 +190,11 @@ public class _g_EntityBoss : MonoBehaviour, iEntity
 		}
 	}
 
+	void OnDestroy ()
+	{
+		Destroy (myLookAt);
+	}
+
 	public void OnCollisionEnter (Collision col)
 	{
 		if (col.collider.gameObject.CompareTag ("enemy")) {
