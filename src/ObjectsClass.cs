@@ -302,9 +302,8 @@ public class ObjectsClass : MonoBehaviour
     /// <param name="chance">Chance probability check parameter.</param>
     public virtual void CallBeenHit(float chance)
     {
-        // The range ends at 1.001 instead of 1, so a chance of 1 always passes and a chance of 0
-        // never does.
-        if (GRND.Range(0.0f, 1.001f) < chance)
+        // The roll stays below 1, so a chance of 1 always passes and a chance of 0 never does.
+        if (GRND.Range(0.0f, 1.0f) < chance)
             BeenHit(boxCol);
     }
 
