@@ -302,9 +302,8 @@ public class ObjectsClass : MonoBehaviour
     /// <param name="chance">Chance probability check parameter.</param>
     public virtual void CallBeenHit(float chance)
     {
-        // The range ends at 1.001 instead of 1, so a chance of 1 always passes and a chance of 0
-        // never does.
-        if (GRND.Range(0.0f, 1.001f) < chance)
+        // The roll stays below 1, so a chance of 1 always passes and a chance of 0 never does.
+        if (GRND.Range(0.0f, 1.0f) < chance)
             BeenHit(boxCol);
     }
 
@@ -386,9 +385,9 @@ public class ObjectsClass : MonoBehaviour
     /// <param name="col"></param>
     public virtual void PostBeenHit(Collider col)
     {
-        // Needs a collider whose object has a PlayerIdentifier; this base version assumes the hit
-        // came from a player.
-        hitPlayer = col.gameObject.GetComponent<PlayerIdentifier>().myPlayerNum;
+        // Only a player's hit (OnTriggerEnter sets lastCollider) is credited; a hit through
+        // CallBeenHit passes no player's collider and counts for player -1.
+        hitPlayer = lastCollider != null ? col.gameObject.GetComponent<PlayerIdentifier>().myPlayerNum : -1;
         CollectionManager.Instance.RegisterCollection(myPropType, hitPlayer);
 
         Vector3 currentForce;

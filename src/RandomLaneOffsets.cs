@@ -131,12 +131,12 @@ public class RandomLaneOffsets : MonoBehaviour
         }
 
         // With alwaysOffset set the roll is skipped; otherwise the offset happens with chance
-        // offsetProbability, and 1.01 lets a probability of 1 always pass.
+        // offsetProbability, so a probability of 1 always passes.
         if (alwaysOffset)
         { }
         
         // random dice roll
-        else if (GRND.SeedRange(0f, 1.01f) >=
+        else if (GRND.SeedRange(0f, 1f) >
             offsetProbability) { return; }
 
         // no offsets at the beginning
@@ -169,9 +169,8 @@ public class RandomLaneOffsets : MonoBehaviour
                 // limit the offset to maxOffset when not in single spawn mode
                 if (Spawner.Instance.currentSpawnMode != Spawner.SpawnMode.single && Mathf.Abs(offX) > this.maxOffset)
                 {
-                    // Outside single spawn mode the size is capped at 17 and the direction is
-                    // always negative.
-                    offX = -this.maxOffset;
+                    // Outside single spawn mode the size is capped at 17; the direction is kept.
+                    offX = Mathf.Sign(offX) * this.maxOffset;
                 }
 
                 // Translate in world space adds up across calls, so ResetLaneOffsets is needed to

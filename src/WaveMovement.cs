@@ -99,7 +99,9 @@ public class WaveMovement : MonoBehaviour
 		gameObject.layer = 10;
 
 		if (waveRoot) {
-			waveKids = new List<WaveMovement> ();
+			// A kid may wake first and have registered already.
+			if (waveKids == null)
+				waveKids = new List<WaveMovement> ();
 			DoInitWavePooling ();
 			myWaveParentScript = this;
 		} else {
@@ -117,16 +119,18 @@ public class WaveMovement : MonoBehaviour
 			// DoKidsDespawn does nothing for them.
 			if (myWaveParentScript.keepParented)
 				return;
-			if (GetComponent<WaveRigidbodies> () == null) {
-				WaveRigidbodies wf = gameObject.AddComponent<WaveRigidbodies> ();
-				wf.InitWaveRB ();
-				waveRBs.Add (wf);
-			}
+			WaveRigidbodies wf = GetComponent<WaveRigidbodies> ();
+			if (wf == null)
+				wf = gameObject.AddComponent<WaveRigidbodies> ();
+			wf.InitWaveRB ();
+			waveRBs.Add (wf);
 		}
 	}
 
 	public void RegisterKids (WaveMovement kds)
 	{
+		if (waveKids == null)
+			waveKids = new List<WaveMovement> ();
 		waveKids.Add (kds);
 	}
 

@@ -181,13 +181,18 @@ public class _g_EntityBoss : MonoBehaviour, iEntity
 			}
 		}
 		if (col.gameObject.CompareTag ("enemy")) {
-			col.gameObject.GetComponent<Collider> ().enabled = false;
+			gameObject.GetComponent<Collider> ().enabled = false;
 			StepSequencer.Instance.RemoveFromStepUpdate (this);
 			Destroy (gameObject);
 		}
 		if (col.gameObject.CompareTag ("exit")) {
 			exitFound = true;
 		}
+	}
+
+	void OnDestroy ()
+	{
+		Destroy (myLookAt);
 	}
 
 	public void OnCollisionEnter (Collision col)

@@ -58,6 +58,21 @@ public class WaveRulesTests
 			: TranslationManager.GetUITranslation("game_wave_unlock_next") + " " + next, Control.Instance.unlockStatusText);
 	}
 
+	/// <summary>A spawner with an obstacle for each unlock threshold names the last one's wave too.</summary>
+	[Fact]
+	public void EachObstacleWithAThresholdNamesItsUnlockWave()
+	{
+		BootWithRecord(0);
+		var thresholds = WaveUnlocks.Instance.GetNextUnlockOrder();
+		GameObject go = new GameObject("Spawner");
+		go.SetActive(false);
+		Spawner spawner = go.AddComponent<Spawner>();
+		spawner.obstacles = Enumerable.Range(0, thresholds.Count).Select(i => Spawner.Instance.obstacles[i % 5]).ToArray();
+		go.SetActive(true);
+
+		Assert.Equal(spawner.obstacles[^1].name, spawner.obstacleUnlockWavesList[thresholds[^1]]);
+	}
+
 	[Fact]
 	public void PassengersTheJumpingPlayersTouchAreCounted()
 	{
@@ -92,5 +107,27 @@ public class WaveRulesTests
 		HostCommands host = ScreensTests.BootToStartScreen(TestGame.NoTutorials + "i\toptions.showXPSequence\t1\n");
 		TestGame.Type(host, "key Space", "frames 1", "keyup Space", "frames 30", "click MenuButton", "frames 20", "click ResumeButton", "frames 90");
 		Assert.Equal("", GameObject.Find("Permanent/WaveAnnounce").GetComponent<TMP_Text>().text);
+	}
+
+	/// <summary>A wave whose lane wakes before its root (the engine keeps no order within a loaded prefab) still
+	/// takes the lane as its kid: a despawn puts the lane back in place.</summary>
+	[Fact]
+	public void ALaneThatWakesBeforeItsRootIsStillItsKid()
+	{
+		BootWithRecord(0);
+		GameObject lane = null;
+		EngineHost.RegisterScene("LaneFirst", () =>
+		{
+			lane = new GameObject("LANE", typeof(Rigidbody), typeof(WaveMovement));
+			GameObject root = new GameObject("Wave", typeof(Rigidbody), typeof(WaveMovement));
+			root.GetComponent<WaveMovement>().waveRoot = true;
+			lane.transform.parent = root.transform;
+		});
+		Application.LoadLevelAdditive("LaneFirst");
+		TestGame.Frames(1);
+		lane.transform.localPosition = new Vector3(5f, 0f, 0f);
+		lane.transform.parent.GetComponent<WaveMovement>().DoDespawn();
+
+		Assert.Equal(Vector3.zero, lane.transform.localPosition);
 	}
 }
