@@ -586,9 +586,12 @@ public class PlayerIdentifier : MonoBehaviour
         CharacterClassData.Instance.UserAvatarsCount[newNum]--;
 
         // Releases the previously borrowed slot after claiming the new one, so the old choice
-        // becomes available to others.
+        // becomes available to others; a spawn-supplied avatar borrowed none.
         int oldNum = GetAvatarIndex(borrowedAvt);
-        CharacterClassData.Instance.UserAvatarsCount[oldNum]++;
+        if (oldNum != -1)
+        {
+            CharacterClassData.Instance.UserAvatarsCount[oldNum]++;
+        }
         ResetAvatar();
         borrowedAvt = new int[2];
         borrowedAvt[0] = avt[0];

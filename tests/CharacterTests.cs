@@ -47,6 +47,22 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void APlayerSpawnedWithAGivenCharacterChangesItOnAPressLikeTheOthers()
+	{
+		HostCommands host = Boot("1,1,1,0");
+		int[] given = Shown()[0];
+		// As a revive does: the slot's player respawned with a character handed to it.
+		Persistence.SPAWNATTACH.BroadcastMessage("DeletePlayers", 0, SendMessageOptions.DontRequireReceiver);
+		CreatePlayers.Instance.SpawnPlayer(0, new[] { given[0], given[1] }, true, CreatePlayers.SpawnMode.resurrect);
+		TestGame.Frames(70);
+
+		Press(host, 0);
+
+		Assert.NotEqual(given, Shown()[0]);
+		Assert.Equal(Shown()[0], Persistence.Instance.GetMyLastCharacter(0));
+	}
+
+	[Fact]
 	public void WithEveryOwnedCharacterOnScreenAPressChangesNothing()
 	{
 		HostCommands host = Boot(null);
