@@ -80,7 +80,8 @@ public class PlayerController : MonoBehaviour
 
     public List<Vector2> ghostTimes = new List<Vector2>();
 
-    Vector2 nextReplayJumpSegment;
+    // Starts before the first segment: the first step of a replay loads ghostTimes[0].
+    Vector2 nextReplayJumpSegment = new Vector2(1000000000f, -1f);
 
     public GameObject selectType;
 
@@ -435,7 +436,7 @@ public class PlayerController : MonoBehaviour
     }
 
     Vector2 jumpVal;
-    int replayStepper;
+    int replayStepper = -1;
     bool replayJump;
     
     void ReplayGhostControl()

@@ -107,6 +107,29 @@ public class RunTests
 	}
 
 	[Fact]
+	public void AReplayGhostJumpsFirstAtItsFirstRecordedTime()
+	{
+		HostCommands host = BootToStart();
+		PlayerController ghost = Player(0).GetComponent<PlayerController>();
+		ghost.isReplayGhost = true;
+		ghost.ghostTimes.Add(new Vector2(1f, 1.1f));
+		Start(host);
+		float early = 0f, top = 0f;
+
+		for (int f = 0; f < 100; f++)
+		{
+			TestGame.Frames(1);
+			if (f < 55)
+				early = Mathf.Max(early, Player(0).position.y);
+			else
+				top = Mathf.Max(top, Player(0).position.y);
+		}
+
+		Assert.True(early < 0.1f, $"rose to {early} before its time");
+		Assert.True(top > 0.5f, $"rose to {top} after it");
+	}
+
+	[Fact]
 	public void AWaveJumpedByThePlayersCountsAndSpeedsTheNextUp()
 	{
 		HostCommands host = BootToStart();
