@@ -25,8 +25,8 @@ public class PlayerClassCoinchinko : PlayerClass
                 {
                     return;
                 }
+                BroadcastMessage("ChangeSubCharacter", SendMessageOptions.DontRequireReceiver);
             }
-            BroadcastMessage("ChangeSubCharacter", SendMessageOptions.DontRequireReceiver);
         }
 
         base.DoJump();
