@@ -375,6 +375,8 @@ public class PlayerController : MonoBehaviour
                 if (Persistence.CHARSELECTMODE)
                 {
                     GameCharacterSelectionManager.Instance.SelectCharacter(myPlayerNum, myPlayerIDentifier.avt);
+                    dragDetectionCounter = 0f;
+                    touchMode = TouchMode.released;
                     return;
                 }
                 else
