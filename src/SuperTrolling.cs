@@ -227,6 +227,10 @@ public class SuperTrolling : MonoBehaviour
         if (playerClass == null)
         {
             playerClass = GetComponent<PlayerClass>();
+            if (playerClass == null)
+            {
+                return;
+            }
             playerClass.superTrolling = this;
         }
         if (Control.Instance.mode == Control.State.gameover)
