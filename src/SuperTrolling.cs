@@ -243,6 +243,10 @@ public class SuperTrolling : MonoBehaviour
             {
                 bomb.SetActive(false);
             }
+            if (ball.activeSelf)
+            {
+                ball.SetActive(false);
+            }
         }
         // The wait only builds while the player is dead during gameplay.
         if (playerClass.dead && Control.Instance.mode == Control.State.gameplay)
