@@ -649,6 +649,10 @@ public class PlayerClass : MonoBehaviour
             {
                 pID.classSkillIcon.SetActive(false);
             }
+            if (pID.chargingIcon.activeSelf)
+            {
+                pID.chargingIcon.SetActive(false);
+            }
             return;
         }
 
