@@ -107,11 +107,6 @@ public class PlayerClassFaith : PlayerClass
             //tell the boss about it
             if (BossController.Instance != null) { BossController.Instance.TellBossRevive(); }
 
-            //StatisticsManager EVENT
-            StatisticsManager.ClassActionTriggered(avt, pID.myPlayerNum);
-
-            // Note the statistics event fires twice per resurrection, once before the spawn and
-            // once here.
             TriggerCooldown();
         }
         else

@@ -198,7 +198,7 @@ public class ClassPowerTests
 		TestGame.Frames(10);
 
 		Assert.Equal(2, Control.Instance.currentPlayers);
-		Assert.Equal(2, StatisticsManager.statsObject.classActions[Group("FAITH")]);
+		Assert.Equal(1, StatisticsManager.statsObject.classActions[Group("FAITH")]);
 	}
 
 	[Fact]
