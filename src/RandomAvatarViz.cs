@@ -301,9 +301,9 @@ public class RandomAvatarViz : MonoBehaviour
 
             if (rend != null)
             {
-                // Only renderers using the avatar atlas are touched; reading rend.material creates
-                // a per-renderer material copy.
-                if (rend.material == MaterialProvider.Instance.avatarAtlas)
+                // Only renderers using the avatar atlas are touched; sharedMaterial is read, as
+                // rend.material would make a per-renderer copy that is never the atlas.
+                if (rend.sharedMaterial == MaterialProvider.Instance.avatarAtlas)
                     rend.material = mat;
             }
         } //end foreach
