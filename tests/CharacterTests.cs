@@ -110,6 +110,22 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void ACardPickedThatAnotherSlotShowsLeavesThatSlotAnotherOwnedCharacter()
+	{
+		HostCommands host = Boot("1,1,1,1");
+		TestGame.Type(host, "click SelectModeButton", "frames 5");
+		int[] pick = Shown()[2];
+
+		Press(host, 1);
+		TestGame.Type(host, $"click Set_{(MaterialProvider.AVATARGROUPS)pick[0]}/Slot{pick[1]}/Card", "frames 30", "click DetailPlay", "frames 120");
+
+		int[][] shown = Shown();
+		Assert.Equal(pick, shown[1]);
+		Assert.Equal(4, shown.Select(s => s[0] * 10 + s[1]).Distinct().Count());
+		Assert.All(shown, s => Assert.Contains(Owned(), o => o.SequenceEqual(s)));
+	}
+
+	[Fact]
 	public void ACardNotOwnedOffersNoPlayButton()
 	{
 		HostCommands host = Boot("1,2,1,0");
