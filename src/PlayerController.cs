@@ -80,7 +80,8 @@ public class PlayerController : MonoBehaviour
 
     public List<Vector2> ghostTimes = new List<Vector2>();
 
-    Vector2 nextReplayJumpSegment;
+    // Starts before the first segment: the first step of a replay loads ghostTimes[0].
+    Vector2 nextReplayJumpSegment = new Vector2(1000000000f, -1f);
 
     public GameObject selectType;
 
@@ -374,6 +375,8 @@ public class PlayerController : MonoBehaviour
                 if (Persistence.CHARSELECTMODE)
                 {
                     GameCharacterSelectionManager.Instance.SelectCharacter(myPlayerNum, myPlayerIDentifier.avt);
+                    dragDetectionCounter = 0f;
+                    touchMode = TouchMode.released;
                     return;
                 }
                 else
@@ -435,7 +438,7 @@ public class PlayerController : MonoBehaviour
     }
 
     Vector2 jumpVal;
-    int replayStepper;
+    int replayStepper = -1;
     bool replayJump;
     
     void ReplayGhostControl()

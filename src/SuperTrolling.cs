@@ -227,6 +227,10 @@ public class SuperTrolling : MonoBehaviour
         if (playerClass == null)
         {
             playerClass = GetComponent<PlayerClass>();
+            if (playerClass == null)
+            {
+                return;
+            }
             playerClass.superTrolling = this;
         }
         if (Control.Instance.mode == Control.State.gameover)
@@ -238,6 +242,10 @@ public class SuperTrolling : MonoBehaviour
             if (bomb.activeSelf)
             {
                 bomb.SetActive(false);
+            }
+            if (ball.activeSelf)
+            {
+                ball.SetActive(false);
             }
         }
         // The wait only builds while the player is dead during gameplay.

@@ -47,6 +47,22 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void APlayerSpawnedWithAGivenCharacterChangesItOnAPressLikeTheOthers()
+	{
+		HostCommands host = Boot("1,1,1,0");
+		int[] given = Shown()[0];
+		// As a revive does: the slot's player respawned with a character handed to it.
+		Persistence.SPAWNATTACH.BroadcastMessage("DeletePlayers", 0, SendMessageOptions.DontRequireReceiver);
+		CreatePlayers.Instance.SpawnPlayer(0, new[] { given[0], given[1] }, true, CreatePlayers.SpawnMode.resurrect);
+		TestGame.Frames(70);
+
+		Press(host, 0);
+
+		Assert.NotEqual(given, Shown()[0]);
+		Assert.Equal(Shown()[0], Persistence.Instance.GetMyLastCharacter(0));
+	}
+
+	[Fact]
 	public void WithEveryOwnedCharacterOnScreenAPressChangesNothing()
 	{
 		HostCommands host = Boot(null);
@@ -91,6 +107,22 @@ public class CharacterTests
 		Assert.Equal(ScenesManager.GScenes.game, ScenesManager.Instance.currentScene);
 		Assert.Equal(Control.State.startscreen, Control.Instance.mode);
 		Assert.Equal(pick, Shown()[1]);
+	}
+
+	[Fact]
+	public void ACardPickedThatAnotherSlotShowsLeavesThatSlotAnotherOwnedCharacter()
+	{
+		HostCommands host = Boot("1,1,1,1");
+		TestGame.Type(host, "click SelectModeButton", "frames 5");
+		int[] pick = Shown()[2];
+
+		Press(host, 1);
+		TestGame.Type(host, $"click Set_{(MaterialProvider.AVATARGROUPS)pick[0]}/Slot{pick[1]}/Card", "frames 30", "click DetailPlay", "frames 120");
+
+		int[][] shown = Shown();
+		Assert.Equal(pick, shown[1]);
+		Assert.Equal(4, shown.Select(s => s[0] * 10 + s[1]).Distinct().Count());
+		Assert.All(shown, s => Assert.Contains(Owned(), o => o.SequenceEqual(s)));
 	}
 
 	[Fact]
