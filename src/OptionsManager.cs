@@ -465,13 +465,12 @@ public class OptionsManager
 		}
 		set
 		{
-			// SetShadows is called before the new value is saved, so it reads the prefs while they
-			// still hold the old value.
+			// The new value is saved before SetShadows, which reads it from the prefs.
 			bool flag = OptionsManager.shadowsEnabled;
 			if (value != flag)
 			{
-				ShadowManager.Instance.SetShadows();
 				PlayerPrefsX.SetBool("options.shadowsEnabled", value);
+				ShadowManager.Instance.SetShadows();
 			}
 		}
 	}

@@ -82,6 +82,16 @@ public class OptionsTests
 	}
 
 	[Fact]
+	public void AFirstLaunchBelowTheFrameRateTakesTheShadowsFromTheGameLight()
+	{
+		TestGame.BootWith("i\tJumping\t1\n", 1);
+		FirstLaunchPerformanceChecker.Instance.minFrameRate = 100f;
+		TestGame.Frames(400);
+		Assert.False(OptionsManager.shadowsEnabled);
+		Assert.Equal(LightShadows.None, EnvironmentManager.Instance.gameLight.shadows);
+	}
+
+	[Fact]
 	public void NotificationsOnScheduleTheNextPresentAndOffCancelIt()
 	{
 		DateTime opened = DateTime.Now;
