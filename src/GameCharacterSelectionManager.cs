@@ -30,12 +30,12 @@ public class GameCharacterSelectionManager : MonoBehaviour
     /// </summary>
     private void Awake()
     {
+        colorBlock = selectModeButton.colors;
         DisableCharacterSelectionMode();
 
     }
     /// <summary>
-    /// The color block is copied in Start, after Awake has already called SetButton, so that first
-    /// call works on a default ColorBlock.
+    /// Copies the button's colors again; Awake copied them before its SetButton.
     /// </summary>
     private void Start()
     {

@@ -94,6 +94,16 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void TheSelectModeButtonKeepsItsOwnDisabledColourWhenSwitchedOn()
+	{
+		HostCommands host = Boot(null);
+		TestGame.Type(host, "click SelectModeButton", "frames 5");
+		UnityEngine.UI.ColorBlock colors = GameCharacterSelectionManager.Instance.selectModeButton.colors;
+		Assert.Equal(ColorPalette.Instance.colorPalette[3], colors.normalColor);
+		Assert.Equal(UnityEngine.UI.ColorBlock.defaultColorBlock.disabledColor, colors.disabledColor);
+	}
+
+	[Fact]
 	public void ACardNotOwnedOffersNoPlayButton()
 	{
 		HostCommands host = Boot("1,2,1,0");
