@@ -49,6 +49,7 @@ public class GUILevelUpSequence : MonoBehaviour
     // set xp peaker in with constant speed
     private Tween tween;
     private Vector3 startScale;
+    private Vector3 panelStart;
 
     private static GUILevelUpSequence _instance;
 
@@ -77,6 +78,7 @@ public class GUILevelUpSequence : MonoBehaviour
         levelUpPanel.SetActive(false);
         runOver = false;
         startScale = typeNext.transform.localScale;
+        panelStart = levelUpPanel.transform.localPosition;
     }
 
     public void StartGame()
@@ -342,6 +344,8 @@ public class GUILevelUpSequence : MonoBehaviour
         hasLeveledUp = false;
         levelUpArrow.SetActive(false);
         levelUpPanel.SetActive(false);
+        // Back from where the last level-up slid it.
+        levelUpPanel.transform.localPosition = panelStart;
 
         if (Persistence.JUMPPADS || !OptionsManager.showXPSequence)
         {

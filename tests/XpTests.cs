@@ -50,6 +50,24 @@ public class XpTests
 		Assert.NotEmpty(TeaserContainer.Instance.container.GetComponentsInChildren<Teaser>());
 	}
 
+	[Fact]
+	public void AfterALevelUpTheNextRunsTallyShowsThePanelInItsPlace()
+	{
+		HostCommands host = RunTo(3, "i\txp.points\t90\n");
+		Transform panel = Progression.Sequence.levelUpPanel.transform;
+		Vector3 place = panel.localPosition;
+		TestGame.Frames(1000);
+		TestGame.Type(host, "click LevelUpOk", "frames 5", "axis Start 1", "frames 2", "axis Start 0", "frames 30");
+		while (!Control.Instance.isWaitingContinue)
+			TestGame.Frames(10);
+		Control.Instance.wavesBeaten = 1;
+		Progression.UntilGameOver();
+		for (int i = 0; i < 100 && !panel.gameObject.activeInHierarchy; i++)
+			TestGame.Frames(2);
+		Assert.True(panel.gameObject.activeInHierarchy);
+		Assert.Equal(place, panel.localPosition);
+	}
+
 	[Theory]
 	[InlineData(2, 0, 0, 20)]
 	[InlineData(11, 0, 1, 10)]
