@@ -198,7 +198,7 @@ public class CardSet : MonoBehaviour {
 	/// </summary>
 	public void ResetCarsExcept(int cClass) {
 		if (characterClass != cClass) {
-			for (int i = 0; i < cnt; i++) {
+			for (int i = 0; i < cnt && i < 4; i++) {
 				transform.SetSiblingIndex (0);
 				cards[i].HideCards ();
 			}
@@ -208,7 +208,7 @@ public class CardSet : MonoBehaviour {
 	}
 
 	public void ButtonClicked (int clickedButton) {
-		for( int i = 0; i < cnt; i++) {
+		for( int i = 0; i < cnt && i < 4; i++) {
 			cards [i].SetHighlight (clickedButton);
 		}
 		// Sent to the parent so every sibling row, this one included, gets ResetCarsExcept.
