@@ -91,7 +91,7 @@ public class GUIModeMenuManager : MonoBehaviour
         modeHeadline.gameObject.SetActive(true);
         modeHeadlineUnderlay.gameObject.SetActive(true);
         modeMenu.SetActive(true);
-        // GameCamera may be absent here, but SetTeamType below calls it without a null check.
+        // GameCamera may be absent here, and in SetTeamType below.
         if (GameCamera.Instance != null)
         {
             GameCamera.Instance.SetCameraType(GameCamera.CameraType.modeSelect);
@@ -127,7 +127,10 @@ public class GUIModeMenuManager : MonoBehaviour
     /// </summary>
     private void SetTeamType()
     {
-        GameCamera.Instance.RandomShowOffset();
+        if (GameCamera.Instance != null)
+        {
+            GameCamera.Instance.RandomShowOffset();
+        }
         if (Control.Instance.gameMode.teamMode)
         {
             teamRibbon.color = teamColor;
