@@ -37,14 +37,14 @@ public class Teaser : MonoBehaviour
     }
 
     /// <summary>
-    /// The callback runs only while the button is interactable, and with executableOnce the button
-    /// is then disabled, so it fires at most once.
+    /// The callback runs only while the button, if any, is interactable, and with executableOnce the
+    /// button is then disabled, so it fires at most once.
     /// </summary>
     public void TeaserButtonPressed()
     {
         if (callback != null)
         {
-            if (button.interactable == true)
+            if (button == null || button.interactable == true)
             {
                 callback();
             }
