@@ -78,17 +78,19 @@ public class GuiOverlayWindowManager : MonoBehaviour {
 		// it being hidden again.
 		ResetPanels();
 
-		//If any callback was requested, return it to the sender:
-		if(callbackObject != null && functionToCall != string.Empty){
-			callbackObject.SendMessage(functionToCall, SendMessageOptions.DontRequireReceiver);
-		}
+		//and once we hide the panels, we resume recording (a panel the callback opens pauses it again)
+		MyEveryplayManager.Instance.PauseRecording(false);
 
-		//reset callbacks
+		//reset callbacks before returning the requested one, so the callback may register its own
+		GameObject sender = callbackObject;
+		string function = functionToCall;
 		callbackObject = null;
 		functionToCall = string.Empty;
 
-		//and once we hide the panels, we resume recording
-		MyEveryplayManager.Instance.PauseRecording(false);
+		//If any callback was requested, return it to the sender:
+		if(sender != null && function != string.Empty){
+			sender.SendMessage(function, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 	
 	void ResetPanels(){					// Reset all panels
