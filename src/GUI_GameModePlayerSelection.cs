@@ -20,11 +20,12 @@ public class GUI_GameModePlayerSelection : MonoBehaviour, IPointerClickHandler
     }
     public void OnEnterMenu()
     {
-        // OnEnterMenu can arrive by broadcast before Awake has cached the button, so it is fetched
-        // here if missing.
+        // OnEnterMenu can arrive by broadcast before Awake has cached the button and its colors, so
+        // they are fetched here if missing.
         if (button == null)
         {
             button = GetComponent<Button>();
+            colorBlock = button.colors;
         }
         if (CharacterClassData.Instance.totalCharacters < players)
         {
