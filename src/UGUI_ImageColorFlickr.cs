@@ -54,10 +54,18 @@ public class UGUI_ImageColorFlickr : MonoBehaviour
 	}
 
 	public void StartFlickr(){
+		doCycle = true;
 	}
 
 	public void StopFlickr(){
-		SetStartColor ();
+		doCycle = false;
+		if (cycleMode == Mode.sprite) {
+			ts.color = initialColor;
+		} else if (cycleMode == Mode.text) {
+			tm.color = initialColor;
+		} else if (cycleMode == Mode.spriteRenderer) {
+			tr.color = initialColor;
+		}
 	}
 
 	public void ForceInitialColor(Color32 col){
