@@ -174,7 +174,7 @@ public class CardDetail_Info : MonoBehaviour
 		{
 			txt = TranslationManager.GetCharacterTranslation("class"+cardClass+"_info");
 
-			tInfo.text = hexy + txt;
+			tInfo.text = hexy + ReplaceParameters(txt);
 			
 			if(cardSet.type == CharacterClassDataSet.CharacterClassType.skills)
 			{
@@ -199,6 +199,7 @@ public class CardDetail_Info : MonoBehaviour
 			
 			if(personalInfo != "class"+cardClass+"_char"+character+"_info" && personalInfo != string.Empty)
 			{
+				personalInfo = ReplaceParameters(personalInfo);
 				if(cardSet.type == CharacterClassDataSet.CharacterClassType.skills)
 				{
 					// Text holding a sprite tag is appended as it is, without a break or colour.
