@@ -35,8 +35,8 @@ public class ScreenOrientationManager : MonoBehaviour
 		gameOver=false;
 		fovTime=0.5f;
 		// Drops any game-over zoom left from the previous round.
+		fovTarget-=gameOverFovAddon;
 		gameOverFovAddon=0f;
-		fovTarget+=gameOverFovAddon;
 		gameCamera.gameObject.transform.localEulerAngles=Vector3.zero;	
 		gameReady=true;	
 	}
