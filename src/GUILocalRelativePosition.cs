@@ -71,7 +71,7 @@ public class GUILocalRelativePosition : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		if (Control.Instance == null)
+		if (Control.Instance == null || !doPositioning)
 			return;
 
 		counter++;
