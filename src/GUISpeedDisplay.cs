@@ -7,7 +7,7 @@ using TMPro;
 public class GUISpeedDisplay : MonoBehaviour
 {
 	TextMeshProUGUI tm;
-	float	lastSpeed = 0;
+	float	lastSpeed = float.NaN;
 	public bool isKMH = true;
 
 	void Awake ()
@@ -19,7 +19,7 @@ public class GUISpeedDisplay : MonoBehaviour
 	public void Activated ()
 	{
 		// Clearing the last speed makes the next step redraw the text.
-		lastSpeed = 0;
+		lastSpeed = float.NaN;
 	}
 
 	void FixedUpdate ()
