@@ -156,7 +156,7 @@ public class GenericButtonHidable : MonoBehaviour
 				// Jumps to the enlarged scale and eases back to startScale; with 1.3 and 0.2 a
 				// 1-unit button snaps to 1.3 and returns in 0.2 seconds.
 				transform.localScale = startScale*scaleFactor;
-				transform.DOScale(startScale, duration);
+				tween = transform.DOScale(startScale, duration);
 			}
 		}
 
