@@ -7,8 +7,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The GUI side of "Progress": the GUI camera "NewGUI" with ScenesManager, the game camera root, the
 /// canvas with the screen roots of ScenesManager.GUIScenes (indexed by GScenes), the transition fader,
-/// the speech bubbles and the overlay window. The game GUI root (5) is complete; the other screens are
-/// plain roots for now.
+/// the speech bubbles and the overlay window.
 /// </summary>
 public static class ProgressGui
 {

@@ -3,7 +3,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// Job: video ads (issue 13, job 2). The mission-skip and continue videos go through the ad stand-in's
+/// Job: video ads. The mission-skip and continue videos go through the ad stand-in's
 /// callback; only Finished gives the reward, every result brings the sound back.
 /// </summary>
 public class AdTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Analytics;
 using Xunit;
 
-/// <summary>Job: the game's analytics events reach the analytics stand-in with their parameters (issue 13, job 3).</summary>
+/// <summary>Job: the game's analytics events reach the analytics stand-in with their parameters.</summary>
 public class AnalyticsTests
 {
 	static Analytics.SentEvent Last(string name) => Analytics.SentEvents.Last(e => e.Name == name);

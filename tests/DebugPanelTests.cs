@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job: the debug panel and the key cheats (issue 13, job 9).</summary>
+/// <summary>Job: the debug panel and the key cheats.</summary>
 public class DebugPanelTests
 {
 	/// <summary>Boots with debugging on (the JUMPPADS pref, as the panel's JumpPads option saves it) or off.</summary>

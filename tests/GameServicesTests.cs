@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job: leaderboards and achievements through the game-services stand-in (issue 13, job 1). A start connects
-/// by itself (issue 18); the start screen's buttons connect first when not connected; scores and achievements
+/// Job: leaderboards and achievements through the game-services stand-in. A start connects
+/// by itself; the start screen's buttons connect first when not connected; scores and achievements
 /// count only once connected.
 /// </summary>
 public class GameServicesTests

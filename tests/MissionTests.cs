@@ -31,7 +31,7 @@ static class Progression
 	public static int[] Slot(int i) => PlayerPrefsX.GetIntArray(MissionManager.slotKey + i);
 }
 
-/// <summary>Job: missions (issue 12, job 1). A slot's prefs: type, prop, target, progress, complete, XP reward.</summary>
+/// <summary>Job: missions. A slot's prefs: type, prop, target, progress, complete, XP reward.</summary>
 public class MissionTests
 {
 	static MissionBase Mission(int i) => MissionManager.Instance.missionList[i];

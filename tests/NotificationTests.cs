@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job: present notifications (issue 13, job 6).</summary>
+/// <summary>Job: present notifications.</summary>
 public class NotificationTests
 {
 	static HostCommands Boot(string prefsLines)

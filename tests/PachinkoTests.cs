@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs: a free pachinko drop and paid drops (issue 11, jobs 1 and 2), and the payout rules they rest on.</summary>
+/// <summary>Jobs: a free pachinko drop and paid drops, and the payout rules they rest on.</summary>
 public class PachinkoTests
 {
 	/// <summary>Boots with the first-play tutorial done (it hides the start screen's buttons) and comes to the start screen.</summary>

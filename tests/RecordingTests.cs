@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job: video recording (issue 13, job 5). The record button toggles a recording through MyEveryplayManager;
+/// Job: video recording. The record button toggles a recording through MyEveryplayManager;
 /// the recording options record runs by themselves; share-last can be pressed once something was recorded.
 /// </summary>
 public class RecordingTests

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job: the save game, CloudSaveManager.WriteSave/LoadSave through the host's `savegame` (issue 13, job 7).</summary>
+/// <summary>Job: the save game, CloudSaveManager.WriteSave/LoadSave through the host's `savegame`.</summary>
 public class SaveGameTests
 {
 	const int Cats = (int)MaterialProvider.AVATARGROUPS.CATS;

@@ -8,7 +8,7 @@ using Xunit;
 using Panel = GuiOverlayWindowManager.Panel;
 
 /// <summary>
-/// Job: sharing pictures (issue 13, job 4). The score and pachinko share panels show the grabbed picture;
+/// Job: sharing pictures. The score and pachinko share panels show the grabbed picture;
 /// the share buttons hand it with its title and message to the share stand-in, which prints it.
 /// </summary>
 public class ShareTests

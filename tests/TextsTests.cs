@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job: the texts shown come from the localisation data (issue 7, job 4).</summary>
+/// <summary>Job: the texts shown come from the localisation data.</summary>
 public class TextsTests
 {
 	static string Text(string path) => GameObject.Find(path).GetComponent<TMP_Text>().text;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using P = GuiOverlayWindowManager.Panel;
 
-/// <summary>Job: unlocks (issue 12, job 4). The unlock modules check their class's conditions when a run ends.</summary>
+/// <summary>Job: unlocks. The unlock modules check their class's conditions when a run ends.</summary>
 public class UnlockTests
 {
 	/// <summary>A run with no input to game over; during the continue offer the run's results are set as play would have left them.</summary>

@@ -2,7 +2,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job: XP and level-up (issue 12, job 2). XP: 10 a wave, 1 a coin, 2 a passenger, each completed mission its reward.</summary>
+/// <summary>Job: XP and level-up. XP: 10 a wave, 1 a coin, 2 a passenger, each completed mission its reward.</summary>
 public class XpTests
 {
 	/// <summary>A run that beats the given waves (set during the continue offer, as the passed waves would have) to game over.</summary>
