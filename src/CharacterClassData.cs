@@ -645,12 +645,12 @@ public class CharacterClassData : MonoBehaviour
 
         // This reads the four per-character progress values, defaulting to zeros, and always loads
         // four of them so the loop below can index 0 to 3.
-        int[] coinchinkoIndividualLoader = PlayerPrefsX.GetIntArray("individualConditionTargetsValues" + set.prefsFileName, 0, 4);
+        int[] conditionValuesLoader = PlayerPrefsX.GetIntArray("individualConditionTargetsValues" + set.prefsFileName, 0, 4);
         for (int i = 0; i < 4; i++)
         {
             // The copy is made into the existing currentIndividualConditionValues array, so the
             // data set has to create that array with at least four slots.
-            set.currentIndividualConditionValues[i] = coinchinkoIndividualLoader[i];
+            set.currentIndividualConditionValues[i] = conditionValuesLoader[i];
         }
         // Groups with a suffix get a matching UnlockModule_ component, found by type name, which
         // tracks their unlock condition; the suffix has to match that class name exactly.
@@ -876,10 +876,10 @@ public class CharacterClassData : MonoBehaviour
         int ttl;
         int[] loadcountarray;
         int rr;
-        int classClassLockCounts = 0;
+        int classUnlockedCount = 0;
         for (int i = 0; i < AvailableAvatars.Count; i++)//class
         {
-            classClassLockCounts = 0;
+            classUnlockedCount = 0;
             cSet = characterClasses[i];
             loadInt = AvailableAvatars[i];
             // The random draw is overwritten on the next line, so rr is always 0 and only the
@@ -944,7 +944,7 @@ public class CharacterClassData : MonoBehaviour
                             AvailableDuplicatesCount.Add(loadInt[ii]);
                             AvailableDuplicatesAmount += (loadInt[ii] - 1);
                         }
-                        classClassLockCounts++;
+                        classUnlockedCount++;
                     }
                     else {
                         if (cSet.pachinkoUnlock)
@@ -985,7 +985,7 @@ public class CharacterClassData : MonoBehaviour
             {
                 totalCompleteClasses++;
             }
-            AvatarClassCount.Add(classClassLockCounts);
+            AvatarClassCount.Add(classUnlockedCount);
         }
 
         // A drop in the total number of characters, such as from a removal or a debug reset, tells

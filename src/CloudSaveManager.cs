@@ -27,18 +27,18 @@ public class CloudSaveManager : MonoBehaviour
 
 		for (int i = 0; i < idx; i++)
 		{
-			CharacterClass letsDirtyAF = JsonUtility.FromJson<CharacterClass>(files.classes[i]);
+			CharacterClass savedClass = JsonUtility.FromJson<CharacterClass>(files.classes[i]);
 			
 			// Entries are applied by stored ID, which must be a valid index into characterClasses.
-			CharacterClassData.characterClasses[letsDirtyAF.ID].classPurchased = letsDirtyAF.classPurchased;
-			CharacterClassData.characterClasses[letsDirtyAF.ID].claimedSetCompleteRewards =  letsDirtyAF.rewardTaken;
-			CharacterClassData.characterClasses[letsDirtyAF.ID].currentIndividualConditionValues = ConvertToObscured(letsDirtyAF.currentIndividualConditionValues);
-			CharacterClassData.characterClasses[letsDirtyAF.ID].currentAvailability = letsDirtyAF.availablity;
-			CharacterClassData.characterClasses[letsDirtyAF.ID].classCurrentlyLockedByCondition = letsDirtyAF.currentlyLockedByCondition;
+			CharacterClassData.characterClasses[savedClass.ID].classPurchased = savedClass.classPurchased;
+			CharacterClassData.characterClasses[savedClass.ID].claimedSetCompleteRewards =  savedClass.rewardTaken;
+			CharacterClassData.characterClasses[savedClass.ID].currentIndividualConditionValues = ConvertToObscured(savedClass.currentIndividualConditionValues);
+			CharacterClassData.characterClasses[savedClass.ID].currentAvailability = savedClass.availablity;
+			CharacterClassData.characterClasses[savedClass.ID].classCurrentlyLockedByCondition = savedClass.currentlyLockedByCondition;
 
 			// Re-flags loaded classes so the next write keeps them.
-			CharacterClassData.Instance.ClassSaveRequired(letsDirtyAF.ID);
-			CharacterClassData.Instance.LoadCheckAvailableAvatars(letsDirtyAF.ID);
+			CharacterClassData.Instance.ClassSaveRequired(savedClass.ID);
+			CharacterClassData.Instance.LoadCheckAvailableAvatars(savedClass.ID);
 		}
 		
 		// Counts and refreshes run once after all classes are applied.
