@@ -414,7 +414,7 @@ public class GUILevelUpSequence : MonoBehaviour
         skipButton.SetActive(false);
 
         // A level change since the run started still shows the level-up panel before finishing.
-        if(oldXPLevel != (int)XPLevelManager.XPLevel)
+        if(oldXPLevel != XPLevelManager.XPLevel)
         {
             // has level increase, hide animations
             if (xpUpPanel.activeSelf)

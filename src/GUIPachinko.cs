@@ -404,7 +404,7 @@ public class GUIPachinko : MonoBehaviour {
 		_c_FollowCamera.Instance.DropCam();
 		// Payment is recorded in paidDropStore so PachinkoDone can report it to analytics, then
 		// cleared there.
-		if((ObscuredBool)PachinkoController.paidDrop){
+		if(PachinkoController.paidDrop){
 			CoinBank.Instance.UseCoinChinkoDrop();
 			paidDropStore = true;
 		}

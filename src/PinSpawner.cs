@@ -8,7 +8,7 @@ public class PinSpawner : MonoBehaviour {
     public GameObject pinRoot;
 
     private void Awake() {
-        GameObject thisPin = (GameObject)Instantiate(pinRoot);
+        GameObject thisPin = Instantiate(pinRoot);
         thisPin.transform.parent = this.transform;
         thisPin.transform.localPosition = Vector3.zero;
         Destroy(this);

@@ -168,7 +168,7 @@ public class StatisticsManager : MonoBehaviour {
 
 	public static void AddTime(){
 		// Whole seconds are added and the fraction is dropped, so 12.9 seconds counts as 12.
-		StatisticsManager.statsObject.totalTimePlayedSeconds += (int) Mathf.FloorToInt(secondsPassed);
+		StatisticsManager.statsObject.totalTimePlayedSeconds += Mathf.FloorToInt(secondsPassed);
 		secondsPassed = 0;
 
 	}

@@ -43,7 +43,7 @@ public class XPElementSpawner : MonoBehaviour
 		if (doReadjust) {
 			// 1 is the top. At level 5 of 20 this gives 1 - 5.001/20.001 ≈ 0.75. The 0.001 keeps
 			// the divisor non-zero. Values above 0.85 snap to the top.
-			scrollPos = 1.0f - ((int)XPLevelManager.XPLevel + 0.001f) / (numberOfXpLevels + 0.001f);
+			scrollPos = 1.0f - (XPLevelManager.XPLevel + 0.001f) / (numberOfXpLevels + 0.001f);
 
 			if (scrollPos > 0.85f)
 				scrollPos = 1;
@@ -61,7 +61,7 @@ public class XPElementSpawner : MonoBehaviour
 		numberOfXpLevels = XPLevelManager.Instance.GetLevelAmount () - 1;
 		// With n levels, this makes n-2 elements numbered 1..n-2, and none when n is below 3.
 		for (int lp = 1; lp < numberOfXpLevels; lp++) {
-			go = Instantiate (elementPrefab)as GameObject;
+			go = Instantiate (elementPrefab);
 			go.transform.SetParent (transform, false);
 			element = go.GetComponent<XPListElement> ();
 			elementList.Add (element);
