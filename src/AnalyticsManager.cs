@@ -26,7 +26,7 @@ public class AnalyticsManager : MonoBehaviour
     }
 
     bool sessionStarted;
-    string noti;
+    string sessionEvent;
     Dictionary <string, object> statsDict;
     string whereFrom;
 
@@ -89,18 +89,18 @@ public class AnalyticsManager : MonoBehaviour
 
         if (fromNotification)
         {
-            noti = "session_start_notification";
+            sessionEvent = "session_start_notification";
         }
         else
         {
-            noti = "session_start_regular";
+            sessionEvent = "session_start_regular";
         }
 
         NewDict(true);
         statsDict.Add("notifications_opened", OptionsManager.presentTipShown);
         statsDict.Add("version", VersionStore.Instance.bundleVersion);
 
-        Analytics.CustomEvent(noti, statsDict);
+        Analytics.CustomEvent(sessionEvent, statsDict);
     }
 
     #region continue

@@ -503,9 +503,9 @@ public class GUIPachinko : MonoBehaviour {
 	/// Every element gets "Activated" even when being hidden, so receivers must check their own
 	/// state.
 	/// </summary>
-	private void SetGameObjects(GameObject[] which, bool md){
+	private void SetGameObjects(GameObject[] which, bool mode){
 		foreach (GameObject g in which) {
-			g.SetActive(md);
+			g.SetActive(mode);
 			g.SendMessage("Activated", SendMessageOptions.DontRequireReceiver);
 		}
 	}
