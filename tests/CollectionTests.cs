@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using G = ScenesManager.GScenes;
 
-/// <summary>Jobs: the card collection, buying and revealing cards, trading doubles, set rewards and purchases (issue 10).</summary>
+/// <summary>Jobs: the card collection, buying and revealing cards, trading doubles, set rewards and purchases.</summary>
 public class CollectionTests
 {
 	const int Fashion = (int)MaterialProvider.AVATARGROUPS.FASHION, Cats = (int)MaterialProvider.AVATARGROUPS.CATS;

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job: change the options on the options screen (issue 7, job 3).</summary>
+/// <summary>Job: change the options on the options screen.</summary>
 public class OptionsTests
 {
 	static HostCommands OpenOptions(string prefsLines = "")

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Panel = GuiOverlayWindowManager.Panel;
 
-/// <summary>Job: the one-time overlays and the messenger (issue 13, job 8).</summary>
+/// <summary>Job: the one-time overlays and the messenger.</summary>
 public class OverlayTests
 {
 	/// <summary>Boots past the tutorial and the first card, with coins and, if asked, every card the coins can buy owned once.</summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using G = ScenesManager.GScenes;
 
-/// <summary>Job: move between the screens and back (issue 7, job 2).</summary>
+/// <summary>Job: move between the screens and back.</summary>
 public class ScreensTests
 {
 	/// <summary>Boots with the first-play tutorial done (it hides the start screen's buttons) and comes to the start screen.</summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using G = ScenesManager.GScenes;
 
-/// <summary>Job: the end-of-run teasers (issue 12, job 3), shown once the XP sequence is done (a run with no XP skips it).</summary>
+/// <summary>Job: the end-of-run teasers, shown once the XP sequence is done (a run with no XP skips it).</summary>
 public class TeaserTests
 {
 	/// <summary>A run with no input to game over and its teasers.</summary>
