@@ -68,7 +68,7 @@ public class CardDetailMain : MonoBehaviour
 
 	public void DetailIn()
 	{
-		newCard = (CollectorsCardDetail) PoolManager.Pools["Assets"].Spawn(PoolHelper.Instance.detailCard).gameObject.GetComponent<CollectorsCardDetail>();
+		newCard = PoolManager.Pools["Assets"].Spawn(PoolHelper.Instance.detailCard).gameObject.GetComponent<CollectorsCardDetail>();
 		newCard.transform.SetParent(cardPanelAttach.transform,false);
 		newCard.transform.eulerAngles = new Vector3(0,180,0);
 		// This scale must match the DOScale target and the scale used in TweenCards so cards look
@@ -104,7 +104,7 @@ public class CardDetailMain : MonoBehaviour
 			tweenOut = outCard.transform.DOLocalMoveX(Dir * localXOffset*3,tweenTimeOut).SetEase(tweenEaseOut).OnComplete(newCard.Despawn).SetId("detailTween");
 		}
 		
-		newCard = (CollectorsCardDetail) PoolManager.Pools["Assets"].Spawn(PoolHelper.Instance.detailCard).gameObject.GetComponent<CollectorsCardDetail>();
+		newCard = PoolManager.Pools["Assets"].Spawn(PoolHelper.Instance.detailCard).gameObject.GetComponent<CollectorsCardDetail>();
 		newCard.transform.SetParent(cardPanelAttach.transform,false);
 		newCard.transform.eulerAngles = new Vector3(0,180,0);
 		newCard.transform.localScale = new Vector3(2.462303f,2.462303f,2.462303f);

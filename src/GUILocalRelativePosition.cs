@@ -64,7 +64,7 @@ public class GUILocalRelativePosition : MonoBehaviour
 			localPos = rectTrans.localPosition;
 			// Centres the slot in its column: with width 800 and 4 players the steps are 200, so
 			// player 1 sits at 300.
-			localPos.x = (steps * 0.5f) + (float)playerNum * steps;
+			localPos.x = (steps * 0.5f) + playerNum * steps;
 			rectTrans.localPosition = localPos;
 		}
 	}

@@ -120,7 +120,7 @@ public class GUIRevealFullSet : MonoBehaviour {
 	}
 	
 	void InstantiateCard(int which){
-		go = Instantiate(revealCardPrefab) as GameObject;
+		go = Instantiate(revealCardPrefab);
 
 		RevealCard cardScript = go.transform.GetChild(0).GetComponent<RevealCard>();
 		cardScript.cardType = RevealCard.CardType.set;

@@ -99,15 +99,15 @@ public class GUIRevealSceneNoDouble : MonoBehaviour
 	//============================================================================
 	private void InstantiateCard(int which){
 		
-		go = (GameObject)Instantiate (revealCardPrefab);
+		go = Instantiate (revealCardPrefab);
 		cards.Add (go);
 		// The RevealCard must sit on the first child of the prefab; a different hierarchy gives a
 		// null here.
-		RevealCard rc = (RevealCard) go.transform.GetChild(0).GetComponent<RevealCard>();
-		if ((int)RevealMode == (int)Mode.awarded){
+		RevealCard rc = go.transform.GetChild(0).GetComponent<RevealCard>();
+		if (RevealMode == Mode.awarded){
 			rc.cardType = RevealCard.CardType.awarded;
 		}
-		if ((int)RevealMode == (int)Mode.noDupe){
+		if (RevealMode == Mode.noDupe){
 			rc.cardType = RevealCard.CardType.noDupe;
 		}
 		// Parenting before placing keeps the prefab's local scale; the world position from the

@@ -119,9 +119,9 @@ public class GUISingleRevealScene : MonoBehaviour
 		
 		// Until a coin card has been revealed once, every slot uses the first-card prefab.
 		if (OptionsManager.anyCoinCardRevealed) {
-			go = (GameObject)Instantiate (revealCardPrefab);
+			go = Instantiate (revealCardPrefab);
 		}else{
-			go = (GameObject)Instantiate (revealFirstCardPrefab);
+			go = Instantiate (revealFirstCardPrefab);
 		}
 		cards.Add (go);
 		go.transform.SetParent (transform, false);

@@ -125,7 +125,7 @@ public class GUI_DetailSwipe : MonoBehaviour
 			}
 			// Positive movedAbs means the finger moved left, which goes to the next card.
 			movedAbs += lasttouchPos.x - currentPos.x;
-			dist = movedAbs / (float)Screen.width;
+			dist = movedAbs / Screen.width;
 			lasttouchPos = currentPos;
 			// The drag must pass a tenth of the screen width, for example 108 px on a 1080 px
 			// screen, before any swipe.

@@ -97,7 +97,7 @@ public class RevealCard : CollectorsCard,IPointerClickHandler {
 			// Guard so a second CreateRibbon call does not add another ribbon.
 			if (newRibbon != null)
 				return;
-			newRibbon = (GameObject)Instantiate (MaterialProvider.Instance.newRibbonPrefab);
+			newRibbon = Instantiate (MaterialProvider.Instance.newRibbonPrefab);
 			cardRibbon = newRibbon.GetComponent<CardRibbons>();
 			newRibbon.transform.SetParent(transform,false);
 			newRibbon.transform.localScale = transform.localScale;
@@ -111,7 +111,7 @@ public class RevealCard : CollectorsCard,IPointerClickHandler {
 	public void InitCard (int[] initAvt)
 	{
 
-		cornerImage = ((Transform)corner.transform.FindChild ("cardCorner")).
+		cornerImage = corner.transform.FindChild ("cardCorner").
 			gameObject.GetComponent<Image>();
 		corner.SetActive (false);
 
@@ -119,7 +119,7 @@ public class RevealCard : CollectorsCard,IPointerClickHandler {
 		// selection.
 		characterClass = avt[0];
 
-		if ((int)cardType == (int)CardType.noDupe) {
+		if (cardType == CardType.noDupe) {
 
 
 			// Range(0,101) gives 0 to 100, so the chance of a no-dupe pick is
@@ -130,9 +130,9 @@ public class RevealCard : CollectorsCard,IPointerClickHandler {
 			}else{
 				avt = CharacterBank.Instance.SelectCoinPurchaseCharacter ();
 				// Only the regular purchase branch unlocks here; the no-dupe branch does not.
-				CharacterBank.Instance.UnlockCharacter (new ObscuredInt[]{(ObscuredInt)avt [0], (ObscuredInt)avt [1]});		
+				CharacterBank.Instance.UnlockCharacter (new ObscuredInt[]{avt [0], avt [1]});		
 			}
-			revealClass = (ObscuredInt)avt [0];
+			revealClass = avt [0];
 			characterClass = avt [0];
 			CreateRibbon ();
 
@@ -140,7 +140,7 @@ public class RevealCard : CollectorsCard,IPointerClickHandler {
 
 		}
 		
-		if ((int)cardType == (int)CardType.coins) {
+		if (cardType == CardType.coins) {
 
 
 			// With 3 to 6 avatars owned, early coin buys favour fixed classes until one of them is
@@ -176,15 +176,15 @@ public class RevealCard : CollectorsCard,IPointerClickHandler {
 			}
 			}
 
-			revealClass = (ObscuredInt)avt [0];
+			revealClass = avt [0];
 			characterClass = avt [0];
 			CreateRibbon ();
 
 		}
 
-		if ((int)cardType == (int)CardType.set) {
+		if (cardType == CardType.set) {
 
-			revealClass = (ObscuredInt)avt [0];
+			revealClass = avt [0];
 			characterClass = avt [0];
 
 			// In set mode the ribbon only appears for card index 0.
@@ -196,10 +196,10 @@ public class RevealCard : CollectorsCard,IPointerClickHandler {
 		}	
 		
 		
-		if ((int)cardType == (int)CardType.awarded) {
+		if (cardType == CardType.awarded) {
 			avt = new int[]{CharacterBank.ACHIEVEMENTUNLOCK[0],CharacterBank.ACHIEVEMENTUNLOCK[1]};
 			
-			revealClass = (ObscuredInt)avt [0];
+			revealClass = avt [0];
 			characterClass = avt [0];
 			CreateRibbon ();
 			if (GetComponent<RevealControl>()!= null)
@@ -207,10 +207,10 @@ public class RevealCard : CollectorsCard,IPointerClickHandler {
 			
 		}	
 
-		if ((int)cardType == (int)CardType.firstCard) {
+		if (cardType == CardType.firstCard) {
 			avt = CharacterBank.Instance.SelectNoDupeCharacterFirstCard();
 			
-			revealClass = (ObscuredInt)avt [0];
+			revealClass = avt [0];
 			characterClass = avt [0];
 			// After selection the card behaves as a coin card, so the firstCard branch is never
 			// taken again.

@@ -66,8 +66,8 @@ public class RevealControl:MonoBehaviour, IPointerClickHandler{
 				// the card waiting to be clicked again.
 				if (state == RevealMode.waitWiggle) {
 						ObscuredInt[] answer = new ObscuredInt[2];
-						answer [0] = (ObscuredInt)GetComponent<CollectorsCard> ().avt [0];
-						answer [1] = (ObscuredInt)GetComponent<CollectorsCard> ().avt [1];
+						answer [0] = GetComponent<CollectorsCard> ().avt [0];
+						answer [1] = GetComponent<CollectorsCard> ().avt [1];
 						if (CharacterBank.Instance.BuyCharacterForCoins(answer)){
 							// The card texts are refreshed before turning, after the purchase has
 							// changed its counts.
