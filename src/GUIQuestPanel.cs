@@ -36,8 +36,7 @@ public class GUIQuestPanel : MonoBehaviour
 		questPanel.SetActive(value: false);
 		questPanel.SetActive(value: true);
 		questPanel.GetComponent<DOTweenAnimation>().DOPlay();
-		string text = "<color=white>DAILY:</color> " + quest;
-		title.text = text;
+		title.text = "<color=white>DAILY:</color> " + quest;
 		// Both coroutines are stopped by name so a new quest restarts the 3.5 second hide timer.
 		// The string form of StartCoroutine is needed for StopCoroutine by name to reach them.
 		StopCoroutine("WaitToHide");

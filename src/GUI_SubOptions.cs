@@ -27,10 +27,9 @@ public class GUI_SubOptions : MonoBehaviour
 		}
 		// Every sub-option button follows the visible flag; the toggle button shows pressedColor
 		// while they are open.
-		GameObject[] array = subOptionsButtons;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject button in subOptionsButtons)
 		{
-			gameObject.SetActive(subOptionsVisible);
+			button.SetActive(subOptionsVisible);
 		}
 		if (!subOptionsVisible)
 		{

@@ -44,8 +44,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.showXPSequence;
-			if (value != flag)
+			if (value != OptionsManager.showXPSequence)
 			{
 				PlayerPrefsX.SetBool("options.showXPSequence", value);
 			}
@@ -60,8 +59,7 @@ public class OptionsManager
 		}
 		set
 		{
-			int num = OptionsManager.pachinkoDrops;
-			if (value != num)
+			if (value != OptionsManager.pachinkoDrops)
 			{
 				PlayerPrefsX.SetInt("stats.pachinkoDrops", value);
 			}
@@ -76,8 +74,7 @@ public class OptionsManager
 		}
 		set
 		{
-			int num = OptionsManager.coinchinkoShared;
-			if (value != num)
+			if (value != OptionsManager.coinchinkoShared)
 			{
 				PlayerPrefsX.SetInt("stats.coinchinkoShared", value);
 			}
@@ -92,8 +89,7 @@ public class OptionsManager
 		}
 		set
 		{
-			int num = OptionsManager.scoreShared;
-			if (value != num)
+			if (value != OptionsManager.scoreShared)
 			{
 				PlayerPrefsX.SetInt("stats.scoreShared", value);
 			}
@@ -108,8 +104,7 @@ public class OptionsManager
         }
         set
         {
-            int num = OptionsManager.videosWatched;
-            if (value != num)
+            if (value != OptionsManager.videosWatched)
             {
                 PlayerPrefsX.SetInt("options.videosWatched", value);
             }
@@ -134,8 +129,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.showGameModes;
-			if (value != flag)
+			if (value != OptionsManager.showGameModes)
 			{
 				PlayerPrefsX.SetBool("options.showGameModes", value);
 			}
@@ -150,8 +144,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.max4PlayersOnMobile;
-			if (value != flag)
+			if (value != OptionsManager.max4PlayersOnMobile)
 			{
 				PlayerPrefsX.SetBool("options.max4Players", value);
 			}
@@ -166,8 +159,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.skillTutorialPlayed;
-			if (value != flag)
+			if (value != OptionsManager.skillTutorialPlayed)
 			{
 				PlayerPrefsX.SetBool("onboarding.skillTutorial", value);
 			}
@@ -182,8 +174,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.modeChangedShown;
-			if (value != flag)
+			if (value != OptionsManager.modeChangedShown)
 			{
 				PlayerPrefsX.SetBool("onboarding.modeChangedShown", value);
 			}
@@ -198,8 +189,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.playersChangedShown;
-			if (value != flag)
+			if (value != OptionsManager.playersChangedShown)
 			{
 				PlayerPrefsX.SetBool("onboarding.playersChangedShown", value);
 			}
@@ -214,8 +204,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.collectionVisited;
-			if (value != flag)
+			if (value != OptionsManager.collectionVisited)
 			{
 				PlayerPrefsX.SetBool("onboarding.collectionVisited", value);
 			}
@@ -231,8 +220,7 @@ public class OptionsManager
 		} 
 		set 
 		{
-			bool i = OptionsManager.useContinue;
-			if (value != i)
+			if (value != OptionsManager.useContinue)
 			{
 				PlayerPrefsX.SetBool("debug.useContinue", value);
 			}
@@ -247,8 +235,7 @@ public class OptionsManager
         } 
         set 
         {
-            int i = OptionsManager.gameServicesConnectionTries;
-            if (value != i)
+            if (value != OptionsManager.gameServicesConnectionTries)
             {
                 PlayerPrefsX.SetInt("options.googlePlayServicesInit", value);
             }
@@ -263,8 +250,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.anyCoinCardRevealed;
-			if (value != flag)
+			if (value != OptionsManager.anyCoinCardRevealed)
 			{
 				PlayerPrefsX.SetBool("onboarding.cardRevealed", value);
 			}
@@ -279,8 +265,7 @@ public class OptionsManager
 		}
 		set
 		{
-			int num = OptionsManager.notificationOverlayShown;
-			if (value != num)
+			if (value != OptionsManager.notificationOverlayShown)
 			{
 				PlayerPrefsX.SetInt("options.presentOverlaysShown", value);
 			}
@@ -295,8 +280,7 @@ public class OptionsManager
 		}
 		set
 		{
-			int num = OptionsManager.vehiclesTutorialShown;
-			if (value != num)
+			if (value != OptionsManager.vehiclesTutorialShown)
 			{
 				PlayerPrefsX.SetInt("tutorial.vehiclesTutorialShown", value);
 			}
@@ -311,8 +295,7 @@ public class OptionsManager
 		}
 		set
 		{
-			int num = OptionsManager.swipeTutorialShown;
-			if (value != num)
+			if (value != OptionsManager.swipeTutorialShown)
 			{
 				PlayerPrefsX.SetInt("tutorial.swipeTutorialShown", value);
 			}
@@ -327,8 +310,7 @@ public class OptionsManager
 		}
 		set
 		{
-			int num = OptionsManager.presentTipShown;
-			if (value != num)
+			if (value != OptionsManager.presentTipShown)
 			{
 				PlayerPrefsX.SetInt("tutorial.presentTipShown", value);
 			}
@@ -343,8 +325,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.everyplayEnabled;
-			if (value != flag)
+			if (value != OptionsManager.everyplayEnabled)
 			{
 				PlayerPrefsX.SetBool("options.everyplayEnabled", value);
 			}
@@ -359,8 +340,7 @@ public class OptionsManager
         }
         set
         {
-            bool flag = OptionsManager.faceCamEnabled;
-            if (value != flag)
+            if (value != OptionsManager.faceCamEnabled)
             {
                 PlayerPrefsX.SetBool("options.facecamEnabled", value);
             }
@@ -376,8 +356,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.fullRunCaptureEnabled;
-			if (value != flag)
+			if (value != OptionsManager.fullRunCaptureEnabled)
 			{
 				PlayerPrefsX.SetBool("options.fullRunCaptureEnabled", value);
 			}
@@ -392,8 +371,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.tipsEnabled;
-			if (value != flag)
+			if (value != OptionsManager.tipsEnabled)
 			{
 				PlayerPrefsX.SetBool("options.tipsEnabled", value);
 			}
@@ -408,8 +386,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.bloodEnabled;
-			if (value != flag)
+			if (value != OptionsManager.bloodEnabled)
 			{
 				PlayerPrefsX.SetBool("options.bloodEnabled", value);
 			}
@@ -425,8 +402,7 @@ public class OptionsManager
 		// Notifications are scheduled or cancelled only on an actual change.
 		set
 		{
-			bool flag = OptionsManager.presentNotificationsEnabled;
-			if (value != flag)
+			if (value != OptionsManager.presentNotificationsEnabled)
 			{
 				PlayerPrefsX.SetBool("options.presentNotifications", value);
 				if (value)
@@ -449,8 +425,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.soundEnabled;
-			if (value != flag)
+			if (value != OptionsManager.soundEnabled)
 			{
 				PlayerPrefsX.SetBool("options.soundEnabled", value);
 			}
@@ -466,8 +441,7 @@ public class OptionsManager
 		set
 		{
 			// The new value is saved before SetShadows, which reads it from the prefs.
-			bool flag = OptionsManager.shadowsEnabled;
-			if (value != flag)
+			if (value != OptionsManager.shadowsEnabled)
 			{
 				PlayerPrefsX.SetBool("options.shadowsEnabled", value);
 				ShadowManager.Instance.SetShadows();
@@ -483,8 +457,7 @@ public class OptionsManager
 		}
 		set
 		{
-			bool flag = OptionsManager.musicEnabled;
-			if (value != flag)
+			if (value != OptionsManager.musicEnabled)
 			{
 				PlayerPrefsX.SetBool("options.musicEnabled", value);
 			}

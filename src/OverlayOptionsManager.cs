@@ -21,8 +21,7 @@ public class OverlayOptionsManager
 		}
 		set
 		{
-			bool flag = OverlayOptionsManager.powerupCherryExplain;
-			if (value != flag)
+			if (value != OverlayOptionsManager.powerupCherryExplain)
 			{
 				PlayerPrefsX.SetBool("overlayHint.powerupCherryExplain", value);
 			}
@@ -37,8 +36,7 @@ public class OverlayOptionsManager
 		}
 		set
 		{
-			bool flag = OverlayOptionsManager.scoreShareExplain;
-			if (value != flag)
+			if (value != OverlayOptionsManager.scoreShareExplain)
 			{
 				PlayerPrefsX.SetBool("overlayHint.scoreShareExplain", value);
 			}
@@ -53,8 +51,7 @@ public class OverlayOptionsManager
 		}
 		set
 		{
-			bool flag = OverlayOptionsManager.cardsetOverlayShown;
-			if (value != flag)
+			if (value != OverlayOptionsManager.cardsetOverlayShown)
 			{
 				PlayerPrefsX.SetBool("overlayHint.cardsetOverlayShown", value);
 			}
@@ -69,8 +66,7 @@ public class OverlayOptionsManager
 		}
 		set
 		{
-			bool flag = OverlayOptionsManager.firstDuplicateUnlocked;
-			if (value != flag)
+			if (value != OverlayOptionsManager.firstDuplicateUnlocked)
 			{
 				PlayerPrefsX.SetBool("overlayHint.firstDuplicateUnlocked", value);
 			}
@@ -85,8 +81,7 @@ public class OverlayOptionsManager
 		}
 		set
 		{
-			bool flag = OverlayOptionsManager.hint4PlayersUnlocked;
-			if (value != flag)
+			if (value != OverlayOptionsManager.hint4PlayersUnlocked)
 			{
 				PlayerPrefsX.SetBool("overlayHint.4playersUnlocked", value);
 			}
@@ -101,8 +96,7 @@ public class OverlayOptionsManager
 		}
 		set
 		{
-			bool flag = OverlayOptionsManager.hint8PlayersUnlocked;
-			if (value != flag)
+			if (value != OverlayOptionsManager.hint8PlayersUnlocked)
 			{
 				PlayerPrefsX.SetBool("overlayHint.8playersUnlocked", value);
 			}
