@@ -74,8 +74,8 @@ public class GUIModeMenuManager : MonoBehaviour
         Replacer();
         // Needs ColorPalette.Instance to exist at Awake and its palette to hold at least ten
         // entries.
-        teamColor = ColorPalette.Instance.colorPalette[9];
-        versusColor = ColorPalette.Instance.colorPalette[2];
+        teamColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.teal];
+        versusColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.blue];
     }
     /// <summary>
     /// Character selection is switched off first, so the mode menu opens with character picking

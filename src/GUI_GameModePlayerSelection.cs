@@ -45,15 +45,15 @@ public class GUI_GameModePlayerSelection : MonoBehaviour, IPointerClickHandler
     {
         if (Control.PLAYERS == players)
         {
-            colorBlock.normalColor = ColorPalette.Instance.colorPalette[3];
-            colorBlock.highlightedColor = ColorPalette.Instance.colorPalette[3];
-            colorBlock.pressedColor = ColorPalette.Instance.colorPalette[3];
+            colorBlock.normalColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.orange];
+            colorBlock.highlightedColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.orange];
+            colorBlock.pressedColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.orange];
         }
         else
         {
-            colorBlock.normalColor = ColorPalette.Instance.colorPalette[2];
-            colorBlock.highlightedColor = ColorPalette.Instance.colorPalette[2];
-            colorBlock.pressedColor = ColorPalette.Instance.colorPalette[2];
+            colorBlock.normalColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.blue];
+            colorBlock.highlightedColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.blue];
+            colorBlock.pressedColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.blue];
         }
         button.colors = colorBlock;
     }

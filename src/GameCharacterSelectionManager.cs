@@ -77,15 +77,15 @@ public class GameCharacterSelectionManager : MonoBehaviour
     {
         if (which)
         {
-            colorBlock.normalColor = ColorPalette.Instance.colorPalette[3];
-            colorBlock.highlightedColor = ColorPalette.Instance.colorPalette[3];
-            colorBlock.pressedColor = ColorPalette.Instance.colorPalette[3];
+            colorBlock.normalColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.orange];
+            colorBlock.highlightedColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.orange];
+            colorBlock.pressedColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.orange];
         }
         else
         {
-            colorBlock.normalColor = ColorPalette.Instance.colorPalette[2];
-            colorBlock.highlightedColor = ColorPalette.Instance.colorPalette[2];
-            colorBlock.pressedColor = ColorPalette.Instance.colorPalette[2];
+            colorBlock.normalColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.blue];
+            colorBlock.highlightedColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.blue];
+            colorBlock.pressedColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.blue];
         }
         colorBlock.colorMultiplier = 1;
         selectModeButton.colors = colorBlock;

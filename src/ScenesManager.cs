@@ -171,23 +171,23 @@ public class ScenesManager:MonoBehaviour
 			// returns here.
 			scenesHistory=new List<GScenes>();
 			scenesHistory.Add(whichScene);
-			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[8]);
-			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[7]);
-			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[5]);
-			TransitionManager.Instance.RegisterTransitionObject("transitionEndIn",GUIScenes[5]);
-			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[6]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[(int)GScenes.spawnAttach]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[(int)GScenes.game]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[(int)GScenes.gameGui]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionEndIn",GUIScenes[(int)GScenes.gameGui]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[(int)GScenes.gameCamera]);
 			Persistence.Instance.SetTimeScales(Control.GameTime);
 			Control.SetGameGravity();
 			FirstLaunchPerformanceChecker.Instance.CheckForRedo();
 			break;
 		case GScenes.pachinko:
-			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[9]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[(int)GScenes.pachinko]);
 			GUIPachinko.SetPachinkoGravity();
-			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[10]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[(int)GScenes.pachinkoGui]);
 			break;
 		case GScenes.options:
-			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[11]);
-			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[12]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[(int)GScenes.options]);
+			TransitionManager.Instance.RegisterTransitionObject("transitionMidIn",GUIScenes[(int)GScenes.optionsGui]);
 			break;
 		case GScenes.cardCollection:
 			// Unlike the default case, the end-in registration comes before mid-in here.

@@ -30,7 +30,7 @@ public class SetTeaserButtonType : MonoBehaviour
 		myColorBlock.highlightedColor = ColorPalette.Instance.colorPalette[ (int)ribbonColor ];
 		myColorBlock.pressedColor = ColorPalette.Instance.colorPalette[ (int)ribbonColor ];
 		// Disabled always uses palette entry 7, so the palette needs at least eight entries.
-		myColorBlock.disabledColor = ColorPalette.Instance.colorPalette[ 7 ];
+		myColorBlock.disabledColor = ColorPalette.Instance.colorPalette[(int)ColorPalette.Gamecolor.grey];
 		myColorBlock.colorMultiplier = 1f;
 		myButton.colors = myColorBlock;
 		
