@@ -55,8 +55,8 @@ public class CollectorsCard : MonoBehaviour, IPointerClickHandler {
 		} else {
 			// In the unlock cheat mode, a press below the card's screen centre removes the card
 			// and a press above unlocks it.
-			Vector2 selfpost = ScenesManager.GUICAMERA.WorldToScreenPoint (transform.position);
-			if (eventData.pressPosition.y < selfpost.y) {
+			Vector2 screenPos = ScenesManager.GUICAMERA.WorldToScreenPoint (transform.position);
+			if (eventData.pressPosition.y < screenPos.y) {
 				CharacterClassData.Instance.RemoveCharacter (new ObscuredInt[]{ avt [0], avt [1] });
 			} else {
 				CharacterClassData.Instance.DebugUnlock (avt);

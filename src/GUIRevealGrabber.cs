@@ -26,7 +26,7 @@ public class GUIRevealGrabber : MonoBehaviour
 		RenderMode storedRenderMode = root.renderMode;
 		root.renderMode = RenderMode.WorldSpace;
 		RectTransform thisRect = root.gameObject.GetComponent<RectTransform>();
-		Vector3 oldVect = thisRect.localScale;
+		Vector3 oldScale = thisRect.localScale;
 		
 		// A fixed scale for world space; the old scale is put back below.
 		thisRect.localScale = new Vector3(0.02423983f, 0.02423983f, 0.02423983f);
@@ -42,7 +42,7 @@ public class GUIRevealGrabber : MonoBehaviour
 		// The render mode, backdrop and scale are all restored after the grab, in reverse order.
 		root.renderMode = storedRenderMode;
 		photoBack.SetActive(false);
-		thisRect.localScale = oldVect;
+		thisRect.localScale = oldScale;
 		Canvas.ForceUpdateCanvases();
 	}
 }

@@ -20,7 +20,7 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 
 	public GameObject modeBubble;
 
-	private int subDueRestart;
+	private int collectionBubbleShows;
 
 	public BubbleMode mode;
 
@@ -144,11 +144,11 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 			collectionBubble.SetActive(value: true);
 			mode = BubbleMode.collection;
 			// INSTANTRESTART is cleared only the first time the bubble shows on this instance.
-			if (subDueRestart == 0)
+			if (collectionBubbleShows == 0)
 			{
 				Persistence.INSTANTRESTART = false;
 			}
-			subDueRestart++;
+			collectionBubbleShows++;
 		}
 	}
 }

@@ -101,7 +101,7 @@ public class GuiCardCollection : MonoBehaviour
 	public int SetBubbleComment(int whichClass, bool setText){
 		whichCard = Random.Range (0, 3);
 
-		int acec = CharacterClassData.Instance.ReturnClassCount (whichClass);
+		int ownedInClass = CharacterClassData.Instance.ReturnClassCount (whichClass);
 		if (CharacterClassData.characterClasses [whichClass].type == CharacterClassDataSet.CharacterClassType.skills) {
 
 			if (!CharacterClassData.characterClasses [whichClass].classCurrentlyLockedByCondition) {

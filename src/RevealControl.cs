@@ -65,10 +65,10 @@ public class RevealControl:MonoBehaviour, IPointerClickHandler{
 				// A purchase is attempted only while waiting; a failed BuyCharacterForCoins leaves
 				// the card waiting to be clicked again.
 				if (state == RevealMode.waitWiggle) {
-						ObscuredInt[] answer = new ObscuredInt[2];
-						answer [0] = GetComponent<CollectorsCard> ().avt [0];
-						answer [1] = GetComponent<CollectorsCard> ().avt [1];
-						if (CharacterBank.Instance.BuyCharacterForCoins(answer)){
+						ObscuredInt[] character = new ObscuredInt[2];
+						character [0] = GetComponent<CollectorsCard> ().avt [0];
+						character [1] = GetComponent<CollectorsCard> ().avt [1];
+						if (CharacterBank.Instance.BuyCharacterForCoins(character)){
 							// The card texts are refreshed before turning, after the purchase has
 							// changed its counts.
 							SendMessage ("RefreshCard", SendMessageOptions.DontRequireReceiver);

@@ -39,16 +39,16 @@ public class UGUI_ImageColorFlickr : MonoBehaviour
 	private float waitCounter;
 
 	private TMP_Text tm;
-	private UnityEngine.UI.Image ts;
-	private SpriteRenderer tr;
+	private UnityEngine.UI.Image image;
+	private SpriteRenderer spriteRenderer;
 
 	public bool doCycle =  true;
 	
 	private void Awake()
 	{
 		tm = GetComponent<TMP_Text>();
-		ts = GetComponent<UnityEngine.UI.Image>();
-		tr = GetComponent<SpriteRenderer> ();
+		image = GetComponent<UnityEngine.UI.Image>();
+		spriteRenderer = GetComponent<SpriteRenderer> ();
 
 		SetStartColor ();
 	}
@@ -60,11 +60,11 @@ public class UGUI_ImageColorFlickr : MonoBehaviour
 	public void StopFlickr(){
 		doCycle = false;
 		if (cycleMode == Mode.sprite) {
-			ts.color = initialColor;
+			image.color = initialColor;
 		} else if (cycleMode == Mode.text) {
 			tm.color = initialColor;
 		} else if (cycleMode == Mode.spriteRenderer) {
-			tr.color = initialColor;
+			spriteRenderer.color = initialColor;
 		}
 	}
 
@@ -79,11 +79,11 @@ public class UGUI_ImageColorFlickr : MonoBehaviour
 		if(tm != null){
 			initialColor = tm.color;
 		}
-		if(ts != null){
-			initialColor = ts.color;
+		if(image != null){
+			initialColor = image.color;
 		}
-		if(tr != null){
-			initialColor = tr.color;
+		if(spriteRenderer != null){
+			initialColor = spriteRenderer.color;
 		}
 	}
 	
@@ -145,19 +145,19 @@ public class UGUI_ImageColorFlickr : MonoBehaviour
 		// this throws.
 		if (blink % 2 == 0) {
 			if (cycleMode == Mode.sprite) {
-				ts.color = a;
+				image.color = a;
 			}else if(cycleMode == Mode.text){
 				tm.color = a;
 			}else if(cycleMode == Mode.spriteRenderer){
-				tr.color = a;
+				spriteRenderer.color = a;
 			}
 		} else {
 			if (cycleMode == Mode.sprite) {
-				ts.color = b;
+				image.color = b;
 			} else if (cycleMode == Mode.text) {
 				tm.color = b;
 			} else if (cycleMode == Mode.spriteRenderer) {
-				tr.color = b;
+				spriteRenderer.color = b;
 			}
 		}
 	}
