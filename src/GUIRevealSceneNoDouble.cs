@@ -22,9 +22,7 @@ public class GUIRevealSceneNoDouble : MonoBehaviour
 	public static Mode RevealMode = Mode.noDupe;
 	
 	private List<GameObject> cards;
-	private GameObject go
-
-	; 
+	private GameObject go;
 	
 	private static GUIRevealSceneNoDouble _instance;
 	public static GUIRevealSceneNoDouble Instance {

@@ -19,9 +19,7 @@ public class GUISingleRevealScene : MonoBehaviour
 	public GameObject detailHint;
 	
 	private List<GameObject> cards;
-	private GameObject go
-
-	; 
+	private GameObject go;
 	
 	private static GUISingleRevealScene _instance;
 	public static GUISingleRevealScene Instance {
