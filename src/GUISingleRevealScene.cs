@@ -19,9 +19,7 @@ public class GUISingleRevealScene : MonoBehaviour
 	public GameObject detailHint;
 	
 	private List<GameObject> cards;
-	private GameObject go
-
-	; 
+	private GameObject go;
 	
 	private static GUISingleRevealScene _instance;
 	public static GUISingleRevealScene Instance {
@@ -119,9 +117,9 @@ public class GUISingleRevealScene : MonoBehaviour
 		
 		// Until a coin card has been revealed once, every slot uses the first-card prefab.
 		if (OptionsManager.anyCoinCardRevealed) {
-			go = (GameObject)Instantiate (revealCardPrefab);
+			go = Instantiate (revealCardPrefab);
 		}else{
-			go = (GameObject)Instantiate (revealFirstCardPrefab);
+			go = Instantiate (revealFirstCardPrefab);
 		}
 		cards.Add (go);
 		go.transform.SetParent (transform, false);
