@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job: start the game and come to the start screen (issue 7, job 1).</summary>
+/// <summary>Job: start the game and come to the start screen.</summary>
 public class StartTests
 {
 	[Fact]
