@@ -27,29 +27,29 @@ public class HostCommands
 	/// <summary>Runs one command line; false when the program should end.</summary>
 	public bool Run(string line)
 	{
-		string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-		if (a.Length == 0 || a[0].StartsWith("#"))
+		string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#"))
 			return true;
 		try
 		{
-			switch (a[0])
+			switch (words[0])
 			{
 				case "quit": return false;
-				case "frames": Frames(int.Parse(a[1])); break;
-				case "key": EngineHost.SetKey(Key(a[1]), true); break;
-				case "keyup": EngineHost.SetKey(Key(a[1]), false); break;
-				case "type": EngineHost.TypeText(string.Join(" ", a.Skip(1))); break;
-				case "axis": EngineHost.SetAxis(a[1], Num(a[2])); break;
-				case "click": Click(string.Join(" ", a.Skip(1))); break;
-				case "tap": Press(a, true); break;
-				case "hold": Press(a, false); break;
+				case "frames": Frames(int.Parse(words[1])); break;
+				case "key": EngineHost.SetKey(Key(words[1]), true); break;
+				case "keyup": EngineHost.SetKey(Key(words[1]), false); break;
+				case "type": EngineHost.TypeText(string.Join(" ", words.Skip(1))); break;
+				case "axis": EngineHost.SetAxis(words[1], Num(words[2])); break;
+				case "click": Click(string.Join(" ", words.Skip(1))); break;
+				case "tap": Press(words, true); break;
+				case "hold": Press(words, false); break;
 				case "release": EngineHost.SetMouse(pointer, false); Frames(1); break;
-				case "swipe": Swipe(Num(a[1]), Num(a[2]), Num(a[3]), Num(a[4])); break;
+				case "swipe": Swipe(Num(words[1]), Num(words[2]), Num(words[3]), Num(words[4])); break;
 				case "screen": Screen(); break;
 				case "prefs": Prefs(); break;
-				case "option": Option(a); break;
-				case "savegame": if (a.Length > 1 && a[1] == "load") CloudSaveManager.LoadSave(); else CloudSaveManager.WriteSave(); break;
-				default: Console.WriteLine("unknown command: " + a[0]); break;
+				case "option": Option(words); break;
+				case "savegame": if (words.Length > 1 && words[1] == "load") CloudSaveManager.LoadSave(); else CloudSaveManager.WriteSave(); break;
+				default: Console.WriteLine("unknown command: " + words[0]); break;
 			}
 		}
 		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
@@ -87,9 +87,9 @@ public class HostCommands
 	}
 
 	/// <summary>A press at screen coordinates: a tap releases on the next frame, a hold keeps pressing.</summary>
-	void Press(string[] a, bool release)
+	void Press(string[] words, bool release)
 	{
-		pointer = new Vector3(Num(a[1]), Num(a[2]), 0f);
+		pointer = new Vector3(Num(words[1]), Num(words[2]), 0f);
 		EngineHost.SetMouse(pointer, true);
 		Frames(1);
 		if (release)
@@ -135,7 +135,7 @@ public class HostCommands
 	public static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
 
 	/// <summary>Sets or calls an SROptions member by name while the debug panel is shown; without a name, lists them.</summary>
-	static void Option(string[] a)
+	static void Option(string[] words)
 	{
 		if (!SRDebug.Instance.IsDebugPanelVisible)
 		{
@@ -143,7 +143,7 @@ public class HostCommands
 			return;
 		}
 		SROptions options = SROptions.Current;
-		if (a.Length == 1)
+		if (words.Length == 1)
 		{
 			foreach (PropertyInfo p in typeof(SROptions).GetProperties())
 				Console.WriteLine("option " + p.Name + " = " + p.GetValue(options));
@@ -151,15 +151,15 @@ public class HostCommands
 				Console.WriteLine("option " + m.Name + " ()");
 			return;
 		}
-		PropertyInfo property = typeof(SROptions).GetProperty(a[1]);
-		MethodInfo method = typeof(SROptions).GetMethod(a[1], Type.EmptyTypes);
-		if (property != null && a.Length > 2)
-			property.SetValue(options, Convert.ChangeType(a[2], property.PropertyType, CultureInfo.InvariantCulture));
+		PropertyInfo property = typeof(SROptions).GetProperty(words[1]);
+		MethodInfo method = typeof(SROptions).GetMethod(words[1], Type.EmptyTypes);
+		if (property != null && words.Length > 2)
+			property.SetValue(options, Convert.ChangeType(words[2], property.PropertyType, CultureInfo.InvariantCulture));
 		else if (method != null)
 			method.Invoke(options, null);
 		else if (property == null)
 		{
-			Console.WriteLine("option: no member " + a[1]);
+			Console.WriteLine("option: no member " + words[1]);
 			return;
 		}
 		if (property != null)
