@@ -72,10 +72,10 @@ namespace UnityEngine
 			set { m_Time = m_Clip != null && m_Clip.frequency > 0 ? (float)value / m_Clip.frequency : 0f; }
 		}
 
-		public void Play() { Start(0f); }
-		public void PlayDelayed(float delay) { Start(Math.Max(0f, delay)); }
+		public void Play() { StartPlaying(0f); }
+		public void PlayDelayed(float delay) { StartPlaying(Math.Max(0f, delay)); }
 
-		void Start(float delay)
+		void StartPlaying(float delay)
 		{
 			if (m_Clip == null || !enabled || !gameObject.activeInHierarchy) return;
 			m_Playing = true;
