@@ -119,7 +119,7 @@ namespace PathologicalGames
                 int number = 1;
                 foreach (var pair in prefabOf)
                     if (ReferenceEquals(pair.Value, prefab)) number++;
-                inst = Object.Instantiate(prefab, pos, rot) as Transform;
+                inst = Object.Instantiate(prefab, pos, rot);
                 inst.name = prefab.name + number.ToString("000");
                 prefabOf[inst] = prefab;
             }
