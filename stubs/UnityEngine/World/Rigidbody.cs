@@ -72,8 +72,8 @@ namespace UnityEngine
 		/// <summary>Linear part only: the plain simulation has no torque from off-centre forces.</summary>
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) { AddForce(force, mode); }
 
-		internal bool Frozen(int axis) => ((int)m_Constraints & (2 << axis)) != 0;
-		internal bool RotationFrozen(int axis) => ((int)m_Constraints & (16 << axis)) != 0;
+		internal bool Frozen(int axis) => ((int)m_Constraints & ((int)RigidbodyConstraints.FreezePositionX << axis)) != 0;
+		internal bool RotationFrozen(int axis) => ((int)m_Constraints & ((int)RigidbodyConstraints.FreezeRotationX << axis)) != 0;
 
 		// One fixed step of motion: forces, gravity, drag, constraints, then position and rotation.
 		internal void Integrate(float dt, Vector3 gravity)
