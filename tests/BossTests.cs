@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job: the boss (issue 12, job 6). The bossfight incident brings the boss wave: the robot's parts fly
+/// The bossfight incident brings the boss wave: the robot's parts fly
 /// together (about 8 s), then it shoots at the players from its feet; a player it hits sends the shot back
 /// to its weak point, and after 6 hits (one more per boss beaten before) it falls. The win is counted,
 /// the reward weather follows and the next wave comes. The bots jump the first wave, then stand still.

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs of the high-score run (issue 8): dying, the continue offer, game over and the lifetime statistics.
+/// The high-score run's end: dying, the continue offer, game over and the lifetime statistics.
 /// With no input the players die at the first wave, the continue is offered and times out after 5 s.
 /// </summary>
 public class GameOverTests

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job: incidents (issue 12, job 5). A lifetime statistic at its threshold starts the class's incident
+/// A lifetime statistic at its threshold starts the class's incident
 /// during a run: the incident banner, the incident's weather (kept for the run), the next wave held
 /// until the banner is gone, then a player's comment and the run goes on. The players jump on their own
 /// (the debug panel's bots).

@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of issue 9: the mode menu and player count (job 1) and the cup modes (job 2).</summary>
+/// <summary>The mode menu and player count, and the cup modes.</summary>
 public class ModeTests
 {
 	/// <summary>The start screen past the first-play tutorial, with the given prefs lines (owned cards...).</summary>
@@ -256,7 +256,7 @@ public class ModeTests
 	}
 }
 
-/// <summary>Job 2 of issue 9, continued: the passenger cup played to its end.</summary>
+/// <summary>The cup modes, continued: the passenger cup played to its end.</summary>
 public class ModeCupEndTests
 {
 	static string Text(string path) => GameObject.Find(path).GetComponent<TextMeshProUGUI>().text;

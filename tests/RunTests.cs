@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the high-score run (issue 8, jobs 1-4): start a run, controls, waves, collecting.</summary>
+/// <summary>The high-score run: start a run, controls, waves, collecting.</summary>
 public class RunTests
 {
 	// The first wave (the bus) reaches the players about 140 frames after the start; a tap this many

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job: the tutorials (issue 12, job 7). The first start runs the jumping tutorial: bubbles ask the two
+/// The first start runs the jumping tutorial: bubbles ask the two
 /// centre players to jump, two coins appear over them that only a sharp swipe (a tap) reaches, and two
 /// hit coins end it (Jumping saved). The vehicles and jump-higher tips come in later games.
 /// </summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rest of jobs 3 and 4 of the high-score run (issue 8): speed and music pitch rise with the waves,
+/// The rest of the high-score run's wave rules: speed and music pitch rise with the waves,
 /// new obstacles unlock at the record thresholds (WaveUnlocks), passengers the players touch are counted.
 /// </summary>
 public class WaveRulesTests

@@ -4,7 +4,7 @@ using Xunit;
 using W = EnvironmentManager.Type;
 
 /// <summary>
-/// Job 7 of issue 9: the players' classes vote the start weather; the light, the sky and the geometry follow;
+/// The players' classes vote the start weather; the light, the sky and the geometry follow;
 /// the glitch-field weather keeps its own record.
 /// </summary>
 public class WeatherTests
