@@ -78,7 +78,7 @@ public class BossController : MonoBehaviour {
     public void BossHit() {
 		// The hit threshold grows by one per boss beaten. With a setting of 10 and 2 bosses
 		// beaten, 12 hits are needed; stages switch at 1, 5 (ceil 4.8) and 9 (ceil 8.4).
-		int hitNeeded = (int)GameSettings.INCIDENT_BOSS_HITSREQUIRED + StatisticsManager.statsObject.bossBeaten;
+		int hitNeeded = GameSettings.INCIDENT_BOSS_HITSREQUIRED + StatisticsManager.statsObject.bossBeaten;
         hits++;
 		_c_Shake.Instance.StartBossHitShake();
         // Each stage checks the previous damageMode, so effects switch on once and in order; one

@@ -1022,7 +1022,7 @@ public class Control : MonoBehaviour {
 
 			
 			
-			if ((bool)tutorialRun == false) {
+			if (tutorialRun == false) {
 				Persistence.wavesBeatenLastRun = wavesBeaten;
 				StatisticsManager.Instance.GameResult(wavesBeaten,realWavesJumped,PLAYERS,totalWavesAllPlayers);
 				

@@ -77,6 +77,6 @@ public class GameMode_coinCupTeam : GameMode {
 		if(Control.PLAYERS == 8)
 			playersTargets = 6;
 		// With CONTROL_TEAMCOINSWIN 10 and 4 players the target is 10 * 2 = 20 coins per team.
-		scoreTarget = (int)GameSettings.CONTROL_TEAMCOINSWIN * (playersTargets/2);
+		scoreTarget = GameSettings.CONTROL_TEAMCOINSWIN * (playersTargets/2);
 	}
 }

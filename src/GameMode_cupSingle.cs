@@ -92,6 +92,6 @@ public class GameMode_cupSingle : GameMode {
     }
 
     public override void SetScoreModeTarget () {
-		scoreTarget = (int)GameSettings.CONTROL_CUPWINSCORE;
+		scoreTarget = GameSettings.CONTROL_CUPWINSCORE;
 	}
 }

@@ -30,7 +30,7 @@ public class PickLongShort : MonoBehaviour
     {
         // Before wave SPAWNER_SLOWMINWAVE short cars are always used; after it, single spawn mode
         // selects the long cars.
-        if (Control.wave >= (int)GameSettings.SPAWNER_SLOWMINWAVE)
+        if (Control.wave >= GameSettings.SPAWNER_SLOWMINWAVE)
         {
             if (spawnMode == Spawner.SpawnMode.single)
             {

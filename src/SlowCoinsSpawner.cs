@@ -65,7 +65,7 @@ public class SlowCoinsSpawner : MonoBehaviour
       // A counter of -1 means idle; 0 starts the run in Update.
       coinCounter = 0;
       // The coins are placed 6 to 20 units behind the spawner on x, the same for the whole run.
-      myRandomOffset = new Vector3((float)(6 + GRND.SeedRange(0, 15)), 0f, 0f);
+      myRandomOffset = new Vector3(6 + GRND.SeedRange(0, 15), 0f, 0f);
   }
 
   /// <summary>
@@ -87,7 +87,7 @@ public class SlowCoinsSpawner : MonoBehaviour
 
               // The run stops after exactly SPAWNER_COINWAVEAMOUNT spawns; an amount of 0 or less
               // would never match this check.
-              if (coinCounter == (int)GameSettings.SPAWNER_COINWAVEAMOUNT)
+              if (coinCounter == GameSettings.SPAWNER_COINWAVEAMOUNT)
               {
                   coinCounter = -1;
               }

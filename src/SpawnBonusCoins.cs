@@ -18,7 +18,7 @@ public class SpawnBonusCoins : MonoBehaviour {
 		if(CharacterBank.Instance.GetLastBoughtCardset() == CharacterClassData.Instance.coinDoublerClass){
 			bonusCoinsType.SetActive(true);
 			spawnCounter = 0;
-			CoinBank.Instance.AddCoins((int)GameSettings.COINSBANK_THIEF_EXTRACOINS);
+			CoinBank.Instance.AddCoins(GameSettings.COINSBANK_THIEF_EXTRACOINS);
 		}else{
 			bonusCoinsType.SetActive(false);
 		}

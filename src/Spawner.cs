@@ -239,7 +239,7 @@ public class Spawner : MonoBehaviour {
 		currentWaveScript=go.GetComponent<WaveMovement>();
 		currentWaveScript.InitCall(currentSpawnMode);
 
-		if(!(bool)Control.tutorialRun)
+		if(!Control.tutorialRun)
 		{
 			// A new-highscore marker appears once per run, only when the old score exceeded 5.
 			if(((Control.wave+1)>Control.Instance.checkHighScore) && !highscoreAnncounced && Control.Instance.checkHighScore>5)
