@@ -199,7 +199,7 @@ public class _g_EntityBoss : MonoBehaviour, iEntity
 	{
 		if (col.collider.gameObject.CompareTag ("enemy")) {
 			gameObject.GetComponent<Collider> ().enabled = false;
-			GameObject explo = Instantiate (Resources.Load ("Explo"), transform.position, Quaternion.identity) as GameObject;
+			Instantiate (Resources.Load ("Explo"), transform.position, Quaternion.identity);
 			StepSequencer.Instance.RemoveFromStepUpdate (this);
 			Destroy (gameObject);
 		}
