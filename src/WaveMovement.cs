@@ -74,13 +74,13 @@ public class WaveMovement : MonoBehaviour
 		subSpawners = new List<SubSpawner> ();
 
 		allChildren = GetComponentsInChildren<Transform> ();
-		ObjectsClass bc; 
+		ObjectsClass obj; 
 
 		foreach (Transform child in allChildren) {
-			bc = child.GetComponent<ObjectsClass> ();
-			if (bc != null) {
-				bc.InitPooling ();
-				subSpawners.Add (bc.GetSubSpawner ());
+			obj = child.GetComponent<ObjectsClass> ();
+			if (obj != null) {
+				obj.InitPooling ();
+				subSpawners.Add (obj.GetSubSpawner ());
 			}
 		}
 	}
@@ -119,24 +119,24 @@ public class WaveMovement : MonoBehaviour
 			// DoKidsDespawn does nothing for them.
 			if (myWaveParentScript.keepParented)
 				return;
-			WaveRigidbodies wf = GetComponent<WaveRigidbodies> ();
-			if (wf == null)
-				wf = gameObject.AddComponent<WaveRigidbodies> ();
-			wf.InitWaveRB ();
-			waveRBs.Add (wf);
+			WaveRigidbodies waveRB = GetComponent<WaveRigidbodies> ();
+			if (waveRB == null)
+				waveRB = gameObject.AddComponent<WaveRigidbodies> ();
+			waveRB.InitWaveRB ();
+			waveRBs.Add (waveRB);
 		}
 	}
 
-	public void RegisterKids (WaveMovement kds)
+	public void RegisterKids (WaveMovement waveKid)
 	{
 		if (waveKids == null)
 			waveKids = new List<WaveMovement> ();
-		waveKids.Add (kds);
+		waveKids.Add (waveKid);
 	}
 
 
 
-	public void InitCall (Spawner.SpawnMode spwnmd)
+	public void InitCall (Spawner.SpawnMode spawnMode)
 	{
 		hitString = "";
 		//for main parent to call & start children
@@ -149,7 +149,7 @@ public class WaveMovement : MonoBehaviour
 		hasRegistered = false;
 		deactivated = false;
 		initialised = true;
-		mySpawnMode = spwnmd;
+		mySpawnMode = spawnMode;
 
 
 		//method for mixing prefabs
@@ -254,7 +254,7 @@ public class WaveMovement : MonoBehaviour
 		CheckSlowMode ();
 	}
 
-	public void KidsCall (bool kParented, Spawner.SpawnMode spwnmd)
+	public void KidsCall (bool kParented, Spawner.SpawnMode spawnMode)
 	{
 		hitString = "";
 		//for main parent to call & start children
@@ -269,7 +269,7 @@ public class WaveMovement : MonoBehaviour
 		initialised = true;
 		hasRegistered = false;
 
-		mySpawnMode = spwnmd;
+		mySpawnMode = spawnMode;
 		bombForceFactor = myWaveParentScript.bombForceFactor;
 
 
