@@ -86,10 +86,10 @@ public class People : ObjectsClass
     /// <summary>
     /// Registers the cage, i.e. register a callable cage which is not manipulated already.
     /// </summary>
-    /// <param name="cge">The callable cage.</param>
-    public void RegisterCage(CageController cge)
+    /// <param name="cageController">The callable cage.</param>
+    public void RegisterCage(CageController cageController)
     {
-        cageCont = cge;
+        cageCont = cageController;
         // Decage is called on the cage right when it is registered, so it begins released.
         cageCont.Decage();
     }
@@ -131,10 +131,10 @@ public class People : ObjectsClass
     /// <summary>
     /// This is called by this and from CarBrain.  UFO-Related actions.
     /// </summary>
-    /// <param name="subspwn"></param>
-    public void SpawnAvatarChange(SubSpawner subspwn)
+    /// <param name="spawner"></param>
+    public void SpawnAvatarChange(SubSpawner spawner)
     {
-        subSpawner = subspwn;
+        subSpawner = spawner;
         randomAvaScript.AvatarGroupMode = subSpawner.peopleAvatarGroupMode;
         randomAvaScript.avatarSubNumber = subSpawner.peopleSubNumber;
         randomAvaScript.ChangeAvatar();
@@ -175,10 +175,10 @@ public class People : ObjectsClass
     /// <summary>
     /// Overload which receives the type as int.
     /// </summary>
-    /// <param name="typ">An index of the avatar group.</param>
-    public void ReceiveIntType(int typ)
+    /// <param name="avatarGroup">An index of the avatar group.</param>
+    public void ReceiveIntType(int avatarGroup)
     {
-        myType = (MaterialProvider.AVATARGROUPS)Enum.ToObject(typeof(MaterialProvider.AVATARGROUPS), typ);
+        myType = (MaterialProvider.AVATARGROUPS)Enum.ToObject(typeof(MaterialProvider.AVATARGROUPS), avatarGroup);
         avt[0] = (int)myType;
     }
 
@@ -186,10 +186,10 @@ public class People : ObjectsClass
     /// Overload which receives the avatar group as the designated enum type. For code cross checks
     /// and safety and clarity in calling parameters.
     /// </summary>
-    /// <param name="typ">An avatar group.</param>
-    public void ReceiveType(MaterialProvider.AVATARGROUPS typ)
+    /// <param name="avatarGroup">An avatar group.</param>
+    public void ReceiveType(MaterialProvider.AVATARGROUPS avatarGroup)
     {
-        myType = typ;
+        myType = avatarGroup;
         avt[0] = (int)myType;
     }
 
