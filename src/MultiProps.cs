@@ -41,8 +41,8 @@ public class MultiProps : ObjectsClass
         // The prop is reparented under the spawn root before the force, so it flies loose.
         transform.parent = Persistence.SPAWNATTACH;
         Vector3 forcePower = new Vector3(GRND.Range(-10, -1), GRND.Range(-5, 5), GRND.Range(-2, 2));
-        float xx = 5.1f;
+        float offsetRange = 5.1f;
         // The force is applied at a random point within 5.1 units, which makes the prop tumble.
-        rb.AddForceAtPosition(forcePower * 400, transform.position + new Vector3(GRND.Range(-xx , xx), GRND.Range(-xx, xx), GRND.Range(-xx, xx)));
+        rb.AddForceAtPosition(forcePower * 400, transform.position + new Vector3(GRND.Range(-offsetRange , offsetRange), GRND.Range(-offsetRange, offsetRange), GRND.Range(-offsetRange, offsetRange)));
     }
 }

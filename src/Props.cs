@@ -76,9 +76,9 @@ public class Props : ObjectsClass
 
         //we move them up
         Vector3 Force = new Vector3(GRND.Range(-10, -1), GRND.Range(-5, 5), GRND.Range(-2, 2)); // sure they are on some belt or any base plane thing
-        float factr = 5.1f;
+        float offsetRange = 5.1f;
         // Example: x = -5 gives -2000 on x, applied up to 5.1 units off center so the prop
         // tumbles.
-        rb.AddForceAtPosition(Force * 400f, this.transform.position + new Vector3(GRND.Range(-factr, factr), GRND.Range(-factr, factr), GRND.Range(-factr, factr)));
+        rb.AddForceAtPosition(Force * 400f, this.transform.position + new Vector3(GRND.Range(-offsetRange, offsetRange), GRND.Range(-offsetRange, offsetRange), GRND.Range(-offsetRange, offsetRange)));
     }
 }

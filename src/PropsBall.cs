@@ -102,8 +102,8 @@ public class PropsBall : ObjectsClass
 
         // this makes it spin
         Vector3 Force = new Vector3(GRND.Range(-10, -1), GRND.Range(1, 20), 0f);
-        float factr = 20.1f;
+        float spinRange = 20.1f;
         // Each axis gets a random spin of up to ±20.1.
-        rb.angularVelocity = new Vector3(GRND.Range(-factr, factr), GRND.Range(-factr, factr), GRND.Range(-factr, factr));
+        rb.angularVelocity = new Vector3(GRND.Range(-spinRange, spinRange), GRND.Range(-spinRange, spinRange), GRND.Range(-spinRange, spinRange));
     }
 }
