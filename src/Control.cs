@@ -561,10 +561,10 @@ public class Control : MonoBehaviour {
 	}
 
 	private void CheckUnlocks() {
-		UnlockModule_Base[] ubs = StatisticsManager.Instance.gameObject.GetComponentsInChildren<UnlockModule_Base>();
+		UnlockModule_Base[] unlockModules = StatisticsManager.Instance.gameObject.GetComponentsInChildren<UnlockModule_Base>();
 		
-		foreach (UnlockModule_Base ub in ubs) {
-			ub.WaveDone();
+		foreach (UnlockModule_Base unlockModule in unlockModules) {
+			unlockModule.WaveDone();
 		}
 	}
 	

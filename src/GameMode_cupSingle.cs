@@ -57,16 +57,16 @@ public class GameMode_cupSingle : GameMode {
 		// playersInGame takes it.
 		if( Control.Instance.currentPlayers == 1 ) {
 			Control.Instance.stopOverride = true;
-			for( int xx = 0; xx < Control.Instance.playersInGame.Length; xx++ ) {
-				if( Control.Instance.playersInGame[xx] == 1 ) {
-					Control.Instance.roundWinner = xx;
+			for( int i = 0; i < Control.Instance.playersInGame.Length; i++ ) {
+				if( Control.Instance.playersInGame[i] == 1 ) {
+					Control.Instance.roundWinner = i;
 					Control.Instance.shakeOverride = true;
-					Persistence.PLAYERSCORE[xx]++;
+					Persistence.PLAYERSCORE[i]++;
 					// Reaching the target ends the whole cup and returns so the round-over screen
 					// below is not shown as well.
-					if(Persistence.PLAYERSCORE[xx] >= scoreTarget) {
+					if(Persistence.PLAYERSCORE[i] >= scoreTarget) {
                         showLastWordsBubble = false;
-						Control.Instance.gameWinner = xx;
+						Control.Instance.gameWinner = i;
 						Persistence.roundEndStatus = Persistence.StatusType.gameOver;
 						Control.Instance.shakeOverride = false;
 						Control.Instance.GameOver();
