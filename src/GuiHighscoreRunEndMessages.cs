@@ -61,11 +61,11 @@ public class GuiHighscoreRunEndMessages : MonoBehaviour {
 		StopCountdown();
 	}
 	
-	public void SetPanelTitle(string tit, bool flicker){
+	public void SetPanelTitle(string titleText, bool flicker){
 		
 		// An empty title hides the upper block; only ShowPanel turns it back on, so set the texts
 		// after ShowPanel.
-		if(tit == string.Empty){
+		if(titleText == string.Empty){
 			upper.SetActive(false);
 		}
 		
@@ -75,7 +75,7 @@ public class GuiHighscoreRunEndMessages : MonoBehaviour {
 		else{
 			title.gameObject.GetComponent<UGUI_ImageColorFlickr>().enabled = false;
 		}
-		title.text = tit;
+		title.text = titleText;
 	}
 	
 	public void SetPanelDescription(string desc, bool flicker){

@@ -43,8 +43,8 @@ public class GuiMultiplayerEndMessages : MonoBehaviour {
 		panel.SetActive(false);
 	}
 	
-	public void SetTitle(string tit){
-		title.text = tit;
+	public void SetTitle(string titleText){
+		title.text = titleText;
 	}
 
 	public void SetDescription(string desc){
