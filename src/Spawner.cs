@@ -54,9 +54,9 @@ public class Spawner : MonoBehaviour {
 	bool firstGo=true;
 
 
-	public void AddUnlock(int unlck)
+	public void AddUnlock(int obstacleIndex)
 	{
-		unlockQueue.Add(unlck);
+		unlockQueue.Add(obstacleIndex);
 	}
 		
 	void Awake() 
@@ -65,16 +65,16 @@ public class Spawner : MonoBehaviour {
 		CURRENTSLOWDOWSEED=-1;
 		spawnProbCounter=GameSettings.SPAWNER_SLOWPROB;
 		coinSpawnCounter=GameSettings.SPAWNER_COINPROB;
-		List<int> uList=WaveUnlocks.Instance.GetNextUnlockOrder();
+		List<int> unlockOrder=WaveUnlocks.Instance.GetNextUnlockOrder();
 		for(int i=0;i<obstacles.Length;i++)
 		{
 			// Obstacles without a matching unlock entry are skipped.
-			if(i<uList.Count)
+			if(i<unlockOrder.Count)
 			{
-				int ui=uList[i];
-				// Maps each unlock wave number to an obstacle name; uList values must be below
+				int unlockWave=unlockOrder[i];
+				// Maps each unlock wave number to an obstacle name; unlockOrder values must be below
 				// 100, the array size.
-				obstacleUnlockWavesList[ui]=obstacles[i].name;
+				obstacleUnlockWavesList[unlockWave]=obstacles[i].name;
 			}
 		}
 	}
