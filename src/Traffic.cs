@@ -24,8 +24,8 @@ public class Traffic : MonoBehaviour {
 	/// A null spawner despawns the car, but setup still continues and leaves initialised true;
 	/// Update then despawns because the spawner is null.
 	/// </summary>
-	public void Init(TrafficSpawner my){
-		if(my == null){
+	public void Init(TrafficSpawner trafficSpawner){
+		if(trafficSpawner == null){
 			DoDespawn();
 		}
 
@@ -33,7 +33,7 @@ public class Traffic : MonoBehaviour {
 
 		myForcedSpeed = -1;
 		trans = transform;
-		mySpawner = my;
+		mySpawner = trafficSpawner;
 		mySpeed = 5;
 		myForcedSpeedWaitCounter = -1;
 

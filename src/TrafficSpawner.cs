@@ -99,11 +99,11 @@ public class TrafficSpawner : MonoBehaviour
         }
     }
 
-    void SpawnFunction(Transform spwn)
+    void SpawnFunction(Transform trafficPrefab)
     {
         // Requires a pool named "Assets" that holds every traffic prefab and the protesters, and
         // each prefab must carry a Traffic component.
-        spawnee = PathologicalGames.PoolManager.Pools["Assets"].Spawn(spwn);
+        spawnee = PathologicalGames.PoolManager.Pools["Assets"].Spawn(trafficPrefab);
         Persistence.AddSpawn(spawnee);
         spawnee.GetComponent<Traffic>().Init(this);
         spawnee.position = transform.position;
