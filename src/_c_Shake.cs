@@ -76,11 +76,11 @@ public class _c_Shake : MonoBehaviour
 	}
 	
 	
-	public void StartShake (float intensi, float decay) 
+	public void StartShake (float intensity, float decay) 
 	{
 		originPosition = transform.position;
 		originRotation = transform.rotation;
-		shake_intensity = intensi;
+		shake_intensity = intensity;
 		shake_decay = decay;
 	}
 	
