@@ -22,7 +22,7 @@ public class StepSequencer : MonoBehaviour
     #endregion
     
     // "beat per minute", used to synchronize the sequencer with the music track
-    public float bmp = 120.0f;
+    public float bpm = 120.0f;
     
     // the master audio track to which the beat is synchronised
     public AudioClip syncLoop;
@@ -52,11 +52,11 @@ public class StepSequencer : MonoBehaviour
         syncAudioSource.loop = true;
         // The loop is sped up relative to 120 bpm, so syncLoop is assumed to be a one-bar loop
         // authored at 120 bpm.
-        syncAudioSource.pitch = bmp / 120f;
+        syncAudioSource.pitch = bpm / 120f;
         syncAudioSource.Play();
 
         // The length of one 4/4 bar in seconds. At 120 bpm that is 60/120*4 = 2 s.
-        cycleDuration = 60.0f/bmp*4.0f;
+        cycleDuration = 60.0f/bpm*4.0f;
     }
     #endregion
     #region register
