@@ -128,7 +128,7 @@ public class StepSequencer : MonoBehaviour
                 
                 // Time left until the step boundary. For example, with nStep 3.6 and upcoming step
                 // 4 at 2 s per bar, the delay is 0.4/16*2 = 0.05 s. This is passed to PlayDelayed.
-                offset = (upComingStep - nStep)/16*cycleDuration;
+                offset = (upComingStep - nStep)/STEP_COUNT*cycleDuration;
                 UpdateStepRegister(offset);
             }
         }
