@@ -332,11 +332,11 @@ public class Tutorial_Jumping : TutorialBaseClass
         }
 	}
 
-	void SetHidelist(bool mode)
+	void SetHidelist(bool active)
 	{
 		foreach(GameObject g in hideList)
 		{
-			g.SetActive (mode);
+			g.SetActive (active);
 		}
 	}
 
