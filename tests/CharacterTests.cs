@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 and 5 of issue 9: change and shuffle characters on the start screen, pick one from the collection.
+/// Change and shuffle characters on the start screen, pick one from the collection.
 /// Two town folks come with a fresh save; the prefs lines add cards of other classes.
 /// </summary>
 public class CharacterTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 6 of issue 9: each class's perk acts as its PlayerClass* says, grouped by the kind of perk: jumps (Naked,
+/// Each class's perk acts as its PlayerClass* says, grouped by the kind of perk: jumps (Naked,
 /// Sports, Glide), music (Subculture), run start (Superheroes, Law enforcers), smashes (Undead, Aliens, Faith,
 /// Gamedev) counted in stats.classActions; the weather classes are in WeatherTests. Each test owns only the
 /// cards of the class tried, so every player is of that class.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 9 of the high-score run (issue 8): a cherry (bank.powerUps) buys a power-up on the start screen
+/// The high-score run's power-ups: a cherry (bank.powerUps) buys a power-up on the start screen
 /// through the cherry button and the overlay's power-up selection; it holds for the next run.
 /// </summary>
 public class PowerupTests

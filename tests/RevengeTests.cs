@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 3 of issue 9: revenge, where dead players fire shells, bombs or (basketball) balls from behind their lanes.</summary>
+/// <summary>Revenge, where dead players fire shells, bombs or (basketball) balls from behind their lanes.</summary>
 public class RevengeTests
 {
 	static SuperTrolling Troll(int player) => CreatePlayers.Instance.playersList[player].GetComponent<SuperTrolling>();
