@@ -253,7 +253,7 @@ public class PlayerClass : MonoBehaviour
     /// </summary>
     public void ShrinkAgain()
     {
-        tween = ((Component)pID.innerDude).transform.DOScaleZ(1, dur).SetEase(ease).SetId(666); //fake bounce
+        tween = pID.innerDude.DOScaleZ(1, dur).SetEase(ease).SetId(666); //fake bounce
     }
 
     public virtual void AirJump()
@@ -273,8 +273,8 @@ public class PlayerClass : MonoBehaviour
     }
     public void DoReplayJump()
     {
-        ((Component)this.pID.innerDude).transform.localScale = new Vector3(1f, 1f, this.jumpStartScale);
-        this.tween = ((Component)this.pID.innerDude).transform.DOScaleZ(this.jumpMaxScale, this.inDur).SetEase(this.ease).SetId(666).OnComplete(new TweenCallback(this.ShrinkAgain));
+        pID.innerDude.localScale = new Vector3(1f, 1f, jumpStartScale);
+        tween = pID.innerDude.DOScaleZ(jumpMaxScale, inDur).SetEase(ease).SetId(666).OnComplete(ShrinkAgain);
         myPlayerController.touchMode = PlayerController.TouchMode.jumping;
         rb.velocity = jumpVelocity;
     }
@@ -321,8 +321,8 @@ public class PlayerClass : MonoBehaviour
             {
                 return;
             }
-            ((Component)this.pID.innerDude).transform.localScale = new Vector3(1f, 1f, this.jumpStartScale);
-            this.tween = ((Component)this.pID.innerDude).transform.DOScaleZ(this.jumpMaxScale, this.inDur).SetEase(this.ease).SetId(666).OnComplete(new TweenCallback(this.ShrinkAgain));
+            pID.innerDude.localScale = new Vector3(1f, 1f, jumpStartScale);
+            tween = pID.innerDude.DOScaleZ(jumpMaxScale, inDur).SetEase(ease).SetId(666).OnComplete(ShrinkAgain);
             myPlayerController.touchMode = PlayerController.TouchMode.jumping;
             rb.velocity = jumpVelocity;
             SoundManager.Instance.BeatPlay("jump003", 0f, myPitch);
