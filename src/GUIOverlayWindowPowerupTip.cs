@@ -6,10 +6,6 @@ using TMPro;
 /// </summary>
 public class GUIOverlayWindowPowerupTip : MonoBehaviour 
 {
-	public GUIOverlayWindowPowerupTip()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 	

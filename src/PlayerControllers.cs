@@ -11,10 +11,6 @@ public class PlayerClassDoglikes : PlayerClass
 {
     int waveskip;
 
-    public PlayerClassDoglikes()
-    {
-    }
-
     void ClassPerkInitsInGame()
     {
     }
@@ -48,8 +44,6 @@ public class PlayerClassFaith : PlayerClass
     int numPlayers;
     string resurrectSFX = "resurrect08";
     int[] faithAVT = new int[2];
-
-    public PlayerClassFaith() { }
 
 
     /// <summary>
@@ -148,11 +142,6 @@ public class PlayerClassGamedev : PlayerClass
 
     string[] glitchy = new string[] { "GL1-004", "GL1-059", "GL1-070" };
 
-    public PlayerClassGamedev()
-    {
-
-    }
-
     public override void DoSmashed(People scr) //smashed something
     {
 
@@ -232,9 +221,6 @@ public class PlayerClassGlide : PlayerClass
 
     bool isStanding = true;
 
-    public PlayerClassGlide()
-    {
-    }
     
     //Code magic - make player glide after touching while jumping
 
@@ -336,8 +322,6 @@ public class PlayerClassGlide : PlayerClass
 
 public class PlayerClassGlitchfield : PlayerClass
 {
-    public PlayerClassGlitchfield() { }
-
     void ClassPerkInitsInGame()
     {
 
@@ -365,8 +349,6 @@ public class PlayerClassGlitchfield : PlayerClass
 /// </summary>
 public class PlayerClassLawEnforcers : PlayerClass
 {
-    public PlayerClassLawEnforcers() { }
-
 
     void ClassPerkInits()
     {
@@ -401,10 +383,6 @@ public class PlayerClassNaked : PlayerClass
     int waveskip;
 
     float jumpVelStore;
-
-    public PlayerClassNaked()
-    {
-    }
 
     void ClassPerkInitsInGame()
     {
@@ -457,8 +435,6 @@ public class PlayerClassSports : PlayerClass
     float rootXLimit = 90f;
 
     global::DG.Tweening.Ease turnEase = global::DG.Tweening.Ease.Linear;
-
-    public PlayerClassSports() { }
 
 
     void ClassPerkInits()
@@ -620,10 +596,6 @@ public class PlayerClassSports : PlayerClass
 
 public class PlayerClassSubculture : PlayerClass
 {
-    public PlayerClassSubculture()
-    {
-    }
-
     public override void LateAwake()
     {
 
@@ -645,10 +617,6 @@ public class PlayerClassSubculture : PlayerClass
 public class PlayerClassSuperheroes : PlayerClass
 {
     int waveskip;
-
-    public PlayerClassSuperheroes()
-    {
-    }
 
     /// <summary>
     /// Superheroes class: starts the run further into the waves, unless the player is a continue
@@ -687,9 +655,6 @@ public class PlayerClassSuperheroes : PlayerClass
 
 public class PlayerClassTownfolks : PlayerClass
 {
-    public PlayerClassTownfolks()
-    {
-    }
     public override void LateAwake()
     {
         EnvironmentManager.Instance.ChangePlayerWeatherTo(EnvironmentManager.Type.sunny, pID.myPlayerNum, avt);
@@ -720,8 +685,6 @@ public class PlayerClassUndead : PlayerClass
     float rootXLimit = 90f;
 
     GameObject[] parts = new GameObject[4];
-
-    public PlayerClassUndead() { }
 
 
     public override void DoSmashed(People scr) //smashed something
