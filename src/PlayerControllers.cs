@@ -422,7 +422,7 @@ public class PlayerClassSports : PlayerClass
 {
     float higherJumpPercentage;
     Transform sportsTurnRoot;
-    global::DG.Tweening.Tween tween;
+    Tween tween;
     float lastYVel;
     public bool highestPointReached;
     float xLimit;
@@ -434,7 +434,7 @@ public class PlayerClassSports : PlayerClass
 
     float rootXLimit = 90f;
 
-    global::DG.Tweening.Ease turnEase = global::DG.Tweening.Ease.Linear;
+    Ease turnEase = Ease.Linear;
 
 
     void ClassPerkInits()
@@ -669,7 +669,7 @@ public class PlayerClassUndead : PlayerClass
 {
     float higherJumpPercentage;
     Transform sportsTurnRoot;
-    global::DG.Tweening.Tween tween;
+    Tween tween;
     float lastYVel;
     public bool highestPointReached;
     float xLimit;
