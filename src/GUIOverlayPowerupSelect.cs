@@ -18,8 +18,8 @@ public class GUIOverlayPowerupSelect : MonoBehaviour
 	private void TranslatePanel()
 	{
 		GuiOverlayWindowManager.Instance.HidePanelOnly();
-		okButton.SetActive(value: false);
-		useButton.SetActive(value: true);
+		okButton.SetActive(false);
+		useButton.SetActive(true);
 		turnRoot.DORewind();
 	}
 
@@ -35,7 +35,7 @@ public class GUIOverlayPowerupSelect : MonoBehaviour
 	/// </summary>
 	public void TurnDone()
 	{
-		okButton.SetActive(value: true);
+		okButton.SetActive(true);
 	}
 
 	public void PressDiscardButton()
@@ -53,8 +53,8 @@ public class GUIOverlayPowerupSelect : MonoBehaviour
 	{
 		PowerupManager.Instance.SelectRandomPowerUp();
 		card.SetCard();
-		useButton.SetActive(value: false);
+		useButton.SetActive(false);
 		turnRoot.DOPlay();
-		GuiOverlayWindowManager.Instance.closeButton.SetActive(value: false);
+		GuiOverlayWindowManager.Instance.closeButton.SetActive(false);
 	}
 }
