@@ -41,7 +41,7 @@ public class OnBoarding_Skill : UnlockModule_Base
 
     private string tutText;
 
-    private int tempInt;
+    private int shoutIndex;
 
     private int actionsTriggered;
 
@@ -155,12 +155,12 @@ public class OnBoarding_Skill : UnlockModule_Base
             }
             else
             {
-                this.tempInt = this.currentPlayer.cooldownWavesLeft - 1;
-                if (this.tempInt < 0)
+                this.shoutIndex = this.currentPlayer.cooldownWavesLeft - 1;
+                if (this.shoutIndex < 0)
                 {
-                    this.tempInt = 0;
+                    this.shoutIndex = 0;
                 }
-                this.tutText = this.GetShout(this.tempInt);
+                this.tutText = this.GetShout(this.shoutIndex);
             }
             InGameBubbleManager.Instance.ShowPlayerSpecificText(this.currentPlayer, this.tutText);
             InGameBubbleManager.Instance.HideAfter(3f);
@@ -329,7 +329,7 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// Saves the current weather before switching to the tutorial look, so the later restore can
     /// put it back.
     /// </summary>
-    private void AcivateSkillTutorial()
+    private void ActivateSkillTutorial()
     {
         AnalyticsManager.Instance.StartPowerTutorial();
         GuiWaveAnnounce.blockWaveAnnounce = true;
@@ -439,17 +439,17 @@ public class OnBoarding_Skill : UnlockModule_Base
         this.frameCounter = 0;
         this.skillTutorialActive = false;
         this.mode = OnBoarding_Skill.STEPS.none;
-        bool flag = false;
+        bool anyPlayerAllowed = false;
             for (int j = 0; j < CreatePlayers.Instance.playersList.Count; j++)
             {
                 if (this.IsPlayerAllowed(CreatePlayers.Instance.playersList[j]))
                 {
-                    flag = true;
+                    anyPlayerAllowed = true;
                 }
             }
-        if (flag)
+        if (anyPlayerAllowed)
         {
-            this.AcivateSkillTutorial();
+            this.ActivateSkillTutorial();
         }
         else
         {
