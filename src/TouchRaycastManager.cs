@@ -19,7 +19,7 @@ public class TouchRaycastManager : MonoBehaviour {
 
 	Vector2 swipeDir;
 
-	private float dragTreshhold = 15f;
+	private float dragThreshold = 15f;
 	/// <summary>
 	/// Lane colliders sit on layer 27; their tag must parse as a number 0 to 7 to index the touch
 	/// arrays.
@@ -33,7 +33,7 @@ public class TouchRaycastManager : MonoBehaviour {
 	private PointerEventData ped = new PointerEventData(null);
 	private List<RaycastResult> results;
 	private GraphicRaycaster gr;
-	int result = 0;
+	int touchedPlayer = 0;
 
 
 	Vector2 lastPos;
@@ -74,30 +74,30 @@ public class TouchRaycastManager : MonoBehaviour {
 			}
 
 
-			result = int.Parse(rayHitInfo.collider.tag);
+			touchedPlayer = int.Parse(rayHitInfo.collider.tag);
 			// Only the first touch per lane per frame is recorded.
-			if(!isTouching[result]){
-				isTouching[result] = true;
-				screenTouchPos[result] = pos;
+			if(!isTouching[touchedPlayer]){
+				isTouching[touchedPlayer] = true;
+				screenTouchPos[touchedPlayer] = pos;
 
 				// A drag is only measured if the lane was also touched last frame.
-				if(lastScreenTouchPos[result].magnitude != 0){
+				if(lastScreenTouchPos[touchedPlayer].magnitude != 0){
 
 					// Only vertical movement counts: x is zeroed on both points, so a swipe must
 					// move more than 15 pixels in y.
 					pos.x = 0;
 
-					lastPos = lastScreenTouchPos[result];
+					lastPos = lastScreenTouchPos[touchedPlayer];
 					lastPos.x = 0;
 					swipeDir = pos - lastPos;
 
-					if(swipeDir.magnitude > dragTreshhold){
-						justDragged[result] = true;
-						swipeDirection[result] = swipeDir;
+					if(swipeDir.magnitude > dragThreshold){
+						justDragged[touchedPlayer] = true;
+						swipeDirection[touchedPlayer] = swipeDir;
 					}
 					
 				}else{
-					justDragged[result] = false;
+					justDragged[touchedPlayer] = false;
 				}
 				
 			}
