@@ -74,7 +74,7 @@ public class PlayerController : MonoBehaviour
 
     public PlayerTouchRaycastArea newZone;
 
-    PlayerIdentifier myPlayerIDentifier;
+    PlayerIdentifier myPlayerIdentifier;
 
     public bool isReplayGhost;
 
@@ -120,7 +120,7 @@ public class PlayerController : MonoBehaviour
     {
         selectType.SetActive(false);
 
-        myPlayerIDentifier = GetComponent<PlayerIdentifier>();
+        myPlayerIdentifier = GetComponent<PlayerIdentifier>();
 
         dragDetectionWait = selectDragDetectionWait;
 
@@ -218,9 +218,9 @@ public class PlayerController : MonoBehaviour
         BroadcastMessage("KillOldAvatar", SendMessageOptions.DontRequireReceiver);
     }
 
-    public void MakeGhost(bool mde)
+    public void MakeGhost(bool asGhost)
     {
-        if (mde) 
+        if (asGhost) 
         {
             gameObject.layer = 19;
         }
@@ -354,7 +354,7 @@ public class PlayerController : MonoBehaviour
 
             if (Control.TOUCHDEVICE == false && Control.Instance.mode == Control.State.startscreen && safetyWait > 1f)
             {
-                myPlayerIDentifier.ChangeAvatar("UP");
+                myPlayerIdentifier.ChangeAvatar("UP");
             }
         }
         else
@@ -374,7 +374,7 @@ public class PlayerController : MonoBehaviour
 
                 if (Persistence.CHARSELECTMODE)
                 {
-                    GameCharacterSelectionManager.Instance.SelectCharacter(myPlayerNum, myPlayerIDentifier.avt);
+                    GameCharacterSelectionManager.Instance.SelectCharacter(myPlayerNum, myPlayerIdentifier.avt);
                     dragDetectionCounter = 0f;
                     touchMode = TouchMode.released;
                     return;
@@ -395,13 +395,13 @@ public class PlayerController : MonoBehaviour
 
         touchMode = TouchMode.released;
 
-        if (myPlayerIDentifier != null)
+        if (myPlayerIdentifier != null)
         {
-            if (myPlayerIDentifier.plc != null)
+            if (myPlayerIdentifier.plc != null)
             {
-                if (myPlayerIDentifier.plc.jumping)
+                if (myPlayerIdentifier.plc.jumping)
                 {
-                    myPlayerIDentifier.plc.DoRelease();
+                    myPlayerIdentifier.plc.DoRelease();
                 }
             }
         }
@@ -453,7 +453,7 @@ public class PlayerController : MonoBehaviour
             if (!replayJump)
             {
                 replayJump = true;
-                myPlayerIDentifier.plc.DoReplayJump();
+                myPlayerIdentifier.plc.DoReplayJump();
             }
         }
 
@@ -479,7 +479,7 @@ public class PlayerController : MonoBehaviour
 
         if (!replayJump)
         {
-            myPlayerIDentifier.plc.ReplayJumpHeight();
+            myPlayerIdentifier.plc.ReplayJumpHeight();
         }
         }
 
@@ -504,7 +504,7 @@ public class PlayerController : MonoBehaviour
 
                 if (Persistence.CHARSELECTMODE)
                 {
-                    GameCharacterSelectionManager.Instance.SelectCharacter(myPlayerNum, myPlayerIDentifier.avt);
+                    GameCharacterSelectionManager.Instance.SelectCharacter(myPlayerNum, myPlayerIdentifier.avt);
 
                     return;
                 }
@@ -653,7 +653,7 @@ public class PlayerController : MonoBehaviour
             BroadcastMessage("GameOverDespawn", SendMessageOptions.DontRequireReceiver);
             InGameBubbleManager.Instance.DeletePlayer(this);
 
-            myPlayerIDentifier.DeleteThisPlayer();
+            myPlayerIdentifier.DeleteThisPlayer();
 
             if (GetComponent<SuperTrolling>() != null)
             {
