@@ -280,10 +280,10 @@ public class PlayerIdentifier : MonoBehaviour
     {
         shapeShiftAction = true;
         shiftStatus = ShapeShift.ready;
-        RandomAvatarViz a1 = innerDude.GetComponent<RandomAvatarViz>();
-        if (a1 != null)
+        RandomAvatarViz viz = innerDude.GetComponent<RandomAvatarViz>();
+        if (viz != null)
         {
-            SwapToAvt(a1.avatar.transform, originalAvt);
+            SwapToAvt(viz.avatar.transform, originalAvt);
         }
         else
         {
@@ -490,17 +490,17 @@ public class PlayerIdentifier : MonoBehaviour
     /// </summary>
     private int GetAvatarIndex(int[] findAvt)
     {
-        int retunNum = -1;
+        int foundIndex = -1;
         for (int i = 0; i < CharacterClassData.Instance.UserAvatars.Count; i++)
         {
             int[] tmpAvatar = CharacterClassData.Instance.UserAvatars[i];
             if (tmpAvatar[0] == findAvt[0] && tmpAvatar[1] == findAvt[1])
             {
-                retunNum = i;
+                foundIndex = i;
                 break;
             }
         }
-        return retunNum;
+        return foundIndex;
     }
     /// <summary>
     /// Circular search from fromAvt's index plus offset, moving by dir (+1 or -1), for a slot whose

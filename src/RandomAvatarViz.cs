@@ -217,8 +217,8 @@ public class RandomAvatarViz : MonoBehaviour
             if (AvatarGroupMode == MaterialProvider.AVATARGROUPS.RANDOMWEIGHTED)
             {
                 // Index 0 of AvailableRandoms can never be picked, since the range starts at 1.
-                int selex = GRND.SeedRange(1, CharacterClassData.Instance.AvailableRandoms.Count);
-                myAVT = CharacterClassData.Instance.AvailableRandoms[selex];
+                int randomIndex = GRND.SeedRange(1, CharacterClassData.Instance.AvailableRandoms.Count);
+                myAVT = CharacterClassData.Instance.AvailableRandoms[randomIndex];
                 tmpRange = MaterialProvider.AVATARGROUPLIST[myAVT[0]];
 
                 spawnAvatar = tmpRange[myAVT[1]];
