@@ -67,7 +67,7 @@ public class CreatePlayers : MonoBehaviour {
 	int selectedPlayerPosition;
 	bool showNewPlayer;
 	
-	public void AnnounceSelectedCharcter(int which) {
+	public void AnnounceSelectedCharacter(int which) {
 		selectedPlayerPosition = which;
 		showNewPlayer = true;
 	}

@@ -51,7 +51,7 @@ public class CrewManager : MonoBehaviour
 			return;
 
 		Persistence.Instance.SetLastCharacter(selectedAvt, selectedSlot);
-		CreatePlayers.Instance.AnnounceSelectedCharcter(selectedSlot);
+		CreatePlayers.Instance.AnnounceSelectedCharacter(selectedSlot);
 		EnvironmentManager.Instance.ForcePlayerWeather(selectedAvt);
 		selectedSlot = -1;
 	}
