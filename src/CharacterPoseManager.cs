@@ -9,7 +9,7 @@ public class CharacterPoseManager : MonoBehaviour
 	void OnEnable ()
 	{
 		// Every enable resets to the first pose.
-		SetPose(0);
+		SetPose(PlayerPose.Pose.stand);
 	}
 	
 	public void SetPose(int which)

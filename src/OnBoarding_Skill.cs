@@ -266,19 +266,19 @@ public class OnBoarding_Skill : UnlockModule_Base
         {
             return false;
         }
-        if (pid.myClassSet.classId == 18)
+        if (pid.myClassSet.classId == (int)MaterialProvider.AVATARGROUPS.COINDOUBLER)
         {
             return false;
         }
-        if (pid.myClassSet.classId == 10)
+        if (pid.myClassSet.classId == (int)MaterialProvider.AVATARGROUPS.FAITH)
         {
             return false;
         }
-        if (pid.myClassSet.classId == 2)
+        if (pid.myClassSet.classId == (int)MaterialProvider.AVATARGROUPS.ALIENS)
         {
             return false;
         }
-        if (pid.myClassSet.classId == 3)
+        if (pid.myClassSet.classId == (int)MaterialProvider.AVATARGROUPS.ARMY)
         {
             return false;
         }

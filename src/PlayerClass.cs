@@ -346,7 +346,7 @@ public class PlayerClass : MonoBehaviour
         {
             pID.availableClassDudes = 1;
         }
-        pID.myShapeShiftLevel = CharacterClassData.Instance.ReturnClassCount(2);
+        pID.myShapeShiftLevel = CharacterClassData.Instance.ReturnClassCount((int)MaterialProvider.AVATARGROUPS.ALIENS);
         SetSkillLevel();
         
         if (myClassSet.type == CharacterClassDataSet.CharacterClassType.skills || myClassSet.type == CharacterClassDataSet.CharacterClassType.enviro || myClassSet.type == CharacterClassDataSet.CharacterClassType.music)
@@ -532,7 +532,7 @@ public class PlayerClass : MonoBehaviour
         }
 
         // Class id 18 never starts a cooldown from the generic smash.
-        if (myClassSet.coolDownSkill && avt[0] != 18)
+        if (myClassSet.coolDownSkill && avt[0] != (int)MaterialProvider.AVATARGROUPS.COINDOUBLER)
         {
             TriggerCooldown();
         }

@@ -85,7 +85,7 @@ public class PlayerIdentifier : MonoBehaviour
     public void EnableShapeshift()
     {
         shiftStatus = ShapeShift.ready;
-        myShapeShiftLevel = CharacterClassData.Instance.ReturnClassCount(2);
+        myShapeShiftLevel = CharacterClassData.Instance.ReturnClassCount((int)MaterialProvider.AVATARGROUPS.ALIENS);
     }
     /// <summary>
     /// Picks the starting avatar in order: the spawn-supplied avatar, then the last saved character
@@ -210,7 +210,7 @@ public class PlayerIdentifier : MonoBehaviour
         if (shiftStatus == ShapeShift.ready)
         {
             // Class 0 of value 2 and the player's own class never trigger a shapeshift.
-            if (scr.avt[0] != 2)
+            if (scr.avt[0] != (int)MaterialProvider.AVATARGROUPS.ALIENS)
             {
                 if (scr.avt[0] != avt[0])
                 {
