@@ -50,9 +50,7 @@ public class CreatePlayers : MonoBehaviour {
 	
 	public int GetCenterPlayer() {
 		
-		int center = Control.PLAYERS/2-1;
-		
-		return center;
+		return Control.PLAYERS/2-1;
 		
 	} 
 	
