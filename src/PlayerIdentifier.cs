@@ -473,7 +473,7 @@ public class PlayerIdentifier : MonoBehaviour
         int num = GRND.Range(0, CharacterClassData.Instance.UserAvatars.Count);
         tmpAvt = CharacterClassData.Instance.UserAvatars[num];
 
-        int newNum = SearchForNextAvailableAvatarUpwards(tmpAvt, 0, 1);
+        int newNum = SearchForNextAvailableAvatar(tmpAvt, 0, 1);
         tmpAvt = CharacterClassData.Instance.UserAvatars[newNum];
         avt[0] = tmpAvt[0];
         avt[1] = tmpAvt[1];
@@ -506,7 +506,7 @@ public class PlayerIdentifier : MonoBehaviour
     /// Circular search from fromAvt's index plus offset, moving by dir (+1 or -1), for a slot whose
     /// count is above zero. Returns -1 after a full loop.
     /// </summary>
-    private int SearchForNextAvailableAvatarUpwards(int[] fromAvt, int offset, int dir)
+    private int SearchForNextAvailableAvatar(int[] fromAvt, int offset, int dir)
     {
         int searchNum = GetAvatarIndex(fromAvt);
         searchNum += offset;
@@ -579,7 +579,7 @@ public class PlayerIdentifier : MonoBehaviour
         }
         int[] tmpAvt;
         // Starts one slot away in the swipe direction, so the current avatar is not picked again.
-        int newNum = SearchForNextAvailableAvatarUpwards(avt, look, look);
+        int newNum = SearchForNextAvailableAvatar(avt, look, look);
         tmpAvt = CharacterClassData.Instance.UserAvatars[newNum];
         avt[0] = tmpAvt[0];
         avt[1] = tmpAvt[1];
