@@ -32,14 +32,14 @@ public class PlayerClassArmy : PlayerClass
             pID.ActionType();
             StatisticsManager.ClassActionTriggered(avt, pID.myPlayerNum);
             scr.rb.velocity = Vector3.zero;
-            Vector3 xyz = new Vector3(GRND.Range(-8, -2), GRND.Range(2, 3), GRND.Range(-2, 2));
+            Vector3 pushDirection = new Vector3(GRND.Range(-8, -2), GRND.Range(2, 3), GRND.Range(-2, 2));
             float multi = 200f;
             float spread = 5.1f;
             // Nudges the caged enemy half a unit back before the push so it does not stay
             // overlapping the player.
             scr.rb.MovePosition(scr.rb.position + new Vector3(-0.5f, 0, 0));
 
-            scr.rb.AddForceAtPosition(xyz * multi, transform.position + new Vector3(GRND.Range(-spread, spread), GRND.Range(-spread, spread), GRND.Range(-spread, spread)));
+            scr.rb.AddForceAtPosition(pushDirection * multi, transform.position + new Vector3(GRND.Range(-spread, spread), GRND.Range(-spread, spread), GRND.Range(-spread, spread)));
             TriggerCooldown();
         }
     }
