@@ -50,9 +50,7 @@ public class CreatePlayers : MonoBehaviour {
 	
 	public int GetCenterPlayer() {
 		
-		int center = Control.PLAYERS/2-1;
-		
-		return center;
+		return Control.PLAYERS/2-1;
 		
 	} 
 	
@@ -67,7 +65,7 @@ public class CreatePlayers : MonoBehaviour {
 	int selectedPlayerPosition;
 	bool showNewPlayer;
 	
-	public void AnnounceSelectedCharcter(int which) {
+	public void AnnounceSelectedCharacter(int which) {
 		selectedPlayerPosition = which;
 		showNewPlayer = true;
 	}

@@ -85,7 +85,7 @@ public class PlayerIdentifier : MonoBehaviour
     public void EnableShapeshift()
     {
         shiftStatus = ShapeShift.ready;
-        myShapeShiftLevel = CharacterClassData.Instance.ReturnClassCount(2);
+        myShapeShiftLevel = CharacterClassData.Instance.ReturnClassCount((int)MaterialProvider.AVATARGROUPS.ALIENS);
     }
     /// <summary>
     /// Picks the starting avatar in order: the spawn-supplied avatar, then the last saved character
@@ -210,7 +210,7 @@ public class PlayerIdentifier : MonoBehaviour
         if (shiftStatus == ShapeShift.ready)
         {
             // Class 0 of value 2 and the player's own class never trigger a shapeshift.
-            if (scr.avt[0] != 2)
+            if (scr.avt[0] != (int)MaterialProvider.AVATARGROUPS.ALIENS)
             {
                 if (scr.avt[0] != avt[0])
                 {
@@ -280,10 +280,10 @@ public class PlayerIdentifier : MonoBehaviour
     {
         shapeShiftAction = true;
         shiftStatus = ShapeShift.ready;
-        RandomAvatarViz a1 = innerDude.GetComponent<RandomAvatarViz>();
-        if (a1 != null)
+        RandomAvatarViz viz = innerDude.GetComponent<RandomAvatarViz>();
+        if (viz != null)
         {
-            SwapToAvt(a1.avatar.transform, originalAvt);
+            SwapToAvt(viz.avatar.transform, originalAvt);
         }
         else
         {
@@ -473,7 +473,7 @@ public class PlayerIdentifier : MonoBehaviour
         int num = GRND.Range(0, CharacterClassData.Instance.UserAvatars.Count);
         tmpAvt = CharacterClassData.Instance.UserAvatars[num];
 
-        int newNum = SearchForNextAvailableAvatarUpwards(tmpAvt, 0, 1);
+        int newNum = SearchForNextAvailableAvatar(tmpAvt, 0, 1);
         tmpAvt = CharacterClassData.Instance.UserAvatars[newNum];
         avt[0] = tmpAvt[0];
         avt[1] = tmpAvt[1];
@@ -490,23 +490,23 @@ public class PlayerIdentifier : MonoBehaviour
     /// </summary>
     private int GetAvatarIndex(int[] findAvt)
     {
-        int retunNum = -1;
+        int foundIndex = -1;
         for (int i = 0; i < CharacterClassData.Instance.UserAvatars.Count; i++)
         {
             int[] tmpAvatar = CharacterClassData.Instance.UserAvatars[i];
             if (tmpAvatar[0] == findAvt[0] && tmpAvatar[1] == findAvt[1])
             {
-                retunNum = i;
+                foundIndex = i;
                 break;
             }
         }
-        return retunNum;
+        return foundIndex;
     }
     /// <summary>
     /// Circular search from fromAvt's index plus offset, moving by dir (+1 or -1), for a slot whose
     /// count is above zero. Returns -1 after a full loop.
     /// </summary>
-    private int SearchForNextAvailableAvatarUpwards(int[] fromAvt, int offset, int dir)
+    private int SearchForNextAvailableAvatar(int[] fromAvt, int offset, int dir)
     {
         int searchNum = GetAvatarIndex(fromAvt);
         searchNum += offset;
@@ -579,7 +579,7 @@ public class PlayerIdentifier : MonoBehaviour
         }
         int[] tmpAvt;
         // Starts one slot away in the swipe direction, so the current avatar is not picked again.
-        int newNum = SearchForNextAvailableAvatarUpwards(avt, look, look);
+        int newNum = SearchForNextAvailableAvatar(avt, look, look);
         tmpAvt = CharacterClassData.Instance.UserAvatars[newNum];
         avt[0] = tmpAvt[0];
         avt[1] = tmpAvt[1];
