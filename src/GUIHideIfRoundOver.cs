@@ -10,10 +10,6 @@ public class GUIHideIfRoundOver : MonoBehaviour
 	public GameObject				share;
 	public GameObject				play;
 
-	public GUIHideIfRoundOver()
-	{
-	}
-
 	void SetMode(bool whichMode)
 	{
 		for (int i = 0; i < buttons.Length; i++)

@@ -13,10 +13,6 @@ public class GUIMessenger : MonoBehaviour
 	private Color32	defaultColor;
 	private bool initialised;
 
-	public GUIMessenger()
-	{
-	}
-
 	public static GUIMessenger Instance
 	{
 		get

@@ -17,10 +17,6 @@ public class GUIMode : MonoBehaviour
 	private static GUIMode _instance;
 	private Color32	defaultColor;
 
-	public GUIMode()
-	{
-	}
-
 	public static GUIMode Instance
 	{
 		get

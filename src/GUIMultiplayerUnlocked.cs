@@ -4,10 +4,6 @@ using TMPro;
 
 public class GUIMultiplayerUnlocked : MonoBehaviour 
 {
-	public GUIMultiplayerUnlocked()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 

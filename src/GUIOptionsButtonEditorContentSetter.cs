@@ -1,11 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Has no members beyond the constructor.
+/// Has no members.
 /// </summary>
 public class GUIOptionsButtonEditorContentSetter : MonoBehaviour
 {
-	public GUIOptionsButtonEditorContentSetter()
-	{
-	}
 }

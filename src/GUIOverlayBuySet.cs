@@ -3,10 +3,6 @@ using TMPro;
 
 public class GUIOverlayBuySet : MonoBehaviour 
 {
-	public GUIOverlayBuySet()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 	public RevealCard[] revealCards;

@@ -7,10 +7,6 @@ using TMPro;
 /// </summary>
 public class GUIOverlayCharacterUnlocked : MonoBehaviour 
 {
-	public GUIOverlayCharacterUnlocked()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 	

@@ -6,10 +6,6 @@ using TMPro;
 /// </summary>
 public class GUIOverlayExplainScoreShare : MonoBehaviour
 {
-	public GUIOverlayExplainScoreShare()
-	{
-	}
-
 	public UnityEngine.UI.Image photo;
 	public UnityEngine.UI.Image background;
 	private RectTransform rectTransPhoto;

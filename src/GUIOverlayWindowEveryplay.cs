@@ -7,10 +7,6 @@ using TMPro;
 /// </summary>
 public class GUIOverlayWindowEveryplay : MonoBehaviour 
 {
-	public GUIOverlayWindowEveryplay()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 	public TextMeshProUGUI warning;

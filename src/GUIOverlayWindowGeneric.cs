@@ -7,10 +7,6 @@ using TMPro;
 /// </summary>
 public class GUIOverlayWindowGeneric : MonoBehaviour 
 {
-	public GUIOverlayWindowGeneric()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 

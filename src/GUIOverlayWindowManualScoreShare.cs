@@ -6,10 +6,6 @@ using TMPro;
 /// </summary>
 public class GUIOverlayWindowManualScoreShare : MonoBehaviour
 {
-	public GUIOverlayWindowManualScoreShare()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 

@@ -7,10 +7,6 @@ using TMPro;
 /// </summary>
 public class GUIOverlayWindowPachinkoCoinsShare : MonoBehaviour
 {
-	public GUIOverlayWindowPachinkoCoinsShare()
-	{
-	}
-	
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 

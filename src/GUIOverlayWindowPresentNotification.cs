@@ -7,10 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public class GUIOverlayWindowPresentNotification : MonoBehaviour 
 {
-	public GUIOverlayWindowPresentNotification()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 	

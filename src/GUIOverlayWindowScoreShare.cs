@@ -6,10 +6,6 @@ using TMPro;
 /// </summary>
 public class GUIOverlayWindowScoreShare : MonoBehaviour
 {
-	public GUIOverlayWindowScoreShare()
-	{
-	}
-
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI msg;
 

@@ -9,10 +9,6 @@ public class GUIPachinkoCherry : MonoBehaviour
 	private TextMeshProUGUI tm;
 	private int powerup;
 
-	public GUIPachinkoCherry()
-	{
-	}
-	
 	void Awake ()
 	{
 		tm = (TextMeshProUGUI) GetComponent(typeof (TextMeshProUGUI));

@@ -9,10 +9,6 @@ public class GUIRevealGrabber : MonoBehaviour
 {
 	public GameObject photoBack;
 
-	public GUIRevealGrabber()
-	{
-	}
-
 	void Awake()
 	{
 		photoBack.SetActive(false);

@@ -7,10 +7,6 @@ public class GUISelector : MonoBehaviour
 {
 	public GameObject[] guiList;
 
-	public GUISelector()
-	{
-	}
-
 	void Awake ()
 	{
 		foreach(GameObject go in guiList)

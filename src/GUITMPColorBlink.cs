@@ -12,10 +12,6 @@ public class GUITMPColorBlink : MonoBehaviour
 	
 	private bool colorSwitch = false;
 
-	public GUITMPColorBlink()
-	{
-	}
-
 	void Awake()
 	{
 		tm = (TextMeshProUGUI) GetComponent (typeof (TextMeshProUGUI));

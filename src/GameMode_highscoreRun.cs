@@ -9,11 +9,6 @@ public class GameMode_highscoreRun : GameMode {
     bool continueUsed = false;
     bool tempJmpPads = false;
 
-    public GameMode_highscoreRun()
-    {
-
-    }
-
 	public override void Awake ()
 	{
         base.Awake();

@@ -1,11 +1,6 @@
 using UnityEngine;
 
 public class GameMode_peopleSnatchTeam : GameMode {
-    public GameMode_peopleSnatchTeam()
-    {
-
-    }
-
     public override void PostAwake()
     {
         noMissionPanelLandscape = true;

@@ -7,11 +7,6 @@ public class GameMode_wavesCupSingle : GameMode {
     int winnerPlayer = 0;
     int winners = 0;
 
-    public GameMode_wavesCupSingle()
-    {
-
-    }
-
     public override void SetScoreModeTarget()
     {
         scoreTarget = GameSettings.CONTROL_SINGLEWAVESWIN;

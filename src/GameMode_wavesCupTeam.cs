@@ -1,11 +1,6 @@
 using UnityEngine;
 
 public class GameMode_wavesCupTeam : GameMode {
-    public GameMode_wavesCupTeam()
-    {
-
-    }
-
     public override void PostAwake()
     {
         noMissionPanelLandscape = true;

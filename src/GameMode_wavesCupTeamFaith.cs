@@ -9,10 +9,6 @@ public class GameMode_wavesCupTeamFaith : GameMode {
 
     int numPlayers;
 
-    public GameMode_wavesCupTeamFaith()
-    {
-    }
-
     public override void PostAwake()
     {
         noMissionPanelLandscape = true;
