@@ -25,7 +25,7 @@ public class GUIQuestPanel : MonoBehaviour
 
 	private void Awake()
 	{
-		questPanel.SetActive(value: false);
+		questPanel.SetActive(false);
 	}
 
 	/// <summary>
@@ -33,8 +33,8 @@ public class GUIQuestPanel : MonoBehaviour
 	/// </summary>
 	public void ShowQuestPanel(string quest)
 	{
-		questPanel.SetActive(value: false);
-		questPanel.SetActive(value: true);
+		questPanel.SetActive(false);
+		questPanel.SetActive(true);
 		questPanel.GetComponent<DOTweenAnimation>().DOPlay();
 		title.text = "<color=white>DAILY:</color> " + quest;
 		// Both coroutines are stopped by name so a new quest restarts the 3.5 second hide timer.
@@ -52,7 +52,7 @@ public class GUIQuestPanel : MonoBehaviour
 
 	public void HideQuestPanel()
 	{
-		questPanel.SetActive(value: false);
+		questPanel.SetActive(false);
 	}
 
 	private IEnumerator MyDelayMethod(float delay)

@@ -59,9 +59,9 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 	/// </summary>
 	public void InitGameGUI()
 	{
-		collectionBubble.SetActive(value: false);
-		playersBubble.SetActive(value: false);
-		modeBubble.SetActive(value: false);
+		collectionBubble.SetActive(false);
+		playersBubble.SetActive(false);
+		modeBubble.SetActive(false);
 		if (OptionsManager.tipsEnabled)
 		{
 			CollectionBubble();
@@ -83,7 +83,7 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 		// when both session flags are set.
 		if (sessionModeChanged)
 		{
-			modeBubble.SetActive(value: true);
+			modeBubble.SetActive(true);
 			mode = BubbleMode.mode;
 		}
 	}
@@ -93,7 +93,7 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 		if (mode == BubbleMode.mode)
 		{
 			sessionModeChanged = false;
-			modeBubble.SetActive(value: false);
+			modeBubble.SetActive(false);
 			mode = BubbleMode.none;
 		}
 	}
@@ -103,7 +103,7 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 		if (mode == BubbleMode.players)
 		{
 			sessionPlayersChanged = false;
-			playersBubble.SetActive(value: false);
+			playersBubble.SetActive(false);
 			mode = BubbleMode.none;
 		}
 	}
@@ -118,7 +118,7 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 		}
 		if (sessionPlayersChanged)
 		{
-			playersBubble.SetActive(value: true);
+			playersBubble.SetActive(true);
 			mode = BubbleMode.players;
 		}
 	}
@@ -127,7 +127,7 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 	{
 		if (mode == BubbleMode.collection)
 		{
-			collectionBubble.SetActive(value: false);
+			collectionBubble.SetActive(false);
 			OptionsManager.collectionVisited = true;
 			mode = BubbleMode.none;
 		}
@@ -141,7 +141,7 @@ public class GUI_BubbleTipsManager : MonoBehaviour
 		{
 			sessionModeChanged = false;
 			sessionPlayersChanged = false;
-			collectionBubble.SetActive(value: true);
+			collectionBubble.SetActive(true);
 			mode = BubbleMode.collection;
 			// INSTANTRESTART is cleared only the first time the bubble shows on this instance.
 			if (collectionBubbleShows == 0)

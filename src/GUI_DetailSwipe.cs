@@ -160,7 +160,7 @@ public class GUI_DetailSwipe : MonoBehaviour
 		swipes++;
 		if (swipeHelp.gameObject.activeSelf)
 		{
-			swipeHelp.gameObject.SetActive(value: false);
+			swipeHelp.gameObject.SetActive(false);
 		}
 		lastSwipeDir = dir;
 		if (dir == -1)
