@@ -42,7 +42,7 @@ public class DropPachinkoCoin : MonoBehaviour
     {
         this.coinRB.isKinematic = true;
         this.released = false;
-        this.coinRB.transform.parent = base.transform;
+        this.coinRB.transform.parent = transform;
         this.coinRB.transform.localPosition = Vector3.zero;
     }
     

@@ -52,7 +52,7 @@ public class OptionsCamera : MonoBehaviour
 
 	private void Start()
 	{
-		this.gameCamera = base.GetComponent<Camera>();
+		this.gameCamera = GetComponent<Camera>();
 		// Forces the size to be applied on the first Update.
 		this.forceChange = true;
 	}

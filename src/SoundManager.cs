@@ -164,7 +164,7 @@ public class SoundManager : MonoBehaviour
 		musicSource = new AudioSource();
 		// This replaces the instance created on the previous line. Only the added component is
 		// used afterwards.
-		musicSource = (AudioSource)base.gameObject.AddComponent(typeof(AudioSource));
+		musicSource = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		oldVolume[musicSourceChan] = musicVolume;
 		newVolume[musicSourceChan] = musicVolume;
 
