@@ -146,7 +146,7 @@ public class Control : MonoBehaviour {
 		ChangeTimeScale(1);
 		
 		ScenesManager.Instance.gameScene = gameObject;
-		ScenesManager.Instance.GUIScenes[7] = gameObject;
+		ScenesManager.Instance.GUIScenes[(int)ScenesManager.GScenes.game] = gameObject;
 		
 		initialised = true;		
 		
