@@ -28,7 +28,7 @@ public class OnBoarding_Skill : UnlockModule_Base
 
     private bool slowMoBlock;
 
-    public OnBoarding_Skill.STEPS mode;
+    public STEPS mode;
 
     private NewUpdateTimer updater;
 
@@ -59,10 +59,10 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// </summary>
     private void Awake()
     {
-        this.updater = base.GetComponent<NewUpdateTimer>();
+        updater = GetComponent<NewUpdateTimer>();
         if (OptionsManager.skillTutorialPlayed)
         {
-            UnityEngine.Object.Destroy(this);
+            Destroy(this);
         }
     }
 
@@ -70,11 +70,11 @@ public class OnBoarding_Skill : UnlockModule_Base
     {
         if (NavigationFunctions.CLEANUP)
         {
-            UnityEngine.Object.Destroy(this);
+            Destroy(this);
         }
-        if (this.skillTutorialActive)
+        if (skillTutorialActive)
         {
-            this.CheckForClassActions();
+            CheckForClassActions();
         }
     }
 
@@ -84,14 +84,14 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// </summary>
     private void CheckForClassActions()
     {
-        switch (this.mode)
+        switch (mode)
         {
-            case OnBoarding_Skill.STEPS.none:
-                this.InitTutorialSteps();
+            case STEPS.none:
+                InitTutorialSteps();
                 break;
 
-            case OnBoarding_Skill.STEPS.waitForAction:
-                this.CheckAction();
+            case STEPS.waitForAction:
+                CheckAction();
                 break;
 
           
@@ -118,51 +118,51 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// </summary>
     private void CountdownCooldown()
     {
-        if (!this.skillTutorialActive)
+        if (!skillTutorialActive)
         {
             return;
         }
      
-        this.actionsLeft = OnBoarding_Skill.actionsNeeded - this.actionsTriggered;
+        actionsLeft = actionsNeeded - actionsTriggered;
         // With the cooldown finished, the player either succeeds or is briefed for the next use.
         // If the goal is met mid-cooldown, it succeeds straight away.
-        if (this.currentPlayer.cooldownWavesLeft <= 0)
+        if (currentPlayer.cooldownWavesLeft <= 0)
         {
-            if (this.actionsLeft <= 0)
+            if (actionsLeft <= 0)
             {
                 Control.obscuredWave = 0;
                
-                this.YouMasteredThePower();
+                YouMasteredThePower();
             }
             else
             {
-                this.NextRound();
+                NextRound();
             }
         }
-        else if (this.actionsLeft <= 0)
+        else if (actionsLeft <= 0)
         {
             Control.obscuredWave = 0;
-            this.YouMasteredThePower();
+            YouMasteredThePower();
         }
         else
         {
             // For example, with 3 available, the shout is index 2 when 1 cooldown wave is left.
             // Otherwise the index is waves-left minus 1, clamped at 0. A result above 2 would
             // throw in GetShout.
-            if (4 - this.currentPlayer.availableClassDudes == this.currentPlayer.cooldownWavesLeft)
+            if (4 - currentPlayer.availableClassDudes == currentPlayer.cooldownWavesLeft)
             {
-                 this.tutText = this.GetShout(2);
+                 tutText = GetShout(2);
             }
             else
             {
-                this.shoutIndex = this.currentPlayer.cooldownWavesLeft - 1;
-                if (this.shoutIndex < 0)
+                shoutIndex = currentPlayer.cooldownWavesLeft - 1;
+                if (shoutIndex < 0)
                 {
-                    this.shoutIndex = 0;
+                    shoutIndex = 0;
                 }
-                this.tutText = this.GetShout(this.shoutIndex);
+                tutText = GetShout(shoutIndex);
             }
-            InGameBubbleManager.Instance.ShowPlayerSpecificText(this.currentPlayer, this.tutText);
+            InGameBubbleManager.Instance.ShowPlayerSpecificText(currentPlayer, tutText);
             InGameBubbleManager.Instance.HideAfter(3f);
         }
     }
@@ -173,9 +173,9 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// </summary>
     private void YouMasteredThePower()
     {
-        this.mode = OnBoarding_Skill.STEPS.finalShout;
-        this.tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_successA");
-        InGameBubbleManager.Instance.ShowPlayerSpecificText(this.currentPlayer, this.tutText);
+        mode = STEPS.finalShout;
+        tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_successA");
+        InGameBubbleManager.Instance.ShowPlayerSpecificText(currentPlayer, tutText);
         InGameBubbleManager.Instance.HideAfter(3f);
 		AnalyticsManager.Instance.UnlockAchievement("achievement_powerTraining_completed");
         Spawner.Instance.gameObject.SendMessage("StartSlowCoinForceSpawn", SendMessageOptions.DontRequireReceiver);
@@ -185,22 +185,22 @@ public class OnBoarding_Skill : UnlockModule_Base
     {
         // The text with 1 left and the text for any other count come from different translation
         // keys. A negative count is clamped to 0 before it is shown and reported.
-        if (this.actionsLeft == 1)
+        if (actionsLeft == 1)
         {
-            AnalyticsManager.Instance.MidPowerTutorial(this.actionsLeft);
-            this.tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_briefingB", new Dictionary<string, string> { { "actionsLeft", this.actionsLeft.ToString() } });
+            AnalyticsManager.Instance.MidPowerTutorial(actionsLeft);
+            tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_briefingB", new Dictionary<string, string> { { "actionsLeft", actionsLeft.ToString() } });
         }
         else
         {
-            if (this.actionsLeft < 0)
+            if (actionsLeft < 0)
             {
-                this.actionsLeft = 0;
+                actionsLeft = 0;
             }
-            AnalyticsManager.Instance.MidPowerTutorial(this.actionsLeft);
-            this.tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_briefingC", new Dictionary<string, string> { { "actionsLeft", this.actionsLeft.ToString() } });
+            AnalyticsManager.Instance.MidPowerTutorial(actionsLeft);
+            tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_briefingC", new Dictionary<string, string> { { "actionsLeft", actionsLeft.ToString() } });
         }
-        InGameBubbleManager.Instance.ShowPlayerSpecificText(this.currentPlayer, this.tutText);
-        this.mode = OnBoarding_Skill.STEPS.waitForAction;
+        InGameBubbleManager.Instance.ShowPlayerSpecificText(currentPlayer, tutText);
+        mode = STEPS.waitForAction;
     }
 
     private void ResetSlowmo()
@@ -214,26 +214,26 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// </summary>
     private void CheckAction()
     {
-        if (this.mode != OnBoarding_Skill.STEPS.waitForAction)
+        if (mode != STEPS.waitForAction)
         {
             return;
         }
-        this.skillActions = StatisticsManager.perRunPerPlayerClassActions[this.currentPlayer.myPlayerNum];
-        if (this.skillActions != this.lastSkillActions)
+        skillActions = StatisticsManager.perRunPerPlayerClassActions[currentPlayer.myPlayerNum];
+        if (skillActions != lastSkillActions)
         {
-            this.actionsTriggered++;
-            this.lastSkillActions = this.skillActions;
-            this.mode = OnBoarding_Skill.STEPS.cooldown;
+            actionsTriggered++;
+            lastSkillActions = skillActions;
+            mode = STEPS.cooldown;
             // Slow motion at 0.1x runs at most once per wave. The block is cleared in WaveDone,
             // and ResetSlowmo goes back to 1x 3 s later through the updater.
-            if (!this.slowMoBlock)
+            if (!slowMoBlock)
             {
-                this.slowMoBlock = true;
+                slowMoBlock = true;
                 Control.Instance.ChangeTimeScale(0.1f);
-                this.updater.SetNextFunction("ResetSlowmo", 3f);
+                updater.SetNextFunction("ResetSlowmo", 3f);
             }
-            this.tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_powerUsed");
-            InGameBubbleManager.Instance.ShowPlayerSpecificText(this.currentPlayer, this.tutText);
+            tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_powerUsed");
+            InGameBubbleManager.Instance.ShowPlayerSpecificText(currentPlayer, tutText);
         }
     }
 
@@ -243,18 +243,18 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// </summary>
     private PlayerIdentifier ReturnSkillPlayer()
     {
-        this.lowestPlayerSkill = 99;
-        this.currentPlayer = null;
+        lowestPlayerSkill = 99;
+        currentPlayer = null;
         for (int i = 0; i < CreatePlayers.Instance.playersList.Count; i++)
         {
-            if (this.IsPlayerAllowed(CreatePlayers.Instance.playersList[i]) && CreatePlayers.Instance.playersList[i].availableClassDudes < this.lowestPlayerSkill)
+            if (IsPlayerAllowed(CreatePlayers.Instance.playersList[i]) && CreatePlayers.Instance.playersList[i].availableClassDudes < lowestPlayerSkill)
             {
-                this.currentPlayer = CreatePlayers.Instance.playersList[i];
-                this.lowestPlayerSkill = CreatePlayers.Instance.playersList[i].availableClassDudes;
+                currentPlayer = CreatePlayers.Instance.playersList[i];
+                lowestPlayerSkill = CreatePlayers.Instance.playersList[i].availableClassDudes;
             }
         }
 
-        return this.currentPlayer;
+        return currentPlayer;
     }
 
     /// <summary>
@@ -292,37 +292,37 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// </summary>
     private void InitTutorialSteps()
     {
-        this.currentPlayer = this.ReturnSkillPlayer();
-        OnBoarding_Skill.actionsNeeded = 99;
-        if (this.currentPlayer != null)
+        currentPlayer = ReturnSkillPlayer();
+        actionsNeeded = 99;
+        if (currentPlayer != null)
         {
             // Guards against showing the briefing a second time.
-            if (this.incidentStarted)
+            if (incidentStarted)
             {
                 return;
             }
-            this.incidentStarted = true;
-            this.mode = OnBoarding_Skill.STEPS.waitForAction;
+            incidentStarted = true;
+            mode = STEPS.waitForAction;
             InGameBubbleManager.Instance.ClearTimer();
-            this.tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_briefingA");
-            InGameBubbleManager.Instance.ShowPlayerSpecificText(this.currentPlayer, this.tutText);
-            if (this.currentPlayer.availableClassDudes <= 2)
+            tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_briefingA");
+            InGameBubbleManager.Instance.ShowPlayerSpecificText(currentPlayer, tutText);
+            if (currentPlayer.availableClassDudes <= 2)
             {
-                OnBoarding_Skill.actionsNeeded = 2;
+                actionsNeeded = 2;
             }
-            if (this.currentPlayer.availableClassDudes == 3)
+            if (currentPlayer.availableClassDudes == 3)
             {
-                OnBoarding_Skill.actionsNeeded = 3;
+                actionsNeeded = 3;
             }
-            if (this.currentPlayer.availableClassDudes >= 4)
+            if (currentPlayer.availableClassDudes >= 4)
             {
-                OnBoarding_Skill.actionsNeeded = 4;
+                actionsNeeded = 4;
             }
             return;
         }
-        this.skillTutorialActive = false;
+        skillTutorialActive = false;
         Control.tutorialRun = false;
-        EnvironmentManager.Instance.ChangeWeatherTo(this.weatherBefore);
+        EnvironmentManager.Instance.ChangeWeatherTo(weatherBefore);
     }
 
     /// <summary>
@@ -334,10 +334,10 @@ public class OnBoarding_Skill : UnlockModule_Base
         AnalyticsManager.Instance.StartPowerTutorial();
         GuiWaveAnnounce.blockWaveAnnounce = true;
         OptionsManager.tipsEnabled = true;
-        this.skillTutorialActive = true;
+        skillTutorialActive = true;
         Control.tutorialRun = true;
         Control.Instance.SetWaveAnnounce(false);
-        this.weatherBefore = EnvironmentManager.Instance.currentEnvironment;
+        weatherBefore = EnvironmentManager.Instance.currentEnvironment;
 
         EnvironmentManager.Instance.ChangeWeatherTo(EnvironmentManager.Type.tutorial);
     }
@@ -354,10 +354,10 @@ public class OnBoarding_Skill : UnlockModule_Base
         Control.tutorialRun = false;
         GuiWaveAnnounce.blockWaveAnnounce = false;
         Control.Instance.SetWaveAnnounce(true);
-        this.skillTutorialActive = false;
+        skillTutorialActive = false;
         OptionsManager.skillTutorialPlayed = true;
-        EnvironmentManager.Instance.ChangeWeatherTo(this.weatherBefore);
-        UnityEngine.Object.Destroy(this);
+        EnvironmentManager.Instance.ChangeWeatherTo(weatherBefore);
+        Destroy(this);
     }
 
     /// <summary>
@@ -367,50 +367,50 @@ public class OnBoarding_Skill : UnlockModule_Base
     /// </summary>
     public override void WaveDone()
     {
-        if (!this.skillTutorialActive)
+        if (!skillTutorialActive)
         {
             return;
         }
         if (OptionsManager.skillTutorialPlayed)
         {
-            UnityEngine.Object.Destroy(this);
+            Destroy(this);
         }
         GuiWaveAnnounce.blockWaveAnnounce = false;
-        this.slowMoBlock = false;
-        this.skillActions = StatisticsManager.perRunPerPlayerClassActions[this.currentPlayer.myPlayerNum];
-        this.lastSkillActions = this.skillActions;
-        if (this.mode == OnBoarding_Skill.STEPS.finalShout)
+        slowMoBlock = false;
+        skillActions = StatisticsManager.perRunPerPlayerClassActions[currentPlayer.myPlayerNum];
+        lastSkillActions = skillActions;
+        if (mode == STEPS.finalShout)
         {
-            this.tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_successB");
-            InGameBubbleManager.Instance.ShowPlayerSpecificText(this.currentPlayer, this.tutText);
+            tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_successB");
+            InGameBubbleManager.Instance.ShowPlayerSpecificText(currentPlayer, tutText);
             InGameBubbleManager.Instance.HideAfter(3f);
-            this.mode = OnBoarding_Skill.STEPS.done;
+            mode = STEPS.done;
             Spawner.Instance.gameObject.SendMessage("StartSlowCoinForceSpawn", SendMessageOptions.DontRequireReceiver);
-            this.SkillTutorialDone();
+            SkillTutorialDone();
         }
-        if (this.mode == OnBoarding_Skill.STEPS.cooldown)
+        if (mode == STEPS.cooldown)
         {
-            this.CountdownCooldown();
+            CountdownCooldown();
         }
         // Failure at wave 20 is only checked while the tutorial is still running.
-        if (this.mode == OnBoarding_Skill.STEPS.finalShout || this.mode == OnBoarding_Skill.STEPS.done || this.mode == OnBoarding_Skill.STEPS.failed)
+        if (mode == STEPS.finalShout || mode == STEPS.done || mode == STEPS.failed)
         {
             return;
         }
         if (Control.wave >= 20)
         {
-            this.YouFailedTraining();
+            YouFailedTraining();
         }
     }
 
     private void YouFailedTraining()
     {
-        this.mode = OnBoarding_Skill.STEPS.failed;
-        this.tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_failedA");
-        InGameBubbleManager.Instance.ShowPlayerSpecificText(this.currentPlayer, this.tutText);
+        mode = STEPS.failed;
+        tutText = TranslationManager.GetRandomUITranslation("powerTutorial_onBoarding_failedA");
+        InGameBubbleManager.Instance.ShowPlayerSpecificText(currentPlayer, tutText);
         InGameBubbleManager.Instance.HideAfter(3f);
         AnalyticsManager.Instance.FailedPowerTutorial();
-        this.SkillTutorialDone();
+        SkillTutorialDone();
     }
 
     /// <summary>
@@ -431,29 +431,29 @@ public class OnBoarding_Skill : UnlockModule_Base
         {
             return;
         }
-        this.actionsTriggered = 0;
-        this.actionsLeft = 0;
-        this.incidentStarted = false;
-        this.skillActions = 0;
-        this.lastSkillActions = 0;
-        this.frameCounter = 0;
-        this.skillTutorialActive = false;
-        this.mode = OnBoarding_Skill.STEPS.none;
+        actionsTriggered = 0;
+        actionsLeft = 0;
+        incidentStarted = false;
+        skillActions = 0;
+        lastSkillActions = 0;
+        frameCounter = 0;
+        skillTutorialActive = false;
+        mode = STEPS.none;
         bool anyPlayerAllowed = false;
             for (int j = 0; j < CreatePlayers.Instance.playersList.Count; j++)
             {
-                if (this.IsPlayerAllowed(CreatePlayers.Instance.playersList[j]))
+                if (IsPlayerAllowed(CreatePlayers.Instance.playersList[j]))
                 {
                     anyPlayerAllowed = true;
                 }
             }
         if (anyPlayerAllowed)
         {
-            this.ActivateSkillTutorial();
+            ActivateSkillTutorial();
         }
         else
         {
-            UnityEngine.Object.Destroy(this);
+            Destroy(this);
         }
     }
 
