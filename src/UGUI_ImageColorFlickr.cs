@@ -59,13 +59,7 @@ public class UGUI_ImageColorFlickr : MonoBehaviour
 
 	public void StopFlickr(){
 		doCycle = false;
-		if (cycleMode == Mode.sprite) {
-			image.color = initialColor;
-		} else if (cycleMode == Mode.text) {
-			tm.color = initialColor;
-		} else if (cycleMode == Mode.spriteRenderer) {
-			spriteRenderer.color = initialColor;
-		}
+		ShowColor(initialColor);
 	}
 
 	public void ForceInitialColor(Color32 col){
@@ -141,24 +135,21 @@ public class UGUI_ImageColorFlickr : MonoBehaviour
 
 		blink++;
 
-		// Even counts show a, odd counts show b; the component for the chosen mode must exist or
-		// this throws.
-		if (blink % 2 == 0) {
-			if (cycleMode == Mode.sprite) {
-				image.color = a;
-			}else if(cycleMode == Mode.text){
-				tm.color = a;
-			}else if(cycleMode == Mode.spriteRenderer){
-				spriteRenderer.color = a;
-			}
-		} else {
-			if (cycleMode == Mode.sprite) {
-				image.color = b;
-			} else if (cycleMode == Mode.text) {
-				tm.color = b;
-			} else if (cycleMode == Mode.spriteRenderer) {
-				spriteRenderer.color = b;
-			}
+		// Even counts show a, odd counts show b.
+		ShowColor(blink % 2 == 0 ? a : b);
+	}
+
+	/// <summary>
+	/// Sets the colour on the component of the chosen mode, which must exist or this throws.
+	/// </summary>
+	private void ShowColor(Color color)
+	{
+		if (cycleMode == Mode.sprite) {
+			image.color = color;
+		} else if (cycleMode == Mode.text) {
+			tm.color = color;
+		} else if (cycleMode == Mode.spriteRenderer) {
+			spriteRenderer.color = color;
 		}
 	}
 }
